@@ -943,8 +943,7 @@ public class ConnectionCode:MonoBehaviour
 		}
 		else if (ConnectionCode.API_RANK_PUSH == i) {
 			this.setConnectionMark(true);
-			// Only the first score is resent; the other three are always sent as 0 on retry.
-			StartCoroutine(this.connectRankPush(MainProcessCode.game_score, 0, 0, 0));
+			StartCoroutine(this.connectRankPush(MainProcessCode.game_score, this.mainProcessCode.checkNowFace(), 0, 0));
 		}
 		else if (ConnectionCode.API_RANK_SELF == i) {
 			this.setConnectionMark(true);

@@ -106,7 +106,7 @@ public partial class MainProcessCode : MonoBehaviour {
 			
 			string_buffer_0 = ConnectionCode.connection_api;
 			
-			if(string_buffer_0 == "https://game.example/service/api/gamers/signup/") {
+			if(string_buffer_0 == ConnectionCode.API_SIGNUP) {
 				data_player_name = ConnectionCode.data_username;
 				data_player_uuid = ConnectionCode.data_uuid;
 				saveData();
@@ -114,7 +114,7 @@ public partial class MainProcessCode : MonoBehaviour {
 				connectionCode.setConnectionMark(true);
 				StartCoroutine(connectionCode.connectNowTime());
 			}
-			else if(string_buffer_0 == "https://game.example/service/api/gamers/login/") {
+			else if(string_buffer_0 == ConnectionCode.API_LOGIN) {
 				// A login made to renew an expired session replays the request that failed,
 				// instead of going on to the normal time sync.
 				if(ConnectionCode.connection_out == bool_true) {
@@ -127,24 +127,24 @@ public partial class MainProcessCode : MonoBehaviour {
 					StartCoroutine(connectionCode.connectNowTime());
 				}
 			}
-			else if(string_buffer_0 == "https://game.example/service/api/rankings/push/") {
+			else if(string_buffer_0 == ConnectionCode.API_RANK_PUSH) {
 				// The push has finished. Rank push state 2 unlocks the result-screen buttons.
 				result_rank_push = 2;
 				
 				addLocalScore(game_score);
 				saveData();
 			}
-			else if(string_buffer_0 == "https://game.example/service/api/rankings/selfrank/") {
+			else if(string_buffer_0 == ConnectionCode.API_RANK_SELF) {
 				connectionCode.setConnectionMark(true);
 				// A self-rank reply leads straight into fetching the ranking page at the current
 				// offset, 11 entries long.
 				StartCoroutine(connectionCode.connectRankGet(1, ranking_point, 11));
 			}
-			else if(string_buffer_0 == "https://game.example/service/api/rankings/get/") {
+			else if(string_buffer_0 == ConnectionCode.API_RANK_GET) {
 				windowCode.closeWindow();
 				windowCode.setWindow(19000, 2, false);
 			}
-			else if(string_buffer_0 == "https://game.example/service/api/utils/nowtime/") {
+			else if(string_buffer_0 == ConnectionCode.API_NOW_TIME) {
 				// Offline time is the server clock minus the last saved local tick count. A
 				// negative gap is clamped to zero below, so a local clock ahead of the server
 				// never takes life away.
@@ -228,10 +228,10 @@ public partial class MainProcessCode : MonoBehaviour {
 					setChangeState(2000);
 				}
 			}
-			else if(string_buffer_0 == "https://game.example/service/api/purchases/transaction/") {
+			else if(string_buffer_0 == ConnectionCode.API_PURCHASE_START) {
 				PurchaseManager.startPurchaseRequest(buy_gold_selected);
 			}
-			else if(string_buffer_0 == "https://game.example/service/api/gamers/getmessage/") {
+			else if(string_buffer_0 == ConnectionCode.API_GET_ADD_MESSAGE) {
 				// GET_ADD fetches coin and gold grants held on the server. An empty message means
 				// there is nothing to add, so the local totals are pushed up instead.
 				if(ConnectionCode.connection_api_sub == "GET_ADD") {
@@ -298,7 +298,7 @@ public partial class MainProcessCode : MonoBehaviour {
 					}
 				}
 			}
-			else if(string_buffer_0 == "https://game.example/service/api/gamers/setmessage/") {
+			else if(string_buffer_0 == ConnectionCode.API_SET_NOW_MESSAGE) {
 				if(ConnectionCode.connection_api_sub == "SET_NOW") {
 					data_sync = 0;
 					saveData();
@@ -1419,6 +1419,8 @@ public partial class MainProcessCode : MonoBehaviour {
 								
 								windowCode.closeWindow();
 								windowCode.setWindow(26000, 0, false);
+								
+								transaction_shop = 1;
 							}
 							
 							if(bool_true == checkInput(20000004)) {
@@ -1640,7 +1642,7 @@ public partial class MainProcessCode : MonoBehaviour {
 							if(bool_true == checkInput(20000020)) {
 								soundCode.playSE(5, false);
 								
-								snsLinkTwitter(2, DataCode.TABLE_ENEMY_NAMES[old_enemy_dead]);
+								snsLinkTwitter(2, DataCode.TABLE_ENEMY_NAMES[DataCode.TABLE_ENEMY_PARAMS[old_enemy_dead * 8 + 4]]);
 								
 								if(twitter_count == 1) {
 									data_player_coin += DataCode.TABLE_TWEET_COIN;

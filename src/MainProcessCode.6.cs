@@ -504,9 +504,9 @@ public partial class MainProcessCode : MonoBehaviour {
 			}
 			else {
 				data_player_exp = data_player_exp + game_exp;
-				if (data_player_exp > DataCode.TABLE_LEVEL_BASE[198]) {
+				if (data_player_exp >= DataCode.TABLE_LEVEL_BASE[198]) {
 					//最大経験値超え
-					game_exp = DataCode.TABLE_LEVEL_BASE[198]-cheak;
+					game_exp = DataCode.TABLE_LEVEL_BASE[198] - 1 - cheak;
 					data_player_exp = DataCode.TABLE_LEVEL_BASE[198] - 1;	
 				}	
 			}

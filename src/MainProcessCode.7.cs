@@ -475,7 +475,7 @@ public partial class MainProcessCode : MonoBehaviour
 			data_player_life = 5.0f;
 			data_player_best_score = (0);
 			data_player_enemy_open = (0);
-			data_player_enemy_dead = (0);
+			data_player_enemy_dead = (-1);
 			for (i = 0; i < 80; i += 8)
 			{
 				data_player_local_score[i + 0] = (0);
