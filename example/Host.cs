@@ -16,6 +16,7 @@ public static class Host
 	public static bool Suspended;
 
 	static int madeButtons;
+	static HashSet<GameObject> placed = new HashSet<GameObject>();
 
 	/// <summary>Clears the engine and loads the logo scene built by <see cref="Scenes.Build"/>.</summary>
 	public static void Start()
@@ -23,6 +24,8 @@ public static class Host
 		Engine.Reset();
 		Engine.SceneBuilder = Scenes.Build;
 		Suspended = false;
+		madeButtons = 0;
+		placed.Clear();
 		Engine.LoadScene("logo");
 	}
 
@@ -47,6 +50,21 @@ public static class Host
 			return true;
 		Console.WriteLine("> " + line.Trim());
 		string rest = line.Trim().Substring(words[0].Length).Trim();
+		bool more = true;
+		try
+		{
+			more = Do(words, rest);
+		}
+		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+		{
+			Console.WriteLine("bad arguments: " + line.Trim());
+		}
+		Console.Out.Flush();
+		return more;
+	}
+
+	static bool Do(string[] words, string rest)
+	{
 		switch (words[0])
 		{
 			case "wait":
@@ -88,13 +106,11 @@ public static class Host
 			case "quit":
 				Engine.Broadcast("OnApplicationQuit");
 				PlayerPrefs.Save();
-				Console.Out.Flush();
 				return false;
 			default:
 				Console.WriteLine("unknown command: " + words[0]);
 				break;
 		}
-		Console.Out.Flush();
 		return true;
 	}
 
@@ -111,39 +127,40 @@ public static class Host
 	}
 
 	/// <summary>
-	/// A press and release on the button of that name, found where InputCode finds it: by the hit
-	/// test at its position. The rule for choosing or making the button:
-	/// - an active object of that name in the open window, else the last one in the scene, is the
-	///   button; if none is active but one exists, the button is not shown and nothing happens;
-	/// - a button whose content was never written (no object of that name at all, or a blank one
-	///   made by a lookup, with no collider) gets a BoxCollider2D and a SpriteRenderer and is put at a
-	///   free spot far off screen (x 100, 102, …, y 100); a new one is made in the open window, or
-	///   else in the current screen (game, gacha, tutorial start, main menu or intro), or else at the
-	///   root. A disabled collider stays disabled: then the tap hits nothing.
+	/// A press and release on the button of that name; it reaches the game only through InputCode's
+	/// hit test at the button's position. The rule for choosing or making the button:
+	/// - an active object of that name, in the open window first, else the last one in the scene;
+	/// - else the "place" is the open window, or else the current screen (game, gacha, tutorial
+	///   start, main menu or intro), or else the scene's roots: an inactive object of that name there
+	///   means the button is not shown, and nothing happens; otherwise a new one is made there;
+	/// - the prefab content is blank, so a button's place on screen is the host's: the first time a
+	///   button is tapped it gets a collider and a SpriteRenderer where it has none and is put at a
+	///   free spot off screen (x 100, 102, … at y 100). A disabled collider stays as it is: the tap
+	///   then hits nothing.
 	/// </summary>
 	public static void Tap(string name)
 	{
 		GameObject button = FindActive(name);
 		if (button == null)
 		{
-			foreach (GameObject any in All())
+			GameObject place = OpenWindow() ?? CurrentScreen();
+			IEnumerable<GameObject> there = place != null ? Below(place) : Engine.Roots;
+			foreach (GameObject hidden in there)
 			{
-				if (any.name == name)
+				if (hidden.name == name)
 				{
 					Console.WriteLine("(" + name + " is not shown)");
 					return;
 				}
 			}
 			button = new GameObject(name);
-			GameObject parent = OpenWindow() ?? CurrentScreen();
-			if (parent != null)
-				button.transform.SetParent(parent.transform);
+			if (place != null)
+				button.transform.SetParent(place.transform);
 		}
-		if (button.GetComponents<Collider2D>().Length == 0)
+		if (placed.Add(button))
 		{
-			button.AddComponent<BoxCollider2D>();
-			if (button.GetComponents<SpriteRenderer>().Length == 0)
-				button.AddComponent<SpriteRenderer>();
+			button.GetComponent(typeof(Collider2D));
+			button.GetComponent(typeof(SpriteRenderer));
 			Vector3 spot = new Vector3(100 + 2 * madeButtons++, 100, 0);
 			while (Physics2D.OverlapPoint(spot) != null)
 				spot.x += 2;

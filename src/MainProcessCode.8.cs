@@ -40,7 +40,6 @@ public partial class MainProcessCode : MonoBehaviour
 			result_draw_header_old = false;
 		}
 		textMeshHeaderCoin.text = "" + coin;
-		((TextMesh)objectMainHeaderBase.transform.FindChild("anim/topHeader/gold").GetComponent(typeof(TextMesh))).text = "" + data_player_gold;
 		// level and progress to the next level, as updateResult draws them
 		for (i = 0; i < DataCode.TABLE_LEVEL_BASE.Length / 2; i++)
 		{

@@ -73,14 +73,6 @@ public partial class WindowCode : MonoBehaviour
 
 		obj = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild(path).gameObject;
 		collider = (Collider2D)obj.GetComponent(typeof(Collider2D));
-		// The button's collider comes with the window's content. Where that content is blank, a
-		// button to be disabled gets a disabled box collider, so it still can't be pressed.
-		if (collider == null)
-		{
-			if (flag)
-				return;
-			collider = (Collider2D)obj.AddComponent(typeof(BoxCollider2D));
-		}
 		collider.enabled = flag;
 	}
 

@@ -107,6 +107,18 @@ public class GameServer : IDisposable
 	/// <summary>Registers a player as sign-up would, without a session (a returning player's account).</summary>
 	public Player AddPlayer(string name) { lock (gate) return NewPlayer(name).Copy(); }
 
+	/// <summary>Gives a player a ranking score as a rank push would.</summary>
+	public void SetScore(string uuid, int score1, int score2)
+	{
+		lock (gate) {
+			var p = players.First(x => x.Uuid == uuid);
+			p.HasScore = true;
+			p.Score1 = score1;
+			p.Score2 = score2;
+			p.Modified = DateTime.Now;
+		}
+	}
+
 	/// <summary>The message in a player's slot, "" when none.</summary>
 	public string GetMessage(string uuid, int slot) { lock (gate) return messages.TryGetValue((uuid, slot), out var v) ? v : ""; }
 

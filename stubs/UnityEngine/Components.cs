@@ -85,7 +85,7 @@ namespace UnityEngine
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
 	}
 
-	public class Collider2D : Behaviour
+	public abstract class Collider2D : Behaviour
 	{
 		internal virtual bool Contains(Vector2 p) { return false; }
 	}

@@ -153,10 +153,11 @@ namespace UnityEngine
 			return c;
 		}
 
-		/// <summary>The first attached component of that type; a missing engine component is added blank, a missing game class gives null.</summary>
+		/// <summary>The first attached component of that type; a missing engine component is added blank (a Collider2D as a BoxCollider2D), a missing game class gives null.</summary>
 		public Component GetComponent(Type type)
 		{
 			foreach (var c in components) if (type.IsInstanceOfType(c)) return c;
+			if (type == typeof(Collider2D)) type = typeof(BoxCollider2D);
 			if (type.Assembly == typeof(Object).Assembly && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract
 				&& type != typeof(Component) && type != typeof(Behaviour) && type != typeof(MonoBehaviour))
 				return AddComponent(type);
