@@ -76,7 +76,7 @@ public abstract class GameTest : IDisposable
 	/// A player who has signed up and finished the tutorials: the save the game would have written,
 	/// then the main scene, login and the main menu.
 	/// </summary>
-	protected GameServer.Player ReturningPlayer(int coin = 0, int gold = 0, int level = 1, int exp = 0)
+	protected GameServer.Player ReturningPlayer(int coin = 0, int gold = 0, int level = 1, int exp = 0, float life = 5, int away = 0)
 	{
 		var player = Server.AddPlayer("Taro");
 		PlayerPrefs.SetInt("check", 1);
@@ -89,12 +89,12 @@ public abstract class GameTest : IDisposable
 		PlayerPrefs.SetInt("data_player_exp", exp);
 		PlayerPrefs.SetInt("data_player_coin", coin);
 		PlayerPrefs.SetInt("data_player_gold", gold);
-		PlayerPrefs.SetFloat("data_player_life", 5);
+		PlayerPrefs.SetFloat("data_player_life", life);
 		PlayerPrefs.SetInt("data_player_enemy_dead", -1);
 		PlayerPrefs.SetInt("data_leader_unlock[0]", 1);
 		for (int i = 0; i < 3; i++)
 			PlayerPrefs.SetInt("data_leader_chara[" + i + "]", -1);
-		PlayerPrefs.SetInt("data_player_timestamp", (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+		PlayerPrefs.SetInt("data_player_timestamp", (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() - away);
 		StartMain();
 		Run("tap BUTTON_PLAY", "wait 2");
 		Assert.Equal(2000, MainProcessCode.main_state);
@@ -121,4 +121,11 @@ public abstract class GameTest : IDisposable
 	}
 
 	protected static void NoErrors() => Assert.Empty(Engine.Errors);
+
+	/// <summary>A new run of the program: the game's statics back at their first values.</summary>
+	protected static void NewProcess()
+	{
+		foreach (var (field, value) in firstValues)
+			field.SetValue(null, Copy(value));
+	}
 }
