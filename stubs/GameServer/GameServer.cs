@@ -212,14 +212,14 @@ public class GameServer : IDisposable
 	static Dictionary<string, object> Result(int code) { return new Dictionary<string, object> { { "result", code } }; }
 
 	/// <summary>Decodes a path part or form field as the game encodes it: Base64 of UTF-8 with '/' written '-'.
-	/// A '+' that came through form decoding as a space is put back. Null when it is not Base64.</summary>
+	/// Null when it is not Base64.</summary>
 	static string Decode(string s)
 	{
 		if (s == null) {
 			return null;
 		}
 		try {
-			return Encoding.UTF8.GetString(Convert.FromBase64String(s.Replace('-', '/').Replace(' ', '+')));
+			return Encoding.UTF8.GetString(Convert.FromBase64String(s.Replace('-', '/')));
 		}
 		catch (FormatException) {
 			return null;
