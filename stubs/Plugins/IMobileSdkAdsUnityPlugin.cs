@@ -8,9 +8,8 @@ public static class IMobileSdkAdsUnityPlugin
 	public enum AdAlignPosition { Center }
 	public enum AdValignPosition { Bottom }
 
-	// Read by tests: last visibility of each banner view, and how often each full-screen spot was shown.
+	// Read by tests: last visibility of each banner view.
 	public static Dictionary<int, bool> bannerVisible = new Dictionary<int, bool>();
-	public static Dictionary<string, int> fullScreenShows = new Dictionary<string, int>();
 
 	static int lastViewId;
 
@@ -32,8 +31,6 @@ public static class IMobileSdkAdsUnityPlugin
 	// Full-screen ad.
 	public static void show(string spotId)
 	{
-		fullScreenShows.TryGetValue(spotId, out int count);
-		fullScreenShows[spotId] = count + 1;
 		Console.WriteLine("ad: full screen " + spotId + " shown");
 	}
 

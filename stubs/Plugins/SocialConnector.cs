@@ -6,12 +6,10 @@ public static class SocialConnector
 	public enum ServiceType { TWITTER, FACEBOOK }
 
 	// Read by tests: the last post.
-	public static ServiceType lastService;
 	public static string lastMessage;
 
 	public static void PostMessage(ServiceType type, string message)
 	{
-		lastService = type;
 		lastMessage = message;
 		Console.WriteLine("share " + type + ": " + message);
 	}

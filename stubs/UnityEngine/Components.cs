@@ -7,7 +7,6 @@ namespace UnityEngine
 {
 	public class Sprite : Object { }
 	public class AudioClip : Object { }
-	public class Texture2D : Object { }
 
 	public class Renderer : Component
 	{

@@ -21,7 +21,6 @@ namespace UnityEngine
 		public string url { get; private set; }
 		public bool isDone { get { return done; } }
 		public string text { get { return done ? body : ""; } }
-		public string error { get; private set; }
 		/// <summary>Header names upper-case, as Unity gives them (SET-COOKIE …); empty until done.</summary>
 		public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
 
@@ -60,13 +59,11 @@ namespace UnityEngine
 					foreach (var h in response.Headers.Concat(response.Content.Headers))
 						result[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
 					body = await response.Content.ReadAsStringAsync();
-					if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
 				}
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
 				body = "";
-				error = e.Message;
 			}
 			responseHeaders = result;
 			done = true;
