@@ -50,13 +50,15 @@ public partial class MainProcessCode : MonoBehaviour {
 		
 		// Runs once per second of game time. It adds one second's worth of life, plus any gap
 		// banked while suspended or offline, at 1 / REPAIR_SPEED life per second. Life is then
-		// capped at 5.
+		// capped at 5. The local server-time count moves on by the suspended time as well, so the
+		// next login does not count that time again.
 		if(bool_true == checkOneSec()) {
 			// The suspend start is stamped every second, so it always holds a recent time if the
 			// app is paused.
 			suspend_start_time = Time.realtimeSinceStartup;
 			if(suspend_time != 0) {
 				data_player_life += suspend_time / REPAIR_SPEED;
+				data_player_timestamp += (int)suspend_time;
 				suspend_time = 0;
 			}
 			

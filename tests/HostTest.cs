@@ -49,10 +49,12 @@ public class HostTest : GameTest
 		Run("wait 720");
 		Assert.Equal(3, Lamps());
 		AssertNextLifeIn(358);
+		int stamp = M.data_player_timestamp;
 		Run("suspend", "wait 720");
 		Assert.Equal(3, Lamps());
 		Run("resume", "wait 1");
 		Assert.Equal(4, Lamps());
+		Assert.InRange(M.data_player_timestamp - stamp, 720, 722);
 		AssertNextLifeIn(357);
 		Run("wait 720");
 		Assert.Equal((5, 5f, "00:00"), (Lamps(), M.data_player_life, TextAt("MainHeaderBase(Clone)/anim/underHeader/time")));

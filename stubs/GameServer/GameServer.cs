@@ -1,4 +1,5 @@
-// Stands in for the game's web server: the /system/api/ calls ConnectionCode makes, answered from memory on 127.0.0.1.
+// Stands in for the game's web server: the /system/api/ calls ConnectionCode makes, answered from memory on 127.0.0.1
+// (and kept in a JSON file when one is named at its start).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,15 +41,32 @@ public class GameServer : IDisposable
 		public Transaction Copy() { return (Transaction)MemberwiseClone(); }
 	}
 
+	/// <summary>What the file keeps: everything but the sessions.</summary>
+	class Saved
+	{
+		public List<Player> Players = new List<Player>();
+		public List<Transaction> Transactions = new List<Transaction>();
+		public List<Message> Messages = new List<Message>();
+	}
+
+	class Message
+	{
+		public string Uuid;
+		public int Slot;
+		public string Value;
+	}
+
 	const string Prefix = "/system/api/";
 	const string CookieName = "sid";
 	static readonly JsonSerializerOptions JsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+	static readonly JsonSerializerOptions FileOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping, IncludeFields = true, WriteIndented = true };
 
 	readonly object gate = new object();
 	readonly List<Player> players = new List<Player>();
 	readonly Dictionary<string, string> sessions = new Dictionary<string, string>(); // token -> uuid
 	readonly List<Transaction> transactions = new List<Transaction>();
 	readonly Dictionary<(string, int), string> messages = new Dictionary<(string, int), string>();
+	readonly string file;
 	readonly HttpListener listener;
 	readonly Thread thread;
 
@@ -57,9 +75,19 @@ public class GameServer : IDisposable
 
 	public static GameServer Start(int port) { return new GameServer(port); }
 
-	/// <summary>Starts listening at once; port 0 picks a free loopback port.</summary>
-	public GameServer(int port)
+	/// <summary>Starts listening at once; port 0 picks a free loopback port. With a file, what it held is read
+	/// back and every change is written to it; without one, everything stays in memory.</summary>
+	public GameServer(int port, string file = null)
 	{
+		this.file = file;
+		if (file != null && System.IO.File.Exists(file)) {
+			var saved = JsonSerializer.Deserialize<Saved>(System.IO.File.ReadAllText(file), FileOptions);
+			players.AddRange(saved.Players);
+			transactions.AddRange(saved.Transactions);
+			foreach (var m in saved.Messages) {
+				messages[(m.Uuid, m.Slot)] = m.Value;
+			}
+		}
 		for (var attempt = 0; ; attempt++) {
 			var p = port != 0 ? port : FreePort();
 			var l = new HttpListener();
@@ -133,8 +161,8 @@ public class GameServer : IDisposable
 	public static void Main(string[] args)
 	{
 		var port = args.Length > 0 ? int.Parse(args[0]) : 8080;
-		var server = new GameServer(port);
-		Console.WriteLine("game server on " + server.Url);
+		var server = new GameServer(port, args.Length > 1 ? args[1] : null);
+		Console.WriteLine("game server on " + server.Url + (server.file != null ? ", keeping " + server.file : ""));
 		Thread.Sleep(Timeout.Infinite);
 	}
 
@@ -189,6 +217,7 @@ public class GameServer : IDisposable
 			var parts = path.Substring(Prefix.Length).Split('/').Select(Uri.UnescapeDataString).ToArray();
 			lock (gate) {
 				answer = Answer(parts, form, request.Headers["Cookie"], response);
+				Save();
 			}
 		}
 		else {
@@ -203,6 +232,17 @@ public class GameServer : IDisposable
 		response.ContentLength64 = bytes.Length;
 		response.OutputStream.Write(bytes, 0, bytes.Length);
 		response.OutputStream.Close();
+	}
+
+	/// <summary>Writes players, transactions and messages to the file, when there is one.</summary>
+	void Save()
+	{
+		if (file == null) {
+			return;
+		}
+		var saved = new Saved { Players = players, Transactions = transactions };
+		saved.Messages.AddRange(messages.Select(x => new Message { Uuid = x.Key.Item1, Slot = x.Key.Item2, Value = x.Value }));
+		System.IO.File.WriteAllText(file, JsonSerializer.Serialize(saved, FileOptions));
 	}
 
 	static string FormUnescape(string s) { return Uri.UnescapeDataString(s.Replace('+', ' ')); }

@@ -150,7 +150,7 @@ namespace UnityEngine.UI
 {
 	public class Text : Behaviour
 	{
-		public string text;
+		public string text = "";
 	}
 
 	public class Slider : Behaviour
