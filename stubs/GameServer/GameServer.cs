@@ -217,7 +217,6 @@ public class GameServer : IDisposable
 			var parts = path.Substring(Prefix.Length).Split('/').Select(Uri.UnescapeDataString).ToArray();
 			lock (gate) {
 				answer = Answer(parts, form, request.Headers["Cookie"], response);
-				Save();
 			}
 		}
 		else {
@@ -234,7 +233,8 @@ public class GameServer : IDisposable
 		response.OutputStream.Close();
 	}
 
-	/// <summary>Writes players, transactions and messages to the file, when there is one.</summary>
+	/// <summary>Writes players, transactions and messages to the file, when there is one; each call that changes
+	/// them calls it.</summary>
 	void Save()
 	{
 		if (file == null) {
@@ -337,6 +337,7 @@ public class GameServer : IDisposable
 				return Result(-100);
 			}
 			var player = NewPlayer(name);
+			Save();
 			NewSession(response, player.Uuid);
 			var answer = Result(0);
 			answer["uuid"] = player.Uuid;
@@ -380,6 +381,7 @@ public class GameServer : IDisposable
 				me.Score1 = s1;
 				me.Score2 = s2;
 				me.Modified = DateTime.Now;
+				Save();
 			}
 			return Result(0);
 		}
@@ -413,6 +415,7 @@ public class GameServer : IDisposable
 			}
 			var t = new Transaction { Key = Guid.NewGuid().ToString("N"), Uuid = me.Uuid, Item = item, State = TransactionState.Open };
 			transactions.Add(t);
+			Save();
 			var answer = Result(0);
 			answer["transaction_key"] = t.Key;
 			return answer;
@@ -431,6 +434,7 @@ public class GameServer : IDisposable
 				return Result(-201);
 			}
 			t.State = to;
+			Save();
 			return Result(0);
 		}
 		if (api == "gamers/getmessage") {
@@ -447,6 +451,7 @@ public class GameServer : IDisposable
 				return Result(-2);
 			}
 			messages[(me.Uuid, slot)] = value;
+			Save();
 			return Result(0);
 		}
 		return null;
