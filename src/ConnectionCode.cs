@@ -982,6 +982,8 @@ public class ConnectionCode:MonoBehaviour
 			StartCoroutine(this.connectSetAddMessage());
 		}
 		else if (ConnectionCode.API_GET_NOW_MESSAGE == i) {
+			this.setConnectionMark(true);
+			StartCoroutine(this.connectGetNowMessage());
 		}
 		else if (ConnectionCode.API_SET_NOW_MESSAGE == i) {
 			this.setConnectionMark(true);

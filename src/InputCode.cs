@@ -337,10 +337,10 @@ public class InputCode : MonoBehaviour
 						}
 						else
 						{
-							// Stationary and Canceled phases report 0. A canceled touch leaves any
-							// grey tint and hitObject2D in place until a later move or release
-							// clears them.
-							input_status[i] = 0;
+							// A Stationary phase reports 2000, held, and a Canceled one 0. A
+							// canceled touch leaves any grey tint and hitObject2D in place until a
+							// later move or release clears them.
+							input_status[i] = ((Input.GetTouch(i).phase == TouchPhase.Stationary) ? 2000 : 0);
 						}
 					}
 				}

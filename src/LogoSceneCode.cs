@@ -22,8 +22,9 @@ public class LogoSceneCode : MonoBehaviour {
     public static bool fade;
 
     public virtual void  Start () {
-        // Statics outlive the scene, so time must reset here; fade is never reset.
+        // Statics outlive the scene, so time and fade must reset here.
         time = 0;
+        fade = false;
         end_time = ANDROID_END_TIME;
     }
 

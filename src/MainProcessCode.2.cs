@@ -690,11 +690,10 @@ public partial class MainProcessCode : MonoBehaviour{
 					FindChild("anim/anim1/new_back").
 				GetComponent(typeof(SpriteRenderer));
 
-			// The sprite is set to null before UnloadAsset, so the unload call is given null and
-			// not the previous background.
-			sr.sprite = null;
-		
+			// The previous background is unloaded before the sprite is cleared.
 			Resources.UnloadAsset(sr.sprite);
+		
+			sr.sprite = null;
 		
 			// Backgrounds are loaded by index from Resources, so each value passed here needs a
 			// matching game_back sprite.

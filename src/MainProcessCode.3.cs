@@ -3366,9 +3366,9 @@ public partial class MainProcessCode : MonoBehaviour {
 									
 									spriterenderer_buffer_0 = (SpriteRenderer)objectGachaBase.transform.FindChild("content/anim3/member").GetComponent(typeof(SpriteRenderer));
 									
-									spriterenderer_buffer_0.sprite = null;
-									
 									Resources.UnloadAsset(spriterenderer_buffer_0.sprite);
+									
+									spriterenderer_buffer_0.sprite = null;
 									
 									spriterenderer_buffer_0.sprite = (Sprite)Resources.Load("Sprites/cards/card" + member_list_selected, typeof(Sprite));
 									
@@ -3454,9 +3454,9 @@ public partial class MainProcessCode : MonoBehaviour {
 									
 									spriterenderer_buffer_0 = (SpriteRenderer)objectGachaBase.transform.FindChild("content/anim3/member").GetComponent(typeof(SpriteRenderer));
 									
-									spriterenderer_buffer_0.sprite = null;
-									
 									Resources.UnloadAsset(spriterenderer_buffer_0.sprite);
+									
+									spriterenderer_buffer_0.sprite = null;
 									
 									
 									if(gacha_normal_get_coin < 10000) {

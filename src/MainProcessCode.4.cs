@@ -790,7 +790,8 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 			fever_ball_array[i] = -1;
 	}
 	/// <summary>
-	/// Tags every resting ordinary-colour neighbour within hit distance of ball index with count.
+	/// Tags every resting ordinary-colour neighbour within hit distance of ball index, and not yet
+	/// in the chain, with count.
 	/// Balls already tagged keep their value unless they are tagged again.
 	/// </summary>
 	public virtual void checkFeverBalls(int index, int count)
@@ -814,7 +815,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 				in_count = -1;
 				for (j = 0; j < grub_ball_count; j += 1)
 				{
-					if (grub_ball_array[j] == index)
+					if (grub_ball_array[j] == i)
 						in_count = j;
 				}
 				if (in_count == -1)

@@ -694,8 +694,8 @@ public partial class MainProcessCode : MonoBehaviour {
             objectGameBase.transform.FindChild("anim/enemy_base").transform.localScale = baseScale;
         }
         enemySprite = ((SpriteRenderer)objectGameBase.transform.FindChild("anim/enemy_base/anim_enemy/enemy").GetComponent(typeof(SpriteRenderer)));
-        enemySprite.sprite = null;
         Resources.UnloadAsset(enemySprite.sprite);
+        enemySprite.sprite = null;
         enemySprite.sprite = ((Sprite)Resources.Load(("Sprites/cards/card" + DataCode.TABLE_ENEMY_PARAMS[(type * 8 + 4)]), typeof(Sprite)));
         objectGameBase.transform.FindChild("anim/enemy_base/anim_enemy").gameObject.SetActive(true);
         objectGameBase.transform.FindChild("anim/enemy_hp").gameObject.SetActive(true);

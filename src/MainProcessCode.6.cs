@@ -250,12 +250,12 @@ public partial class MainProcessCode : MonoBehaviour {
 				// names, for example cutin3 and special3 for id 3.
 				check = busyo_ball_array[busyo_ball_use_index];
 				sprite_r = (SpriteRenderer)objectGameBase.transform.FindChild("anim/anim5/cutin").GetComponent(typeof(SpriteRenderer));
-				sprite_r.sprite = null;
 				Resources.UnloadAsset(sprite_r.sprite);	
+				sprite_r.sprite = null;
 				sprite_r.sprite = (Sprite)Resources.Load("Sprites/cutins/cutin"+check, typeof(Sprite));
 				sprite_r = (SpriteRenderer)objectGameBase.transform.FindChild("anim/anim5/special").GetComponent(typeof(SpriteRenderer));
-				sprite_r.sprite = null;
 				Resources.UnloadAsset(sprite_r.sprite);	
+				sprite_r.sprite = null;
 				sprite_r.sprite = (Sprite)Resources.Load("Sprites/specials/special"+check, typeof(Sprite));
 				anim = (Animation)objectGameBase.transform.FindChild("anim/anim5").GetComponent(typeof(Animation));
 				anim["cut_in"].speed = 1;

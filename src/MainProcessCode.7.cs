@@ -66,12 +66,24 @@ public partial class MainProcessCode : MonoBehaviour
 			srNumB = (SpriteRenderer)objNumB.GetComponent(typeof(SpriteRenderer));
 			srNumB.enabled = true;
 		}
+		else
+		{
+			objNumB = objectGameBase.transform.FindChild("anim/numBset/sift/numB_comma0").gameObject;
+			srNumB = (SpriteRenderer)objNumB.GetComponent(typeof(SpriteRenderer));
+			srNumB.enabled = false;
+		}
 		//カンマ
 		if (num >= 1000000)
 		{
 			objNumB = objectGameBase.transform.FindChild("anim/numBset/sift/numB_comma1").gameObject;
 			srNumB = (SpriteRenderer)objNumB.GetComponent(typeof(SpriteRenderer));
 			srNumB.enabled = true;
+		}
+		else
+		{
+			objNumB = objectGameBase.transform.FindChild("anim/numBset/sift/numB_comma1").gameObject;
+			srNumB = (SpriteRenderer)objNumB.GetComponent(typeof(SpriteRenderer));
+			srNumB.enabled = false;
 		}
 		
 		//ナンバーのきめだし

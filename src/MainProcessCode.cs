@@ -43,11 +43,8 @@ public partial class MainProcessCode : MonoBehaviour
 	public const string ANDROID_FACEBOOK_USE_DOWNLOAD = "http://market.android.com/details?id=com.example.app.sengoku_arashi";
 	[NonSerialized]
 	public const string REVIEW_URL_IOS = "https://itunes.apple.com/us/app/sengokuarashi/id1137342118?l=ja&ls=1&mt=8";
-	/// <summary>
-	/// The ampersand is written as an HTML entity, so this link is used as the text stands.
-	/// </summary>
 	[NonSerialized]
-	public const string REVIEW_URL_ANDROID = "https://play.google.com/store/apps/details?id=com.example.app.sengoku_arashi&amp;hl=ja";
+	public const string REVIEW_URL_ANDROID = "https://play.google.com/store/apps/details?id=com.example.app.sengoku_arashi&hl=ja";
 	
 	[NonSerialized]
 	public const string SOCIAL_MESSAGE_SANDWICH_TOP_IOS_0 = "【戦国の嵐】全国ランキング『";

@@ -107,9 +107,8 @@ public partial class WindowCode : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Starts the result window's enemy row over (no enemy marked, row at its start) and hides the
-	/// score's digit commas, which drawNumBInResult only ever turns on. The result window is reused,
-	/// so this runs on every opening.
+	/// Starts the result window's enemy row over (no enemy marked, row at its start). The result
+	/// window is reused, so this runs on every opening.
 	/// </summary>
 	public virtual void resetEnemyListInResult()
 	{
@@ -128,8 +127,5 @@ public partial class WindowCode : MonoBehaviour
 
 		var rect = (RectTransform)WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/enemy_list").GetComponent(typeof(RectTransform));
 		rect.anchoredPosition = new Vector2(0, rect.anchoredPosition.y);
-
-		((SpriteRenderer)WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift/numB_comma0").GetComponent(typeof(SpriteRenderer))).enabled = false;
-		((SpriteRenderer)WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift/numB_comma1").GetComponent(typeof(SpriteRenderer))).enabled = false;
 	}
 }

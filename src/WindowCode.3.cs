@@ -192,8 +192,7 @@ public partial class WindowCode : MonoBehaviour
 		if (index == 32)
 			drawNumBInBestScore(MainProcessCode.data_player_best_score);
 
-		// result: the enemy row and the digit commas start over; the result_* tally is set by the
-		// callers
+		// result: the enemy row starts over; the result_* tally is set by the callers
 		if (index == 33)
 		{
 			resetEnemyListInResult();

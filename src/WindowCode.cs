@@ -466,8 +466,8 @@ public partial class WindowCode : MonoBehaviour
                 ((SpriteRenderer)WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/charaBase/member_status_frame/plus").GetComponent(typeof(SpriteRenderer))).enabled = false;
             }
             spr = (SpriteRenderer)WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/rare").GetComponent(typeof(SpriteRenderer));
-            spr.sprite = null;
             Resources.UnloadAsset(spr.sprite);
+            spr.sprite = null;
             // The rarity sprite is loaded by member id from Resources, so a sprite named rare plus
             // the id must exist for every id that can be shown.
             spr.sprite = (Sprite)Resources.Load("Sprites/rares/rare" + id, typeof(Sprite));
@@ -836,11 +836,23 @@ public partial class WindowCode : MonoBehaviour
             spr = (SpriteRenderer)obj.GetComponent(typeof(SpriteRenderer));
             spr.enabled = true;
         }
+        else
+        {
+            obj = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift/numB_comma0").gameObject;
+            spr = (SpriteRenderer)obj.GetComponent(typeof(SpriteRenderer));
+            spr.enabled = false;
+        }
         if (num >= 1000000)
         {
             obj = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift/numB_comma1").gameObject;
             spr = (SpriteRenderer)obj.GetComponent(typeof(SpriteRenderer));
             spr.enabled = true;
+        }
+        else
+        {
+            obj = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift/numB_comma1").gameObject;
+            spr = (SpriteRenderer)obj.GetComponent(typeof(SpriteRenderer));
+            spr.enabled = false;
         }
 
         // alinement
@@ -958,11 +970,23 @@ public partial class WindowCode : MonoBehaviour
             spr = (SpriteRenderer)obj.GetComponent(typeof(SpriteRenderer));
             spr.enabled = true;
         }
+        else
+        {
+            obj = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift/numB_comma0").gameObject;
+            spr = (SpriteRenderer)obj.GetComponent(typeof(SpriteRenderer));
+            spr.enabled = false;
+        }
         if (num >= 1000000)
         {
             obj = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift/numB_comma1").gameObject;
             spr = (SpriteRenderer)obj.GetComponent(typeof(SpriteRenderer));
             spr.enabled = true;
+        }
+        else
+        {
+            obj = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift/numB_comma1").gameObject;
+            spr = (SpriteRenderer)obj.GetComponent(typeof(SpriteRenderer));
+            spr.enabled = false;
         }
 
         // alinement

@@ -17,10 +17,25 @@ public class GameplayTest : GameTest
 		AssertLattice();
 		var chain = Chain(6);
 		Assert.False(AboveTheRest(chain));
+		// Fever tags the new ball's neighbours, not the balls already in the chain.
+		var game = GameObject.Find("System/MainProcessCode").GetComponent<M>();
+		game.resetFeverBalls();
+		(M.grub_ball_array[0], M.grub_ball_count) = (chain[0], 1);
+		game.checkFeverBalls(chain[1], 1);
+		Assert.Equal((-1, 1), (M.fever_ball_array[chain[0]], M.fever_ball_array[chain[2]]));
+		M.grub_ball_count = 0;
+		game.resetFeverBalls();
 		Run("drag " + string.Join(" ", chain), "wait 3");
 		AssertLattice();
 		Assert.True(AboveTheRest(chain));
 		Assert.All(chain, i => Assert.True(M.srBallDefault[i].enabled));
+		// A finger held still reads as held.
+		foreach (var phase in new[] { TouchPhase.Began, TouchPhase.Stationary })
+		{
+			Engine.SetTouches(new Touch { phase = phase, position = new Vector2(-50, -50) });
+			Engine.Step();
+		}
+		Assert.Equal(InputCode.INPUT_DOWNING, InputCode.input_status[0]);
 		NoErrors();
 	}
 
@@ -54,6 +69,10 @@ public class GameplayTest : GameTest
 			Assert.Equal(M.game_score, M.data_player_best_score);
 			Run("tap BUTTON_CLOSE", "wait 3");
 			Assert.Equal(34000, Window);
+			// A later run's tally below 1,000 shows no comma.
+			M.windowCode.setScoreInResult(1000);
+			M.windowCode.setScoreInResult(999);
+			Assert.False(WindowCode.objectWindow[33].transform.FindChild("anim/content/numBset/sift/numB_comma0").GetComponent<SpriteRenderer>().enabled);
 			Assert.Equal(M.game_score / 10, M.game_exp);
 			Assert.Equal(M.game_exp, M.data_player_exp);
 			Assert.Equal(coin + M.game_coin + DataCode.TABLE_TWEET_COIN, M.data_player_coin);
