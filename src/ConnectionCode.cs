@@ -185,7 +185,7 @@ public class ConnectionCode:MonoBehaviour
 	/// a path level. Example: "ab/c+=" becomes "ab-c+=". Other characters such as "+" and "=" pass
 	/// through unchanged. Throws on a null input.
 	/// </summary>
-	public virtual string  chnageBase64Str ( string  basestr  ){
+	public virtual string  changeBase64Str ( string  basestr  ){
 		var  i = 0;
 		var  result = string.Empty;
 		i = 0;
@@ -214,7 +214,7 @@ public class ConnectionCode:MonoBehaviour
 		// it becomes CONNECTION_SUCCESS or CONNECTION_ERROR.
 		ConnectionCode.connection_status = ConnectionCode.CONNECTION_START;
 		ConnectionCode.connection_api = API_SIGNUP;
-		var  www = new WWW(ConnectionCode.connection_api + this.chnageBase64Str(UseBase64.encode(ConnectionCode.APP_ID)) + "/" + this.chnageBase64Str(UseBase64.encode(name)));
+		var  www = new WWW(ConnectionCode.connection_api + this.changeBase64Str(UseBase64.encode(ConnectionCode.APP_ID)) + "/" + this.changeBase64Str(UseBase64.encode(name)));
 		yield return StartCoroutine(this.startWWWTimeout(www, 30f));
 		// Each header is joined as "value=key" and kept only when that text contains "SET-COOKIE".
 		// The match is case-sensitive, and the whole joined string, not just the value, becomes
@@ -277,7 +277,7 @@ public class ConnectionCode:MonoBehaviour
 		var  headers_tmp = string.Empty;
 		ConnectionCode.connection_status = ConnectionCode.CONNECTION_START;
 		ConnectionCode.connection_api = API_LOGIN;
-		var  www = new WWW(ConnectionCode.connection_api + this.chnageBase64Str(UseBase64.encode(ConnectionCode.APP_ID)) + "/" + this.chnageBase64Str(UseBase64.encode(uuid)));
+		var  www = new WWW(ConnectionCode.connection_api + this.changeBase64Str(UseBase64.encode(ConnectionCode.APP_ID)) + "/" + this.changeBase64Str(UseBase64.encode(uuid)));
 		yield return StartCoroutine(this.startWWWTimeout(www, 30f));
 		if (www.responseHeaders.Count > 0) {
 			foreach (var entry in www.responseHeaders) {
@@ -579,7 +579,7 @@ public class ConnectionCode:MonoBehaviour
 		var  headers = new Dictionary<string, string>();
 		headers.Add("Cookie", ConnectionCode.cookie);
 		var  form = new WWWForm();
-		form.AddField("param0", this.chnageBase64Str(UseBase64.encode(str)));
+		form.AddField("param0", this.changeBase64Str(UseBase64.encode(str)));
 		var  www = new WWW(ConnectionCode.connection_api, form.data, headers);
 		yield return StartCoroutine(this.startWWWTimeout(www, 30f));
 		try
@@ -627,7 +627,7 @@ public class ConnectionCode:MonoBehaviour
 		var  headers = new Dictionary<string, string>();
 		headers.Add("Cookie", ConnectionCode.cookie);
 		var  form = new WWWForm();
-		form.AddField("param0", this.chnageBase64Str(UseBase64.encode(transaction_key)));
+		form.AddField("param0", this.changeBase64Str(UseBase64.encode(transaction_key)));
 		var  www = new WWW(ConnectionCode.connection_api, form.data, headers);
 		yield return StartCoroutine(this.startWWWTimeout(www, 30f));
 		try
@@ -673,7 +673,7 @@ public class ConnectionCode:MonoBehaviour
 		var  headers = new Dictionary<string, string>();
 		headers.Add("Cookie", ConnectionCode.cookie);
 		var  form = new WWWForm();
-		form.AddField("param0", this.chnageBase64Str(UseBase64.encode(transaction_key)));
+		form.AddField("param0", this.changeBase64Str(UseBase64.encode(transaction_key)));
 		var  www = new WWW(ConnectionCode.connection_api, form.data, headers);
 		yield return StartCoroutine(this.startWWWTimeout(www, 30f));
 		try
@@ -773,7 +773,7 @@ public class ConnectionCode:MonoBehaviour
 		headers.Add("Cookie", ConnectionCode.cookie);
 		var  form = new WWWForm();
 		form.AddField("param0", "2");
-		form.AddField("param1", this.chnageBase64Str(UseBase64.encode(str)));
+		form.AddField("param1", this.changeBase64Str(UseBase64.encode(str)));
 		var  www = new WWW(ConnectionCode.connection_api, form.data, headers);
 		yield return StartCoroutine(this.startWWWTimeout(www, 30f));
 		try
@@ -868,7 +868,7 @@ public class ConnectionCode:MonoBehaviour
 		headers.Add("Cookie", ConnectionCode.cookie);
 		var  form = new WWWForm();
 		form.AddField("param0", "1");
-		form.AddField("param1", this.chnageBase64Str(UseBase64.encode(str)));
+		form.AddField("param1", this.changeBase64Str(UseBase64.encode(str)));
 		var  www = new WWW(ConnectionCode.connection_api, form.data, headers);
 		yield return StartCoroutine(this.startWWWTimeout(www, 30f));
 		try

@@ -12,22 +12,22 @@ public partial class MainProcessCode : MonoBehaviour {
         for (i = 0; (i < 41); ++i) {
             // Segment i joins grabbed ball i to ball i+1, so a chain of n balls uses n-1 segments;
             // with fewer than 2 balls every segment is parked off screen.
-            if (((1 < grub_ball_count) 
-                        && (i < (grub_ball_count - 1)))) {
-                var ballX = Convert.ToSingle(objectBallBase[grub_ball_array[i]].transform.position.x);
+            if (((1 < grab_ball_count) 
+                        && (i < (grab_ball_count - 1)))) {
+                var ballX = Convert.ToSingle(objectBallBase[grab_ball_array[i]].transform.position.x);
                 var linePos = objectLineBase[lineIndex].transform.position;
                 linePos.x = ballX;
                 objectLineBase[lineIndex].transform.position = linePos;
-                var ballY = Convert.ToSingle(objectBallBase[grub_ball_array[i]].transform.position.y);
+                var ballY = Convert.ToSingle(objectBallBase[grab_ball_array[i]].transform.position.y);
                 linePos = objectLineBase[lineIndex].transform.position;
                 linePos.y = ballY;
                 objectLineBase[lineIndex].transform.position = linePos;
-                angle = Convert.ToSingle(this.check2VectorAngle(objectBallBase[grub_ball_array[i]].transform.position, objectBallBase[grub_ball_array[(i + 1)]].transform.position));
+                angle = Convert.ToSingle(this.check2VectorAngle(objectBallBase[grab_ball_array[i]].transform.position, objectBallBase[grab_ball_array[(i + 1)]].transform.position));
                 var lineAngle = Convert.ToSingle(angle);
                 var lineRotation = objectLineBase[lineIndex].transform.eulerAngles;
                 lineRotation.z = lineAngle;
                 objectLineBase[lineIndex].transform.eulerAngles = lineRotation;
-                distance = Vector2.Distance(objectBallBase[grub_ball_array[i]].transform.position, objectBallBase[grub_ball_array[(i + 1)]].transform.position);
+                distance = Vector2.Distance(objectBallBase[grab_ball_array[i]].transform.position, objectBallBase[grab_ball_array[(i + 1)]].transform.position);
                 // The sprite length is scaled by 1.7 per world unit, so a gap of 0.5 gives an x
                 // scale of 0.85.
                 var lineLength = (distance * 1.7f);
@@ -40,7 +40,7 @@ public partial class MainProcessCode : MonoBehaviour {
                 if ((distance > 1f)) {
                     removeCoinMark();
                     resetFeverBalls();
-                    grub_ball_count = 0;
+                    grab_ball_count = 0;
                     break;
                 }
             }
@@ -63,12 +63,12 @@ public partial class MainProcessCode : MonoBehaviour {
         var i = 0;
         var jointIndex = 0;
         for (i = 0; (i < 41); ++i) {
-            if ((i < grub_ball_count)) {
-                var ballX = Convert.ToSingle(objectBallBase[grub_ball_array[i]].transform.position.x);
+            if ((i < grab_ball_count)) {
+                var ballX = Convert.ToSingle(objectBallBase[grab_ball_array[i]].transform.position.x);
                 var jointPos = objectJointBase[jointIndex].transform.position;
                 jointPos.x = ballX;
                 objectJointBase[jointIndex].transform.position = jointPos;
-                var ballY = Convert.ToSingle(objectBallBase[grub_ball_array[i]].transform.position.y);
+                var ballY = Convert.ToSingle(objectBallBase[grab_ball_array[i]].transform.position.y);
                 jointPos = objectJointBase[jointIndex].transform.position;
                 jointPos.y = ballY;
                 objectJointBase[jointIndex].transform.position = jointPos;
@@ -544,7 +544,7 @@ public partial class MainProcessCode : MonoBehaviour {
             // Flood-fill from the first grabbed ball: collect every ball in state 2000 with the
             // same ball_type whose hit circle overlaps one already listed, so the set grows until
             // no new neighbour is found.
-            linkedBalls[linkedCount] = grub_ball_array[0];
+            linkedBalls[linkedCount] = grab_ball_array[0];
             linkedCount++;
             do {
                 baseX = objectBallBase[linkedBalls[checkIndex]].transform.position.x;
@@ -571,7 +571,7 @@ public partial class MainProcessCode : MonoBehaviour {
             for (i = 0; (i < checkIndex); ++i) {
                 // Only the last ball in the grab chain gets the selected sprite and the zoom; the
                 // rest of the connected set keep just the default sprite on.
-                if ((linkedBalls[i] == grub_ball_array[(grub_ball_count - 1)])) {
+                if ((linkedBalls[i] == grab_ball_array[(grab_ball_count - 1)])) {
                     srBallDefault[linkedBalls[i]].enabled = true;
                     srBallSelected[linkedBalls[i]].enabled = true;
                     // The zoom animation restarts only when the end of the chain moves to a

@@ -371,9 +371,9 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 		if (ball_status[idx] == 2000 && ball_type[idx] >= 0 && ball_type[idx] <= 4)
 		{
 			in_count = 0;
-			for (i = 0; i < grub_ball_count; i += 1)
+			for (i = 0; i < grab_ball_count; i += 1)
 			{
-				if (grub_ball_array[i] == idx)
+				if (grab_ball_array[i] == idx)
 					in_count += 1;
 			}
 			if (in_count == 0)
@@ -578,10 +578,10 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 			in_count = ball_line[index];
 			for (i = 0; i < 7; i += 1)
 			{
-				if (vartical_count_array[i] < 6)
+				if (vertical_count_array[i] < 6)
 				{
-					vartical_count_array[i] = vartical_count_array[i] + 1;
-					count = vartical_count_array[i];
+					vertical_count_array[i] = vertical_count_array[i] + 1;
+					count = vertical_count_array[i];
 					break;
 				}
 			}
@@ -813,9 +813,9 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 			if (boolTemp == hitCheck(temp_x, temp_y, BALL_HIT_DISTANCE, temp_x2, temp_y2, BALL_HIT_DISTANCE) && ball_status[i] == 2000 && ball_type[i] != 5 && ball_type[i] != 6 && ball_type[i] != 7 && i != index)
 			{
 				in_count = -1;
-				for (j = 0; j < grub_ball_count; j += 1)
+				for (j = 0; j < grab_ball_count; j += 1)
 				{
-					if (grub_ball_array[j] == i)
+					if (grab_ball_array[j] == i)
 						in_count = j;
 				}
 				if (in_count == -1)

@@ -2487,10 +2487,10 @@ public partial class MainProcessCode : MonoBehaviour {
 										wait_timer = 3f;
 										
 										for(i = 0; i < BALL_MAX; i++) {
-											grub_ball_array[i] = 0;
+											grab_ball_array[i] = 0;
 										}
 										
-										grub_ball_count = 0;
+										grab_ball_count = 0;
 										
 										
 										if(game_fever == 1) {
@@ -2617,16 +2617,16 @@ public partial class MainProcessCode : MonoBehaviour {
 								
 								// A chain is cut at the first pair of neighbours that have moved
 								// out of reach of each other.
-								if(grub_ball_count >= 2) {
-									for(i = 0; i < grub_ball_count - 1; i++) {
-										float_buffer_3 = objectBallBase[grub_ball_array[i]].transform.position.x;
-										float_buffer_4 = objectBallBase[grub_ball_array[i]].transform.position.y;
+								if(grab_ball_count >= 2) {
+									for(i = 0; i < grab_ball_count - 1; i++) {
+										float_buffer_3 = objectBallBase[grab_ball_array[i]].transform.position.x;
+										float_buffer_4 = objectBallBase[grab_ball_array[i]].transform.position.y;
 										
-										float_buffer_5 = objectBallBase[grub_ball_array[i + 1]].transform.position.x;
-										float_buffer_6 = objectBallBase[grub_ball_array[i + 1]].transform.position.y;
+										float_buffer_5 = objectBallBase[grab_ball_array[i + 1]].transform.position.x;
+										float_buffer_6 = objectBallBase[grab_ball_array[i + 1]].transform.position.y;
 										
 										if(!hitCheck(float_buffer_3, float_buffer_4, BALL_HIT_DISTANCE, float_buffer_5, float_buffer_6, BALL_HIT_DISTANCE)) {
-											grub_ball_count = i + 1;
+											grab_ball_count = i + 1;
 											break;
 										}
 									}
@@ -2647,10 +2647,10 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 								
 								
-								updateCanDeleteBall(grub_ball_count);
+								updateCanDeleteBall(grab_ball_count);
 								
 								if(-1 != item) {
-									if(grub_ball_count == 0) {
+									if(grab_ball_count == 0) {
 										// Types 5 and 6 explode on touch. Type 7 can never be
 										// chained. Any other type starts a chain.
 										if(ball_type[item] == 5 || ball_type[item] == 6) {
@@ -2780,18 +2780,18 @@ public partial class MainProcessCode : MonoBehaviour {
 											if(2000 == checkBallStatus(item)) {
 												soundCode.playSE(0, false);
 												
-												checkFeverBalls(item, grub_ball_count);
+												checkFeverBalls(item, grab_ball_count);
 												
-												grub_ball_array[grub_ball_count] = item;
-												grub_ball_count++;
+												grab_ball_array[grab_ball_count] = item;
+												grab_ball_count++;
 											}
 										}
 									}
 									else {
 										z = -1;
 										
-										for(i = 0; i < grub_ball_count; i++) {
-											if(grub_ball_array[i] == item) {
+										for(i = 0; i < grab_ball_count; i++) {
+											if(grab_ball_array[i] == item) {
 												z = i;
 											}
 										}
@@ -2800,32 +2800,32 @@ public partial class MainProcessCode : MonoBehaviour {
 											// A ball can join the chain only if it is new to the
 											// chain, the same type as the first ball, and within
 											// reach of the last ball.
-											if(2000 == checkBallStatus(item) && ball_type[grub_ball_array[0]] == ball_type[item]) {
+											if(2000 == checkBallStatus(item) && ball_type[grab_ball_array[0]] == ball_type[item]) {
 												float_buffer_3 = objectBallBase[item].transform.position.x;
 												
 												float_buffer_4 = objectBallBase[item].transform.position.y;
 												
-												float_buffer_5 = objectBallBase[grub_ball_array[grub_ball_count - 1]].transform.position.x;
+												float_buffer_5 = objectBallBase[grab_ball_array[grab_ball_count - 1]].transform.position.x;
 												
-												float_buffer_6 = objectBallBase[grub_ball_array[grub_ball_count - 1]].transform.position.y;
+												float_buffer_6 = objectBallBase[grab_ball_array[grab_ball_count - 1]].transform.position.y;
 												
 												if(bool_true == hitCheck(float_buffer_3, float_buffer_4, BALL_HIT_DISTANCE, float_buffer_5, float_buffer_6, BALL_HIT_DISTANCE)) {
 													soundCode.playSE(0, false);
 													
-													checkFeverBalls(item, grub_ball_count);
+													checkFeverBalls(item, grab_ball_count);
 														
-													grub_ball_array[grub_ball_count] = item;
-													grub_ball_count++;
+													grab_ball_array[grab_ball_count] = item;
+													grab_ball_count++;
 													
 													// Chains of 4 or more mark coins, and chains of 3 or
 													// more mark flyers, with the count above the minimum
 													// of 3.
-													if(grub_ball_count >= 4) {
+													if(grab_ball_count >= 4) {
 														setCoinOff2Mark(item);
 													}
 													
-													if(grub_ball_count >= 3) {
-														setFlyOff2Mark(item, grub_ball_count - 3);
+													if(grab_ball_count >= 3) {
+														setFlyOff2Mark(item, grab_ball_count - 3);
 													}
 												}
 											}
@@ -2842,8 +2842,8 @@ public partial class MainProcessCode : MonoBehaviour {
 											// During guided tutorial steps, a release with the
 											// wrong chain length throws the chain away, and only
 											// the exact length moves the step on.
-											if(grub_ball_count != 3) {
-												grub_ball_count = 0;
+											if(grab_ball_count != 3) {
+												grab_ball_count = 0;
 											}
 											else {
 												tuto_step = 3;
@@ -2880,8 +2880,8 @@ public partial class MainProcessCode : MonoBehaviour {
 											}
 										}
 										else if(tuto_step == 3) {
-											if(grub_ball_count != 7) {
-												grub_ball_count = 0;
+											if(grab_ball_count != 7) {
+												grab_ball_count = 0;
 											}
 											else {
 												tuto_step = 4;
@@ -2915,8 +2915,8 @@ public partial class MainProcessCode : MonoBehaviour {
 									
 									if(data_tuto_state == 4) {
 										if(tuto_step == 2) {
-											if(grub_ball_count != 3) {
-												grub_ball_count = 0;
+											if(grab_ball_count != 3) {
+												grab_ball_count = 0;
 											}
 											else {
 												tuto_step = 3;
@@ -2951,8 +2951,8 @@ public partial class MainProcessCode : MonoBehaviour {
 											}
 										}
 										else if(tuto_step == 3) {
-											if(grub_ball_count != 3) {
-												grub_ball_count = 0;
+											if(grab_ball_count != 3) {
+												grab_ball_count = 0;
 											}
 											else {
 												tuto_step = 4;
@@ -2987,8 +2987,8 @@ public partial class MainProcessCode : MonoBehaviour {
 											}
 										}
 										else if(tuto_step == 4) {
-											if(grub_ball_count != 4) {
-												grub_ball_count = 0;
+											if(grab_ball_count != 4) {
+												grab_ball_count = 0;
 											}
 											else {
 												tuto_step = 5;
@@ -3031,27 +3031,27 @@ public partial class MainProcessCode : MonoBehaviour {
 									// Three balls is the least that clears. The last ball of a
 									// chain of 7 or more, or of 10 or more, becomes a special ball
 									// of the higher grade.
-									if(grub_ball_count > 2) {
+									if(grab_ball_count > 2) {
 										addCombo();
 										
-										setGameScore(0, grub_ball_count - 3);
+										setGameScore(0, grab_ball_count - 3);
 										
 										
 										soundCode.playSE(1, false);
 										
 										
-										for(i = 0; i < grub_ball_count; i++) {
-											if(grub_ball_count >= 10 && grub_ball_count - 1 == i) {
-												setBallStatus(3000, grub_ball_array[i], -1f, 2);
+										for(i = 0; i < grab_ball_count; i++) {
+											if(grab_ball_count >= 10 && grab_ball_count - 1 == i) {
+												setBallStatus(3000, grab_ball_array[i], -1f, 2);
 											}
-											else if(grub_ball_count >= 7 && grub_ball_count - 1 == i) {
-												setBallStatus(3000, grub_ball_array[i], -1f, 1);
+											else if(grab_ball_count >= 7 && grab_ball_count - 1 == i) {
+												setBallStatus(3000, grab_ball_array[i], -1f, 1);
 											}
 											else {
-												setBallStatus(3000, grub_ball_array[i], -1f, 0);
+												setBallStatus(3000, grab_ball_array[i], -1f, 0);
 												
 												if(busyo_ball_count != 0 && busyo_ball_on == 0) {
-													busyo_ball_last_index = grub_ball_array[i];
+													busyo_ball_last_index = grab_ball_array[i];
 												}
 											}
 											
@@ -3082,7 +3082,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									
 									resetFeverBalls();
 									
-									grub_ball_count = 0;
+									grab_ball_count = 0;
 								}
 								
 								

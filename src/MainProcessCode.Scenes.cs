@@ -565,9 +565,9 @@ public partial class MainProcessCode : MonoBehaviour{
 		enemy_attack_beam_on = 0;
 		
 			for(i = 0;i < BALL_MAX;i++)
-				grub_ball_array[i] = 0;
+				grab_ball_array[i] = 0;
 			
-			grub_ball_count = 0;
+			grab_ball_count = 0;
 			
 			zoom_ball_index = -1;
 			

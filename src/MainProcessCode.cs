@@ -221,7 +221,7 @@ public partial class MainProcessCode : MonoBehaviour
 	/// Smallest number of linked balls that can be cleared.
 	/// </summary>
 	[NonSerialized]
-	public const int GRUB_BALL_DELETE_LEN = 3;
+	public const int GRAB_BALL_DELETE_LEN = 3;
 	[NonSerialized]
 	public const float BALL_HIT_DISTANCE = 0.6f;
 	[NonSerialized]
@@ -538,9 +538,9 @@ public partial class MainProcessCode : MonoBehaviour
 	[NonSerialized]
 	public static float damage_num_anim_end_timer;
 	[NonSerialized]
-	public static int[] grub_ball_array = new int[42];
+	public static int[] grab_ball_array = new int[42];
 	[NonSerialized]
-	public static int grub_ball_count;
+	public static int grab_ball_count;
 	[NonSerialized]
 	public static int[] fever_ball_array = new int[42];
 	[NonSerialized]
@@ -561,7 +561,7 @@ public partial class MainProcessCode : MonoBehaviour
 	/// One count per column; the 7 columns times 6 rows give the 42 balls.
 	/// </summary>
 	[NonSerialized]
-	public static int[] vartical_count_array = new int[7];
+	public static int[] vertical_count_array = new int[7];
 	[NonSerialized]
 	public static int busyo_ball_use_index;
 	[NonSerialized]

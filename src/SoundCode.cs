@@ -84,14 +84,14 @@ public class SoundCode : MonoBehaviour
 		audioSource.Stop();
 	}
 	
-	//gingleをtrueにすると、サウンドエフェクトがぶつ切れになって、さくっとしなくなるので、やめた。
-	public virtual void  playSE(int num, bool gingle)
+	//jingleをtrueにすると、サウンドエフェクトがぶつ切れになって、さくっとしなくなるので、やめた。
+	public virtual void  playSE(int num, bool jingle)
 	{
 		bool true3 = true;
 		
 		AudioSource audioSource = null;
 		
-		if (gingle == false)
+		if (jingle == false)
 		{
 			//３つのエフェクトを同時になんをふくんで。
 			se_count += 1;
@@ -106,7 +106,7 @@ public class SoundCode : MonoBehaviour
 				audioSource = (AudioSource)objectSoundSE2.GetComponent(typeof(AudioSource));
 		}
 		
-		if (gingle == true3)
+		if (jingle == true3)
 			audioSource = (AudioSource)objectSoundSE3.GetComponent(typeof(AudioSource));
 		
 		audioSource.clip = audioClipSe[num];

@@ -20,10 +20,10 @@ public class GameplayTest : GameTest
 		// Fever tags the new ball's neighbours, not the balls already in the chain.
 		var game = GameObject.Find("System/MainProcessCode").GetComponent<M>();
 		game.resetFeverBalls();
-		(M.grub_ball_array[0], M.grub_ball_count) = (chain[0], 1);
+		(M.grab_ball_array[0], M.grab_ball_count) = (chain[0], 1);
 		game.checkFeverBalls(chain[1], 1);
 		Assert.Equal((-1, 1), (M.fever_ball_array[chain[0]], M.fever_ball_array[chain[2]]));
-		M.grub_ball_count = 0;
+		M.grab_ball_count = 0;
 		game.resetFeverBalls();
 		Run("drag " + string.Join(" ", chain), "wait 3");
 		AssertLattice();
