@@ -42,7 +42,7 @@ public class BallCode : MonoBehaviour
 			if (MainProcessCode.ball_line[i] != column || MainProcessCode.objectBallBase[i] == null)
 				continue;
 			int status = MainProcessCode.ball_status[i];
-			if (status != 2000 && status != 3000 && status != 5000)
+			if (status != MainProcessCode.BALL_FREE && status != MainProcessCode.BALL_OFF && status != MainProcessCode.BALL_ATTACK)
 				continue;
 			float y = MainProcessCode.objectBallBase[i].transform.position.y;
 			// Insertion sort by y, lowest first.

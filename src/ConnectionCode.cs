@@ -61,7 +61,7 @@ public class ConnectionCode:MonoBehaviour
 	/// overlapping calls overwrite each other.
 	/// </summary>
 	[System.NonSerialized]
-	public static  int connection_status = 0;
+	public static  int connection_status = CONNECTION_NULL;
 	[System.NonSerialized]
 	public static  string connection_api = (string.Empty);
 	[System.NonSerialized]

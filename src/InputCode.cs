@@ -214,7 +214,7 @@ public class InputCode : MonoBehaviour
 			{
 				if ((Input.GetTouch(i).phase == TouchPhase.Began))
 				{
-					input_status[i] = 1000;
+					input_status[i] = INPUT_DOWN;
 					// ScreenToWorldPoint keeps the camera's z, which the 2D queries ignore.
 					tapPoint2D = Camera.ScreenToWorldPoint(Input.GetTouch(i).position);
 					// OverlapPoint only gates the raycast. The object actually used is the one the
@@ -252,7 +252,7 @@ public class InputCode : MonoBehaviour
 							// pieces are never tinted and never become hitObject2D. The check on
 							// the SpriteRenderer keeps the later color resets from running on an
 							// object without one.
-							if (((input_status[i] == 1000) && (hit2D.collider.gameObject.GetComponent<SpriteRenderer>() != null)))
+							if (((input_status[i] == INPUT_DOWN) && (hit2D.collider.gameObject.GetComponent<SpriteRenderer>() != null)))
 							{
 								// The grey tint marks the button as held. The restore always sets
 								// pure white rather than the sprite's earlier color.
@@ -266,7 +266,7 @@ public class InputCode : MonoBehaviour
 				{
 					if ((Input.GetTouch(i).phase == TouchPhase.Moved))
 					{
-						input_status[i] = 2000;
+						input_status[i] = INPUT_DOWNING;
 						tapPoint2D = Camera.ScreenToWorldPoint(Input.GetTouch(i).position);
 						collition2D = Physics2D.OverlapPoint(tapPoint2D);
 						input_now_x[i] = (int)(Input.GetTouch(i).position.x);
@@ -307,7 +307,7 @@ public class InputCode : MonoBehaviour
 					{
 						if ((Input.GetTouch(i).phase == TouchPhase.Ended))
 						{
-							input_status[i] = 3000;
+							input_status[i] = INPUT_UP;
 							tapPoint2D = Camera.ScreenToWorldPoint(Input.GetTouch(i).position);
 							collition2D = Physics2D.OverlapPoint(tapPoint2D);
 							input_up_x[i] = (int)(Input.GetTouch(i).position.x);
@@ -337,10 +337,10 @@ public class InputCode : MonoBehaviour
 						}
 						else
 						{
-							// A Stationary phase reports 2000, held, and a Canceled one 0. A
-							// canceled touch leaves any grey tint and hitObject2D in place until a
-							// later move or release clears them.
-							input_status[i] = ((Input.GetTouch(i).phase == TouchPhase.Stationary) ? 2000 : 0);
+							// A Stationary phase reports INPUT_DOWNING, held, and a Canceled one
+							// INPUT_NULL. A canceled touch leaves any grey tint and hitObject2D in
+							// place until a later move or release clears them.
+							input_status[i] = ((Input.GetTouch(i).phase == TouchPhase.Stationary) ? INPUT_DOWNING : INPUT_NULL);
 						}
 					}
 				}
@@ -349,7 +349,7 @@ public class InputCode : MonoBehaviour
 			// one press is not counted twice.
 			if (((mode == 0) && (input_status[0] == input_status[1])))
 			{
-				input_status[1] = 0;
+				input_status[1] = INPUT_NULL;
 			}
 		}
 		if ((input_type == 0))
@@ -363,7 +363,7 @@ public class InputCode : MonoBehaviour
 				// touch uses.
 				if (Input.GetMouseButtonDown(i))
 				{
-					input_status[i] = 1000;
+					input_status[i] = INPUT_DOWN;
 					tapPoint2D = Camera.ScreenToWorldPoint(Input.mousePosition);
 					collition2D = Physics2D.OverlapPoint(tapPoint2D);
 					input_down_x[i] = (int)(Input.mousePosition.x);
@@ -385,7 +385,7 @@ public class InputCode : MonoBehaviour
 								last = hit2D.collider.gameObject.name.Length;
 								input_status[i] = (INPUT_BUTTON_BALL + UnityScript.Lang.UnityBuiltins.parseInt(hit2D.collider.gameObject.name.Substring(first, (last - first))));
 							}
-							if (((input_status[i] == 1000) && (hit2D.collider.gameObject.GetComponent<SpriteRenderer>() != null)))
+							if (((input_status[i] == INPUT_DOWN) && (hit2D.collider.gameObject.GetComponent<SpriteRenderer>() != null)))
 							{
 								hit2D.collider.gameObject.GetComponent<SpriteRenderer>().color = new Color(0.75f, 0.75f, 0.75f, 1.0f);
 								hitObject2D = hit2D.collider.gameObject;
@@ -397,7 +397,7 @@ public class InputCode : MonoBehaviour
 				{
 					if (Input.GetMouseButton(i))
 					{
-						input_status[i] = 2000;
+						input_status[i] = INPUT_DOWNING;
 						tapPoint2D = Camera.ScreenToWorldPoint(Input.mousePosition);
 						collition2D = Physics2D.OverlapPoint(tapPoint2D);
 						input_now_x[i] = (int)(Input.mousePosition.x);
@@ -429,7 +429,7 @@ public class InputCode : MonoBehaviour
 					{
 						if (Input.GetMouseButtonUp(i))
 						{
-							input_status[i] = 3000;
+							input_status[i] = INPUT_UP;
 							tapPoint2D = Camera.ScreenToWorldPoint(Input.mousePosition);
 							collition2D = Physics2D.OverlapPoint(tapPoint2D);
 							input_up_x[i] = (int)(Input.mousePosition.x);
@@ -459,14 +459,14 @@ public class InputCode : MonoBehaviour
 						{
 							// Reached when the button is neither pressed, held nor released this
 							// frame, so an idle mouse clears slot 0 every frame.
-							input_status[i] = 0;
+							input_status[i] = INPUT_NULL;
 						}
 					}
 				}
 			}
 			if (((mode == 0) && (input_status[0] == input_status[1])))
 			{
-				input_status[1] = 0;
+				input_status[1] = INPUT_NULL;
 			}
 		}
 	}

@@ -89,8 +89,8 @@ public partial class MainProcessCode : MonoBehaviour {
     /// </summary>
     public virtual void resetAllCoin() {
         var i = 0;
-        for (i = 0; (i < 21); ++i) {
-            coin_status[i] = (1000);
+        for (i = 0; (i < COIN_MAX); ++i) {
+            coin_status[i] = COIN_OFF;
             coin_timer[i] = 0;
             coin_index[i] = 0;
             coin_velocity_x[i] = 0;
@@ -108,9 +108,9 @@ public partial class MainProcessCode : MonoBehaviour {
     /// </summary>
     public virtual void setCoinOff2Mark(int index) {
         var i = 0;
-        for (i = 0; (i < 21); ++i) {
-            if ((coin_status[i] == 1000)) {
-                coin_status[i] = (2000);
+        for (i = 0; (i < COIN_MAX); ++i) {
+            if ((coin_status[i] == COIN_OFF)) {
+                coin_status[i] = COIN_MARK;
                 coin_timer[i] = 0;
                 coin_index[i] = index;
                 coin_velocity_x[i] = 0;
@@ -133,10 +133,10 @@ public partial class MainProcessCode : MonoBehaviour {
     /// </summary>
     public virtual void setCoinMark2Off(int index) {
         var i = 0;
-        for (i = 0; (i < 21); ++i) {
-            if (((coin_status[i] == 2000) 
+        for (i = 0; (i < COIN_MAX); ++i) {
+            if (((coin_status[i] == COIN_MARK) 
                         && (coin_index[i] == index))) {
-                coin_status[i] = 1000;
+                coin_status[i] = COIN_OFF;
                 coin_timer[i] = 0;
                 coin_index[i] = 0;
                 coin_velocity_x[i] = 0;
@@ -156,10 +156,10 @@ public partial class MainProcessCode : MonoBehaviour {
     public virtual void setCoinMark2Popup(int index) {
         var i = 0;
         var coinAnim = ((Animation)null);
-        for (i = 0; (i < 21); ++i) {
-            if (((coin_status[i] == 2000) 
+        for (i = 0; (i < COIN_MAX); ++i) {
+            if (((coin_status[i] == COIN_MARK) 
                         && (coin_index[i] == index))) {
-                coin_status[i] = 3000;
+                coin_status[i] = COIN_POPUP;
                 coin_timer[i] = 0.2f;
                 coinAnim = ((Animation)objectCoinBase[i].transform.FindChild("anim").GetComponent(typeof(Animation)));
                 coinAnim["coin_popup"].speed = 1f;
@@ -175,9 +175,9 @@ public partial class MainProcessCode : MonoBehaviour {
     /// </summary>
     public virtual void removeCoinMark() {
         var i = 0;
-        for (i = 0; (i < 21); ++i) {
-            if ((coin_status[i] == 2000)) {
-                coin_status[i] = 1000;
+        for (i = 0; (i < COIN_MAX); ++i) {
+            if ((coin_status[i] == COIN_MARK)) {
+                coin_status[i] = COIN_OFF;
                 coin_timer[i] = 0;
                 coin_index[i] = 0;
                 coin_velocity_x[i] = 0;
@@ -193,9 +193,9 @@ public partial class MainProcessCode : MonoBehaviour {
     public virtual void updateCoin() {
         var i = 0;
         var coinAnim = ((Animation)null);
-        for (i = 0; (i < 21); ++i) {
+        for (i = 0; (i < COIN_MAX); ++i) {
             // Marked coins follow their ball each frame, since the ball can move.
-            if ((coin_status[i] == 2000)) {
+            if ((coin_status[i] == COIN_MARK)) {
                 var ballX = Convert.ToSingle(objectBallBase[coin_index[i]].transform.position.x);
                 var coinPos = objectCoinBase[i].transform.position;
                 coinPos.x = ballX;
@@ -207,14 +207,14 @@ public partial class MainProcessCode : MonoBehaviour {
             }
             // Checks run in order within the same frame, so a coin that leaves 3000 here starts
             // moving in the 4000 branch below without waiting a frame.
-            if ((coin_status[i] == 3000)) {
+            if ((coin_status[i] == COIN_POPUP)) {
                 coin_timer[i] = (coin_timer[i] - (Time.deltaTime * 1f));
                 if ((coin_timer[i] < 0)) {
-                    coin_status[i] = 4000;
+                    coin_status[i] = COIN_MOVE;
                     coin_timer[i] = 0.5f;
                 }
             }
-            if ((coin_status[i] == 4000)) {
+            if ((coin_status[i] == COIN_MOVE)) {
                 // SmoothDamp with a 0.15 s smoothing time eases the coin toward the counter, and
                 // the 0.5 s timer ends the flight whether or not the coin has arrived.
                 var moveX = Mathf.SmoothDamp(objectCoinBase[i].transform.position.x, COIN_MOVE_END_X, ref coin_velocity_x[i], 0.15f);
@@ -227,7 +227,7 @@ public partial class MainProcessCode : MonoBehaviour {
                 objectCoinBase[i].transform.position = movePos;
                 coin_timer[i] = (coin_timer[i] - (Time.deltaTime * 1f));
                 if ((coin_timer[i] < 0)) {
-                    coin_status[i] = 1000;
+                    coin_status[i] = COIN_OFF;
                     coin_timer[i] = 0;
                     coin_index[i] = 0;
                     coin_velocity_x[i] = 0;
@@ -251,8 +251,8 @@ public partial class MainProcessCode : MonoBehaviour {
 
     public virtual void resetAllFly() {
         var i = 0;
-        for (i = 0; (i < 21); ++i) {
-            fly_status[i] = (1000);
+        for (i = 0; (i < FLY_MAX); ++i) {
+            fly_status[i] = FLY_OFF;
             fly_timer[i] = 0;
             fly_index[i] = 0;
             fly_velocity_x[i] = 0;
@@ -277,9 +277,9 @@ public partial class MainProcessCode : MonoBehaviour {
     /// </summary>
     public virtual void setFlyOff2Mark(int index, int count) {
         var i = 0;
-        for (i = 0; (i < 21); ++i) {
-            if ((fly_status[i] == 1000)) {
-                fly_status[i] = 2000;
+        for (i = 0; (i < FLY_MAX); ++i) {
+            if ((fly_status[i] == FLY_OFF)) {
+                fly_status[i] = FLY_MARK;
                 fly_timer[i] = 0;
                 fly_index[i] = index;
                 fly_velocity_x[i] = 0;
@@ -308,8 +308,8 @@ public partial class MainProcessCode : MonoBehaviour {
     public virtual void setFlyMark2Move(int index) {
         var i = 0;
         var ballKind = 0;
-        for (i = 0; (i < 21); ++i) {
-            if ((fly_status[i] == 2000)) {
+        for (i = 0; (i < FLY_MAX); ++i) {
+            if ((fly_status[i] == FLY_MARK)) {
                 // Ball types 5, 6 and 7 never launch a fly effect. Their marked slot stays in 2000
                 // until reset.
                 ballKind = ball_type[index];
@@ -317,7 +317,7 @@ public partial class MainProcessCode : MonoBehaviour {
                             && (ballKind != 5)) 
                             && (ballKind != 6)) 
                             && (ballKind != 7))) {
-                    fly_status[i] = 3000;
+                    fly_status[i] = FLY_MOVE;
                     fly_timer[i] = 1f;
                     fly_index[i] = index;
                     fly_velocity_x[i] = 0;
@@ -341,8 +341,8 @@ public partial class MainProcessCode : MonoBehaviour {
 
     public virtual void updateFly() {
         var i = 0;
-        for (i = 0; (i < 21); ++i) {
-            if ((fly_status[i] == 3000)) {
+        for (i = 0; (i < FLY_MAX); ++i) {
+            if ((fly_status[i] == FLY_MOVE)) {
                 var moveX = Mathf.SmoothDamp(objectEffectFly[i].transform.position.x, FLY_MOVE_END_X, ref fly_velocity_x[i], 0.4f);
                 var flyPos = objectEffectFly[i].transform.position;
                 flyPos.x = moveX;
@@ -369,7 +369,7 @@ public partial class MainProcessCode : MonoBehaviour {
                 // Damage is applied only when the 1 s flight ends, not when the chain is cleared.
                 if ((fly_timer[i] < 0)) {
                     setEnemyDamage(fly_power[i]);
-                    fly_status[i] = 1000;
+                    fly_status[i] = FLY_OFF;
                     fly_timer[i] = 0;
                     fly_index[i] = 0;
                     fly_velocity_x[i] = 0;
@@ -391,8 +391,8 @@ public partial class MainProcessCode : MonoBehaviour {
     /// </summary>
     public virtual void resetAllDelete() {
         var i = 0;
-        for (i = 0; (i < 21); ++i) {
-            delete_status[i] = (2000);
+        for (i = 0; (i < DELETE_MAX); ++i) {
+            delete_status[i] = DELETE_OFF;
             delete_timer[i] = 0;
             ((ParticleSystem)objectEffectDelete[i].GetComponent(typeof(ParticleSystem))).Stop();
             var hiddenX = (1000);
@@ -408,9 +408,9 @@ public partial class MainProcessCode : MonoBehaviour {
     /// </summary>
     public virtual void setDelete(int index) {
         var i = 0;
-        for (i = 0; (i < 21); ++i) {
-            if ((delete_status[i] == 2000)) {
-                delete_status[i] = 1000;
+        for (i = 0; (i < DELETE_MAX); ++i) {
+            if ((delete_status[i] == DELETE_OFF)) {
+                delete_status[i] = DELETE_ON;
                 delete_timer[i] = 0.5f;
                 var ballX = Convert.ToSingle(objectBallBase[index].transform.position.x);
                 var deletePos = objectEffectDelete[i].transform.position;
@@ -428,11 +428,11 @@ public partial class MainProcessCode : MonoBehaviour {
 
     public virtual void updateDelete() {
         var i = 0;
-        for (i = 0; (i < 21); ++i) {
-            if ((delete_status[i] == 1000)) {
+        for (i = 0; (i < DELETE_MAX); ++i) {
+            if ((delete_status[i] == DELETE_ON)) {
                 delete_timer[i] = (delete_timer[i] - (Time.deltaTime * 1f));
                 if ((delete_timer[i] < 0)) {
-                    delete_status[i] = 2000;
+                    delete_status[i] = DELETE_OFF;
                     delete_timer[i] = 0;
                     ((ParticleSystem)objectEffectDelete[i].GetComponent(typeof(ParticleSystem))).Stop();
                     var hiddenX = (1000);
@@ -463,9 +463,9 @@ public partial class MainProcessCode : MonoBehaviour {
         var i = 0;
         var ballIndex = -1;
         for (i = 0; (i < 1); ++i) {
-            if (((InputCode.input_status[i] >= 10000000) 
+            if (((InputCode.input_status[i] >= InputCode.INPUT_BUTTON_BALL) 
                         && (InputCode.input_status[i] <= 10000042))) {
-                ballIndex = (InputCode.input_status[i] - 10000000);
+                ballIndex = (InputCode.input_status[i] - InputCode.INPUT_BUTTON_BALL);
             }
         }
         // During tutorial flows 0 and 4 each step allows only listed ball indices and turns any
@@ -531,8 +531,8 @@ public partial class MainProcessCode : MonoBehaviour {
         if ((0 == count)) {
             if ((zoom_ball_index != -1)) {
                 for (i = 0; (i < BALL_MAX); ++i) {
-                    if (((ball_status[i] != 3000) 
-                                && (ball_status[i] != 5000))) {
+                    if (((ball_status[i] != BALL_OFF) 
+                                && (ball_status[i] != BALL_ATTACK))) {
                         srBallDefault[i].enabled = true;
                         srBallSelected[i].enabled = false;
                     }
@@ -552,7 +552,7 @@ public partial class MainProcessCode : MonoBehaviour {
                 for (i = 0; (i < BALL_MAX); ++i) {
                     ballX = objectBallBase[i].transform.position.x;
                     ballY = objectBallBase[i].transform.position.y;
-                    if (((((2000 == checkBallStatus(i)) 
+                    if (((((BALL_FREE == checkBallStatus(i)) 
                                 && (ball_type[linkedBalls[checkIndex]] == ball_type[i])) 
                                 && (expectedHit == hitCheck(baseX, baseY, BALL_HIT_DISTANCE, ballX, ballY, BALL_HIT_DISTANCE))))) {
                         alreadyListed = 0;

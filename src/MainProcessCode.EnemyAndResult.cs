@@ -236,7 +236,7 @@ public partial class MainProcessCode : MonoBehaviour {
 			if (busyo_ball_off_timer < 0) {
 				busyo_ball_off_on = 2;
 				busyo_ball_off_timer = 0.5f;
-				setBallStatus(3000, busyo_ball_off_index, -1, 0);
+				setBallStatus(BALL_OFF, busyo_ball_off_index, -1, 0);
 			}
 		}
 		if (busyo_ball_off_on == 2) {
@@ -477,7 +477,7 @@ public partial class MainProcessCode : MonoBehaviour {
 		}
 		if (transaction_state_main == 1) {
 			setActiveMain(false);
-			windowCode.setWindow(7000, 0, false);
+			windowCode.setWindow(WindowCode.WINDOW_MEMBER_LIST, 0, false);
 			return;
 		}
 		if (transaction_state_main == 2) {
@@ -559,7 +559,7 @@ public partial class MainProcessCode : MonoBehaviour {
 				soundCode.playSE(14, true);
 				windowCode.setNewKillIndex(old_enemy_dead);
 				twitter_count = 1;
-				windowCode.setWindow(38000, 0, false);
+				windowCode.setWindow(WindowCode.WINDOW_NEW_KILL, 0, false);
 			} else if (game_score > data_player_best_score) {
 				result_draw_header_old = true;
 				setActiveMain(true);
@@ -568,13 +568,13 @@ public partial class MainProcessCode : MonoBehaviour {
 				saveData();
 				soundCode.playSE(14, true);
 				twitter_count = 1;
-				windowCode.setWindow(33000, 0, false);
+				windowCode.setWindow(WindowCode.WINDOW_BEST_SCORE, 0, false);
 			} else {
 				soundCode.playSE(14, true);
 				initItemUse();
 				setResult();
 				// Only this branch sets up the result tally directly before opening window 34000.
-				windowCode.setWindow(34000, 0, false);
+				windowCode.setWindow(WindowCode.WINDOW_RESULT, 0, false);
 			}
 		}
 	}
@@ -582,11 +582,11 @@ public partial class MainProcessCode : MonoBehaviour {
 	// 画面遷移ステータスをアップデートする：法則激変ウィンドウ
 	public virtual void useTransactionWindowLaw() {
 		if (transaction_window_law == 0) {
-			windowCode.setWindow(4000, 0, false);
+			windowCode.setWindow(WindowCode.WINDOW_SETTING, 0, false);
 			return;
 		}
 		if (transaction_window_law == 1) {
-			windowCode.setWindow(26000, 0, false);
+			windowCode.setWindow(WindowCode.WINDOW_SHOP_GOLDS, 0, false);
 			return;
 		}
 	}
@@ -600,12 +600,12 @@ public partial class MainProcessCode : MonoBehaviour {
 		}
 		if (transaction_window_shop_life == 1) {
 			initItemUse();
-			windowCode.setWindow(10000, 0, false);
+			windowCode.setWindow(WindowCode.WINDOW_PREPARATION, 0, false);
 			return;
 		}
 		if (transaction_window_shop_life == 2) {
 			initItemUse();
-			windowCode.setWindow(34000, 0, false);
+			windowCode.setWindow(WindowCode.WINDOW_RESULT, 0, false);
 			return;
 		}
 	}
@@ -613,15 +613,15 @@ public partial class MainProcessCode : MonoBehaviour {
 	// 画面遷移ステータスをアップデートする：ショップ
 	public virtual void useTransactionShop() {
 		if (transaction_shop == 0) {
-			windowCode.setWindow(14000, 0, false);
+			windowCode.setWindow(WindowCode.WINDOW_WEAPON_LIST, 0, false);
 			return;
 		}
 		if (transaction_shop == 1) {
-			windowCode.setWindow(7000, 0, false);
+			windowCode.setWindow(WindowCode.WINDOW_MEMBER_LIST, 0, false);
 			return;
 		}
 		if (transaction_shop == 2) {
-			windowCode.setWindow(27000, 0, false);
+			windowCode.setWindow(WindowCode.WINDOW_SHOP_LIFES, 0, false);
 			return;
 		}
 		if (transaction_shop == 3) {

@@ -38,7 +38,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 		{
 			if (InputCode.input_status[i] == code)
 			{
-				InputCode.input_status[i] = 0;
+				InputCode.input_status[i] = InputCode.INPUT_NULL;
 				@return = true;
 			}
 		}
@@ -48,7 +48,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 	{
 		int i = 0;
 		for (i = 0; i < 1; i += 1)
-			InputCode.input_status[i] = 0;
+			InputCode.input_status[i] = InputCode.INPUT_NULL;
 	}
 	public virtual void UIMemberList(int index)
 	{
@@ -368,7 +368,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 		idx = UnityEngine.Random.Range(0, BALL_MAX);
 		if (data_tuto_state == 0)
 			idx = 16;
-		if (ball_status[idx] == 2000 && ball_type[idx] >= 0 && ball_type[idx] <= 4)
+		if (ball_status[idx] == BALL_FREE && ball_type[idx] >= 0 && ball_type[idx] <= 4)
 		{
 			in_count = 0;
 			for (i = 0; i < grab_ball_count; i += 1)
@@ -379,7 +379,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 			if (in_count == 0)
 			{
 				enemy_attack_flag = true;
-				setBallStatus(5000, idx, -1, 0);
+				setBallStatus(BALL_ATTACK, idx, -1, 0);
 				Vector3 effect_pos = objectEffectEnemyAttackBase.transform.position;
 				effect_pos.x = objectBallBase[idx].transform.position.x;
 				effect_pos.y = objectBallBase[idx].transform.position.y;
@@ -414,7 +414,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 		game_combo += 1;
 		if (game_combo > 99)
 			game_combo = 99;
-		game_combo_timer = 2f;
+		game_combo_timer = COMBO_LIFE_TIME;
 		if (game_combo > game_combo_max)
 			game_combo_max = game_combo;
 		setNumA(game_combo, 2, objectGameBase, "anim/comboBase/anim/digit");
@@ -451,11 +451,11 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 			{
 				((Renderer)srComboLine[5]).enabled = true;
 			}
-			if (game_combo == game_combo_offset_count + 7 && !(game_timer <= 0))
+			if (game_combo == game_combo_offset_count + COMBO_TO_FEVER_COUNT && !(game_timer <= 0))
 			{
 				game_fever = 1;
 				game_fever_first = 0;
-				game_fever_timer = 7f;
+				game_fever_timer = FEVER_TIME;
 				anim = (Animation)((Transform)objectGameBase.transform.FindChild("anim/anim1")).GetComponent(typeof(Animation));
 				anim["fever_bg_color"].speed = 1f;
 				anim["fever_bg_color"].time = 0;
@@ -514,7 +514,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 		int count = 0;
 		float float_tmp = 0;
 		Animation anim = null;
-		if (status == 1000)
+		if (status == BALL_WAIT)
 		{
 			ball_status[index] = status;
 			// The colour boost removes type 4 from the draw, so only four colours appear.
@@ -572,7 +572,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 			ball_scale.y = 0.59f;
 			default_transform.localScale = ball_scale;
 		}
-		if (status == 2000)
+		if (status == BALL_FREE)
 		{
 			ball_status[index] = status;
 			in_count = ball_line[index];
@@ -600,7 +600,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 				((Renderer)srBallDefault[index]).enabled = true;
 			((Renderer)srBallSelected[index]).enabled = false;
 		}
-		if (status == 3000)
+		if (status == BALL_OFF)
 		{
 			in_count = 0;
 			float_tmp = 0;
@@ -608,7 +608,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 			// one, so a chain pops one ball at a time. An explicit param overrides this delay.
 			for (i = 0; i < BALL_MAX; i += 1)
 			{
-				if (ball_status[i] == 3000)
+				if (ball_status[i] == BALL_OFF)
 				{
 					if (!(float_tmp > ball_timer[i]))
 						float_tmp = ball_timer[i];
@@ -629,7 +629,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 			// ball_keep_off_timer tracks when the last queued deletion will happen.
 			ball_keep_off_timer = float_tmp;
 		}
-		if (status == 4000)
+		if (status == BALL_BLIND)
 		{
 			ball_status[index] = status;
 			// The ball stays shrunk to scale 0 for 0.3 seconds before it respawns.
@@ -642,7 +642,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 			ball_scale.y = 0;
 			default_transform.localScale = ball_scale;
 		}
-		if (status == 5000)
+		if (status == BALL_ATTACK)
 		{
 			soundCode.playSE(18, false);
 			ball_status[index] = status;
@@ -658,7 +658,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 	public virtual void setChangeBallStatus(int index, int change)
 	{
 		soundCode.playSE(2, false);
-		ball_status[index] = 2000;
+		ball_status[index] = BALL_FREE;
 		if (change == 1)
 			ball_type[index] = 5;
 		if (change == 2)
@@ -690,7 +690,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 		int i = 0;
 		for (i = 0; i < BALL_MAX; i += 1)
 		{
-			if (ball_status[i] == 2000 || ball_status[i] == 5000)
+			if (ball_status[i] == BALL_FREE || ball_status[i] == BALL_ATTACK)
 			{
 				if (busyo_ball_on == 1 && i == busyo_ball_last_index)
 				{
@@ -713,12 +713,12 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 						busyo_ball_off_timer = 0.25f;
 					}
 				}
-				if (ball_status[i] == 5000)
+				if (ball_status[i] == BALL_ATTACK)
 				{
 					ball_timer[i] = ball_timer[i] - Time.deltaTime * 1f;
 					if (!(ball_timer[i] >= 0))
 					{
-						ball_status[i] = 2000;
+						ball_status[i] = BALL_FREE;
 						if (item_color == boolTemp)
 							ball_type[i] = UnityEngine.Random.Range(0, 4);
 						else
@@ -729,7 +729,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 					}
 				}
 			}
-			if (ball_status[i] == 3000)
+			if (ball_status[i] == BALL_OFF)
 			{
 				ball_timer[i] = ball_timer[i] - Time.deltaTime * 1f;
 				if (!(ball_timer[i] >= 0))
@@ -742,14 +742,14 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 					else if (ball_change[i] == 2)
 						setChangeBallStatus(i, 2);
 					else
-						setBallStatus(4000, i, -1, 0);
+						setBallStatus(BALL_BLIND, i, -1, 0);
 				}
 			}
-			if (ball_status[i] == 4000)
+			if (ball_status[i] == BALL_BLIND)
 			{
 				ball_timer[i] = ball_timer[i] - Time.deltaTime * 1f;
 				if (!(ball_timer[i] >= 0))
-					setBallStatus(1000, i, -1, 0);
+					setBallStatus(BALL_WAIT, i, -1, 0);
 			}
 		}
 	}
@@ -762,8 +762,8 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 		int i = 0;
 		for (i = 0; i < BALL_MAX; i += 1)
 		{
-			if (ball_status[i] == 1000)
-				setBallStatus(2000, i, -1, 0);
+			if (ball_status[i] == BALL_WAIT)
+				setBallStatus(BALL_FREE, i, -1, 0);
 		}
 	}
 	/// <summary>
@@ -810,7 +810,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 			temp_y = objectBallBase[index].transform.position.y;
 			temp_x2 = objectBallBase[i].transform.position.x;
 			temp_y2 = objectBallBase[i].transform.position.y;
-			if (boolTemp == hitCheck(temp_x, temp_y, BALL_HIT_DISTANCE, temp_x2, temp_y2, BALL_HIT_DISTANCE) && ball_status[i] == 2000 && ball_type[i] != 5 && ball_type[i] != 6 && ball_type[i] != 7 && i != index)
+			if (boolTemp == hitCheck(temp_x, temp_y, BALL_HIT_DISTANCE, temp_x2, temp_y2, BALL_HIT_DISTANCE) && ball_status[i] == BALL_FREE && ball_type[i] != 5 && ball_type[i] != 6 && ball_type[i] != 7 && i != index)
 			{
 				in_count = -1;
 				for (j = 0; j < grab_ball_count; j += 1)

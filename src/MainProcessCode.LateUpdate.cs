@@ -93,18 +93,18 @@ public partial class MainProcessCode : MonoBehaviour {
 		
 		// Status 1000 means a request is in flight. All input and state logic waits until it
 		// reports success (2000) or error (3000).
-		if(ConnectionCode.connection_status == 1000) {
+		if(ConnectionCode.connection_status == ConnectionCode.CONNECTION_START) {
 			return;
 		}
 		
 		
 		
 		// サービス接続成功 ==============================================================================
-		if(ConnectionCode.connection_status == 2000) {
+		if(ConnectionCode.connection_status == ConnectionCode.CONNECTION_SUCCESS) {
 			connectionCode.setConnectionMark(false);
 			// The status is cleared before the response is handled. A handler that starts a new
 			// request sets it back to 1000, which the check at the end of this block catches.
-			ConnectionCode.connection_status = 0;
+			ConnectionCode.connection_status = ConnectionCode.CONNECTION_NULL;
 			
 			string_buffer_0 = ConnectionCode.connection_api;
 			
@@ -144,7 +144,7 @@ public partial class MainProcessCode : MonoBehaviour {
 			}
 			else if(string_buffer_0 == ConnectionCode.API_RANK_GET) {
 				windowCode.closeWindow();
-				windowCode.setWindow(19000, 2, false);
+				windowCode.setWindow(WindowCode.WINDOW_RANK_GLOBAL, 2, false);
 			}
 			else if(string_buffer_0 == ConnectionCode.API_NOW_TIME) {
 				// Offline time is the server clock minus the last saved local tick count. A
@@ -168,66 +168,66 @@ public partial class MainProcessCode : MonoBehaviour {
 				if(data_tuto_state == 0) {
 					tuto_step = 0;
 					
-					if(WindowCode.window_state != 0) {
+					if(WindowCode.window_state != WindowCode.WINDOW_NULL) {
 						windowCode.closeWindow();
 					}
 					
-					setChangeState(5000);
+					setChangeState(STATE_TUTO_START);
 				}
 				else if(data_tuto_state == 1) {
 					tuto_step = 0;
 					
-					if(WindowCode.window_state != 0) {
+					if(WindowCode.window_state != WindowCode.WINDOW_NULL) {
 						windowCode.closeWindow();
 					}
 					
-					setChangeState(2000);
+					setChangeState(STATE_MAIN);
 				}
 				else if(data_tuto_state == 2) {
 					tuto_step = 0;
 					
-					if(WindowCode.window_state != 0) {
+					if(WindowCode.window_state != WindowCode.WINDOW_NULL) {
 						windowCode.closeWindow();
 					}
 					
-					setChangeState(2000);
+					setChangeState(STATE_MAIN);
 					
 					initItemUse();
-					windowCode.setWindow(10000, 0, false);
+					windowCode.setWindow(WindowCode.WINDOW_PREPARATION, 0, false);
 				}
 				else if(data_tuto_state == 3) {
 					tuto_step = 0;
 					
-					if(WindowCode.window_state != 0) {
+					if(WindowCode.window_state != WindowCode.WINDOW_NULL) {
 						windowCode.closeWindow();
 					}
 					
-					setChangeState(2000);
+					setChangeState(STATE_MAIN);
 				}
 				else if(data_tuto_state == 4) {
 					tuto_step = 0;
 					
-					if(WindowCode.window_state != 0) {
+					if(WindowCode.window_state != WindowCode.WINDOW_NULL) {
 						windowCode.closeWindow();
 					}
 					
-					setChangeState(2000);
+					setChangeState(STATE_MAIN);
 				}
 				else if(data_tuto_state == 5) {
 					tuto_step = 0;
 					
-					if(WindowCode.window_state != 0) {
+					if(WindowCode.window_state != WindowCode.WINDOW_NULL) {
 						windowCode.closeWindow();
 					}
 					
-					setChangeState(2000);
+					setChangeState(STATE_MAIN);
 				}
 				else {
-					if(WindowCode.window_state != 0) {
+					if(WindowCode.window_state != WindowCode.WINDOW_NULL) {
 						windowCode.closeWindow();
 					}
 					
-					setChangeState(2000);
+					setChangeState(STATE_MAIN);
 				}
 			}
 			else if(string_buffer_0 == ConnectionCode.API_PURCHASE_START) {
@@ -309,7 +309,7 @@ public partial class MainProcessCode : MonoBehaviour {
 			
 			// A handler above may have started a new request. Stop here so this frame does not act
 			// on a half-finished exchange.
-			if(ConnectionCode.connection_status == 1000) {
+			if(ConnectionCode.connection_status == ConnectionCode.CONNECTION_START) {
 				return;
 			}
 		}
@@ -318,7 +318,7 @@ public partial class MainProcessCode : MonoBehaviour {
 		
 		
 		// サービス接続エラー ==============================================================================
-		if(ConnectionCode.connection_status == 3000) {
+		if(ConnectionCode.connection_status == ConnectionCode.CONNECTION_ERROR) {
 			connectionCode.setConnectionMark(false);
 			
 			if(ConnectionCode.connection_error == 0) {
@@ -334,11 +334,11 @@ public partial class MainProcessCode : MonoBehaviour {
 			
 			// Status 4000 keeps the error popup up and blocks every state below until the player
 			// taps retry.
-			ConnectionCode.connection_status = 4000;
+			ConnectionCode.connection_status = ConnectionCode.CONNECTION_RETRY;
 		}
 		
-		if(ConnectionCode.connection_status == 4000) {
-			if(bool_true == checkInput(20000041)) {
+		if(ConnectionCode.connection_status == ConnectionCode.CONNECTION_RETRY) {
+			if(bool_true == checkInput(InputCode.INPUT_BUTTON_RETRY)) {
 				connectionCode.setPopupConnectionError(false, -1);
 				
 				soundCode.playSE(6, false);
@@ -353,10 +353,10 @@ public partial class MainProcessCode : MonoBehaviour {
 					StartCoroutine(connectionCode.connectLogin(data_player_uuid));
 				}
 				else if(ConnectionCode.connection_error == 2) {
-					ConnectionCode.connection_status = 0;
+					ConnectionCode.connection_status = ConnectionCode.CONNECTION_NULL;
 					
 					windowCode.closeWindow();
-					windowCode.setWindow(2000, 0, false);
+					windowCode.setWindow(WindowCode.WINDOW_INPUT_NAME, 0, false);
 				}
 			}
 		}
@@ -395,7 +395,7 @@ public partial class MainProcessCode : MonoBehaviour {
 				setActiveMain(false);
 				
 				windowCode.closeWindow();
-				windowCode.setWindow(31000, 0, false);
+				windowCode.setWindow(WindowCode.WINDOW_SHOP_GOLDS_BUY_SUCCESS, 0, false);
 				
 				// The purchase is marked finished before the server commit is sent. The status
 				// then no longer reports success, and the gold is granted only once.
@@ -425,58 +425,58 @@ public partial class MainProcessCode : MonoBehaviour {
 			
 			// ==================================================================
 			switch(main_state) { // ======================================
-				case 0 :
+				case STATE_NULL :
 					return;
 				
 				
-				case 1000 : // ====================================================================
+				case STATE_INTRO : // ====================================================================
 					windowCode.updateWindow();
 					
 					if(!WindowCode.window_close) {
 						// Sign-up flow: 1000 is the intro, 2000 is name input (continue only with
 						// a non-empty name), and 3000 confirms before the sign-up request.
-						if(WindowCode.window_state == 1000 && bool_true == checkInput(20000000)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_AGREEMENT && bool_true == checkInput(InputCode.INPUT_BUTTON_OK)) {
 							soundCode.playSE(5, false);
 							
 							windowCode.closeWindow();
-							windowCode.setWindow(2000, 0, false);
+							windowCode.setWindow(WindowCode.WINDOW_INPUT_NAME, 0, false);
 						}
 						
 						
-						if(WindowCode.window_state == 2000) {
+						if(WindowCode.window_state == WindowCode.WINDOW_INPUT_NAME) {
 							input_name = WindowCode.getInputName();
 							
-							if(input_name != string.Empty && bool_true == checkInput(20000000)) {
+							if(input_name != string.Empty && bool_true == checkInput(InputCode.INPUT_BUTTON_OK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(3000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_CHECK_NAME, 0, false);
 							}
 						}
 						
 						
-						if(WindowCode.window_state == 3000) {
-							if(bool_true == checkInput(20000000)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_CHECK_NAME) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_OK)) {
 								soundCode.playSE(5, false);
 								
 								connectionCode.setConnectionMark(true);
 								StartCoroutine(connectionCode.connectSignUp(input_name));
 							}
 							
-							if(bool_true == checkInput(20000001)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CANCEL)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(2000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_INPUT_NAME, 0, false);
 							}
 						}
 					}
 					
 					
-					if(WindowCode.window_state == 0) {
+					if(WindowCode.window_state == WindowCode.WINDOW_NULL) {
 						switch(sub_state) {
 							case 0 :
-								if(bool_true == checkInput(20000002)) {
+								if(bool_true == checkInput(InputCode.INPUT_BUTTON_PLAY)) {
 									soundCode.playSE(5, false);
 									
 									// An empty stored id means the player has never signed up, so
@@ -484,7 +484,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									if(data_player_uuid == string.Empty) {
 										soundCode.playSE(5, false);
 										
-										windowCode.setWindow(1000, 0, false);
+										windowCode.setWindow(WindowCode.WINDOW_AGREEMENT, 0, false);
 									}
 									else {
 										connectionCode.setConnectionMark(true);
@@ -499,7 +499,7 @@ public partial class MainProcessCode : MonoBehaviour {
 				
 				
 				
-				case 2000 : // ========================================================================
+				case STATE_MAIN : // ========================================================================
 					windowCode.updateWindow();
 					updateWaitToGame();
 					
@@ -509,14 +509,14 @@ public partial class MainProcessCode : MonoBehaviour {
 					}
 					
 					if(!WindowCode.window_close) {
-						if(WindowCode.window_state == 4000) {
-							if(bool_true == checkInput(20000004)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_SETTING) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
 							}
 							
-							if(bool_true == checkInput(20000023)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_BGM_ON)) {
 								soundCode.playSE(5, false);
 								
 								data_setting_bgm = 0;
@@ -525,7 +525,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								windowCode.setBGMInSetting(data_setting_bgm);
 							}
 							
-							if(bool_true == checkInput(20000024)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_BGM_OFF)) {
 								soundCode.playSE(5, false);
 								
 								data_setting_bgm = 1;
@@ -534,7 +534,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								windowCode.setBGMInSetting(data_setting_bgm);
 							}
 							
-							if(bool_true == checkInput(20000025)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SE_ON)) {
 								soundCode.playSE(5, false);
 								
 								data_setting_se = 0;
@@ -543,7 +543,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								windowCode.setSEInSetting(data_setting_se);
 							}
 							
-							if(bool_true == checkInput(20000026)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SE_OFF)) {
 								soundCode.playSE(5, false);
 								
 								data_setting_se = 1;
@@ -552,86 +552,86 @@ public partial class MainProcessCode : MonoBehaviour {
 								windowCode.setSEInSetting(data_setting_se);
 							}
 							
-							if(bool_true == checkInput(20000044)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_HELP)) {
 								Application.OpenURL(SITE_URL_HELP);
 							}
 							
-							if(bool_true == checkInput(20000038)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_POPULAR)) {
 								soundCode.playSE(5, false);
 								
 								IMobileSdkAdsUnityPlugin.show(IMOBILE_SPOT_ID_1);
 							}
 							
 							
-							if(bool_true == checkInput(20000005)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_AGREEMENT)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(5000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_AGREEMENT2, 0, false);
 							}
 							
-							if(bool_true == checkInput(20000006)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_LAW)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(6000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_LAW, 0, false);
 								
 								transaction_window_law = 0;
 							}
 							
-							if(bool_true == checkInput(20000011)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_BUY_HISTORY)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(11000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_BUY_HISTORY, 0, false);
 							}
 							
-							if(bool_true == checkInput(20000042)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_DEVELOPER_APP)) {
 								soundCode.playSE(5, false);
 								
 								Application.OpenURL(SITE_URL_STRAWBERRY_ANDROID_APPS);
 							}
 							
-							if(bool_true == checkInput(20000020)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SHARE)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(47000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_SHARE2, 0, false);
 							}
 						}
 						
-						if(WindowCode.window_state == 5000 && bool_true == checkInput(20000004)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_AGREEMENT2 && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
-							windowCode.setWindow(4000, 0, false);
+							windowCode.setWindow(WindowCode.WINDOW_SETTING, 0, false);
 						}
 						
-						if(WindowCode.window_state == 6000 && bool_true == checkInput(20000004)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_LAW && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
 							useTransactionWindowLaw();
 						}
 						
-						if(WindowCode.window_state == 30000 && bool_true == checkInput(20000004)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_MONEY_LAW && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
-							windowCode.setWindow(26000, 0, false);
+							windowCode.setWindow(WindowCode.WINDOW_SHOP_GOLDS, 0, false);
 						}
 						
-						if(WindowCode.window_state == 11000 && bool_true == checkInput(20000004)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_BUY_HISTORY && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
-							windowCode.setWindow(4000, 0, false);
+							windowCode.setWindow(WindowCode.WINDOW_SETTING, 0, false);
 						}
 						
-						if(WindowCode.window_state == 7000) {
+						if(WindowCode.window_state == WindowCode.WINDOW_MEMBER_LIST) {
 							// In tutorial stage 4, the dedicated tutorial button closes the team
 							// window.
-							if(data_tuto_state == 4 && bool_true == checkInput(20000043)) {
+							if(data_tuto_state == 4 && bool_true == checkInput(InputCode.INPUT_BUTTON_TUTO)) {
 								soundCode.playSE(6, false);
 								
 								setActiveMain(true);
@@ -644,10 +644,10 @@ public partial class MainProcessCode : MonoBehaviour {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(8000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_MEMBER, 0, false);
 							}
 							
-							if(bool_true == checkInput(20000012)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_GACHA)) {
 								soundCode.playSE(5, false);
 								windowCode.closeWindow();
 								
@@ -655,24 +655,24 @@ public partial class MainProcessCode : MonoBehaviour {
 								// the price check. The draw code also skips the charge in that
 								// stage.
 								if(data_tuto_state == 3) {
-									setChangeState(4000);
+									setChangeState(STATE_GACHA);
 									transaction_state_main = 1;
 								}
 								else {
 									gacha_type = 0;
-									windowCode.setWindow(12000, 1, false);
+									windowCode.setWindow(WindowCode.WINDOW_GACHA, 1, false);
 								}
 							}
 							
-							if(bool_true == checkInput(30000000)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_GACHA2)) {
 								soundCode.playSE(5, false);
 								windowCode.closeWindow();
 								
 								gacha_type = 1;
-								windowCode.setWindow(12000, 1, false);
+								windowCode.setWindow(WindowCode.WINDOW_GACHA, 1, false);
 							}
 							
-							if(bool_true == checkInput(20000008)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHARA0)) {
 								soundCode.playSE(5, false);
 								
 								member_slot_selected = 0;
@@ -681,45 +681,45 @@ public partial class MainProcessCode : MonoBehaviour {
 								// slot opens the gold unlock offer.
 								if(data_leader_unlock[0] == 1) {
 									windowCode.closeWindow();
-									windowCode.setWindow(9000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_MEMBER_SELECT, 0, false);
 								}
 								else {
 									windowCode.closeWindow();
-									windowCode.setWindow(21000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_SLOT_OPEN, 0, false);
 								}
 							}
 							
-							if(bool_true == checkInput(20000009)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHARA1)) {
 								soundCode.playSE(5, false);
 								
 								member_slot_selected = 1;
 								
 								if(data_leader_unlock[1] == 1) {
 									windowCode.closeWindow();
-									windowCode.setWindow(9000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_MEMBER_SELECT, 0, false);
 								}
 								else {
 									windowCode.closeWindow();
-									windowCode.setWindow(21000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_SLOT_OPEN, 0, false);
 								}
 							}
 							
-							if(bool_true == checkInput(20000010)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHARA2)) {
 								soundCode.playSE(5, false);
 								
 								member_slot_selected = 2;
 								
 								if(data_leader_unlock[2] == 1) {
 									windowCode.closeWindow();
-									windowCode.setWindow(9000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_MEMBER_SELECT, 0, false);
 								}
 								else {
 									windowCode.closeWindow();
-									windowCode.setWindow(21000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_SLOT_OPEN, 0, false);
 								}
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								setActiveMain(true);
@@ -728,14 +728,14 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == 8000 && bool_true == checkInput(20000004)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_MEMBER && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							windowCode.closeWindow();
-							windowCode.setWindow(7000, 0, false);
+							windowCode.setWindow(WindowCode.WINDOW_MEMBER_LIST, 0, false);
 						}
 						
-						if(WindowCode.window_state == 9000) {
-							if(bool_true == checkInput(20000000)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_MEMBER_SELECT) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_OK)) {
 								y = 0;
 								
 								// y is set to 1 if the chosen character is already assigned to
@@ -767,32 +767,32 @@ public partial class MainProcessCode : MonoBehaviour {
 									setActiveMain(true);
 									
 									windowCode.closeWindow();
-									windowCode.setWindow(7000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_MEMBER_LIST, 0, false);
 								}
 								else {
 									soundCode.playSE(5, false);
 									
 									windowCode.closeWindow();
-									windowCode.setWindow(35000, 1, false);
+									windowCode.setWindow(WindowCode.WINDOW_MEMBER_SELECT_NG, 1, false);
 								}
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(7000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_MEMBER_LIST, 0, false);
 							}
 						}
 						
-						if(WindowCode.window_state == 35000 && bool_true == checkInput(20000004)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_MEMBER_SELECT_NG && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
-							windowCode.setWindow(9000, 0, false);
+							windowCode.setWindow(WindowCode.WINDOW_MEMBER_SELECT, 0, false);
 						}
 						
-						if(WindowCode.window_state == 10000) {
+						if(WindowCode.window_state == WindowCode.WINDOW_PREPARATION) {
 							// The header coin count moves 25 per frame toward the coin total after
 							// item costs, until it reaches it. If the gap is not a multiple of 25,
 							// the shown value keeps stepping 25 either side of the target.
@@ -808,38 +808,38 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 							
 							
-							if(bool_true == checkInput(20000031)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_PLUS_LIFE)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(27000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_SHOP_LIFES, 0, false);
 								
 								transaction_shop = 2;
 								transaction_window_shop_life = 1;
 							}
 							
-							if(bool_true == checkInput(20000007)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_MEMBER)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(7000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_MEMBER_LIST, 0, false);
 							}
 							
-							if(bool_true == checkInput(20000044)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_HELP)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(39000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_HELP0, 0, false);
 							}
 							
-							if(bool_true == checkInput(20000015)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_POWER_UP)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(14000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_WEAPON_LIST, 0, false);
 							}
 							
-							if(bool_true == checkInput(20000036)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_GAME_PLAY)) {
 								// Starting a battle needs at least one whole life. Otherwise the
 								// life shop opens.
 								if(!(data_player_life < 1f)) {
@@ -876,40 +876,40 @@ public partial class MainProcessCode : MonoBehaviour {
 									soundCode.playSE(5, false);
 									
 									windowCode.closeWindow();
-									windowCode.setWindow(27000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_SHOP_LIFES, 0, false);
 									
 									transaction_shop = 2;
 									transaction_window_shop_life = 1;
 								}
 							}
 							
-							if(bool_true == checkInput(20000027)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SET_SCORE)) {
 								soundCode.playSE(6, false);
 								setItemUse(true, false, false, false, false);
 							}
 							
-							if(bool_true == checkInput(20000028)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SET_EXP)) {
 								soundCode.playSE(6, false);
 								setItemUse(false, true, false, false, false);
 							}
 							
-							if(bool_true == checkInput(20000029)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SET_TIME)) {
 								soundCode.playSE(6, false);
 								setItemUse(false, false, true, false, false);
 							}
 							
-							if(bool_true == checkInput(20000030)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SET_COLOR)) {
 								soundCode.playSE(6, false);
 								setItemUse(false, false, false, true, false);
 							}
 							
-							if(bool_true == checkInput(30000001)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SET_ALL)) {
 								soundCode.playSE(6, false);
 								setItemUse(false, false, false, false, true);
 							}
 							
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								setActiveMain(true);
@@ -917,17 +917,17 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == 37000 && bool_true == checkInput(20000004)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_QUESTION && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
 							
 							initItemUse();
-							windowCode.setWindow(10000, 0, false);
+							windowCode.setWindow(WindowCode.WINDOW_PREPARATION, 0, false);
 						}
 						
-						if(WindowCode.window_state == 27000) {
-							if(bool_true == checkInput(30000000)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_SHOP_LIFES) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_GACHA2)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
@@ -935,7 +935,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								// A full life bar (5) shows the already-full notice and charges
 								// nothing.
 								if(!(data_player_life < 5f)) {
-									windowCode.setWindow(36000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_SHOP_LIFES_LOT_OF_FULL, 0, false);
 								}
 								else if(data_player_gold >= DataCode.TABLE_SHOP_LIFES[0]) {
 									// Lives are refilled to the full 5 for a single price,
@@ -953,14 +953,14 @@ public partial class MainProcessCode : MonoBehaviour {
 									setActiveMain(false);
 									
 									
-									windowCode.setWindow(32000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_SHOP_LIFES_BUY_SUCCESS, 0, false);
 								}
 								else {
-									windowCode.setWindow(29000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_SHOP_NO_GOLDS, 0, false);
 								}
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -970,15 +970,15 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == 32000) {
-							if(bool_true == checkInput(20000016)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_SHOP_LIFES_BUY_SUCCESS) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
 								useTransactionWindowShopLife();
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -986,33 +986,33 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == 36000 && bool_true == checkInput(20000004)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_SHOP_LIFES_LOT_OF_FULL && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
 							useTransactionWindowShopLife();
 						}
 						
-						if(WindowCode.window_state == 14000) {
+						if(WindowCode.window_state == WindowCode.WINDOW_WEAPON_LIST) {
 							if(bool_true == checkUIWeaponList()) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(15000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_WEAPON_CHECK, 0, false);
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
 								
 								initItemUse();
-								windowCode.setWindow(10000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_PREPARATION, 0, false);
 							}
 						}
 						
-						if(WindowCode.window_state == 15000) {
-							if(bool_true == checkInput(20000016)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_WEAPON_CHECK) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
@@ -1040,61 +1040,61 @@ public partial class MainProcessCode : MonoBehaviour {
 									setActiveMain(true);
 									setActiveMain(false);
 									
-									windowCode.setWindow(16000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_WEAPON_SUCCESS, 0, false);
 								}
 								else {
-									windowCode.setWindow(17000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_WEAPON_NO_COINS, 0, false);
 								}
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(14000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_WEAPON_LIST, 0, false);
 							}
 						}
 						
-						if(WindowCode.window_state == 16000) {
-							if(bool_true == checkInput(20000016)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_WEAPON_SUCCESS) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
 								
 								if(data_tuto_state == 2) {
-									windowCode.setWindow(39000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_HELP0, 0, false);
 								}
 								else {
 									initItemUse();
-									windowCode.setWindow(10000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_PREPARATION, 0, false);
 								}
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
 								
 								if(data_tuto_state == 2) {
-									windowCode.setWindow(39000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_HELP0, 0, false);
 								}
 								else {
 									initItemUse();
-									windowCode.setWindow(10000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_PREPARATION, 0, false);
 								}
 							}
 						}
 						
-						if(WindowCode.window_state == 39000 && bool_true == checkInput(20000004)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_HELP0 && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
 							
 							initItemUse();
-							windowCode.setWindow(10000, 0, false);
+							windowCode.setWindow(WindowCode.WINDOW_PREPARATION, 0, false);
 						}
 						
-						if(WindowCode.window_state == 42000 && bool_true == checkInput(20000004)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_HELP3 && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
@@ -1117,26 +1117,26 @@ public partial class MainProcessCode : MonoBehaviour {
 							setActiveMain(true);
 						}
 						
-						if(WindowCode.window_state == 17000) {
-							if(bool_true == checkInput(20000016)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_WEAPON_NO_COINS) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(25000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_SHOP_COINS, 0, false);
 								
 								transaction_shop = 0;
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(14000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_WEAPON_LIST, 0, false);
 							}
 						}
 						
-						if(WindowCode.window_state == 12000) {
-							if(bool_true == checkInput(20000016)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_GACHA) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
@@ -1146,100 +1146,100 @@ public partial class MainProcessCode : MonoBehaviour {
 									// The lottery price is only checked here. It is deducted when
 									// the draw is made in state 4000.
 									if(DataCode.TABLE_TRY_GACHA_COIN <= data_player_coin) {
-										setChangeState(4000);
+										setChangeState(STATE_GACHA);
 										transaction_state_main = 1;
 									}
 									else {
-										windowCode.setWindow(24000, 1, false);
+										windowCode.setWindow(WindowCode.WINDOW_GACHA_NO_COINS, 1, false);
 									}
 								}
 								
 								
 								if(gacha_type == 1) {
 									if(DataCode.TABLE_TRY_GACHA_GOLD <= data_player_gold) {
-										setChangeState(4000);
+										setChangeState(STATE_GACHA);
 										transaction_state_main = 1;
 									}
 									else {
-										windowCode.setWindow(43000, 1, false);
+										windowCode.setWindow(WindowCode.WINDOW_GACHA_NO_GOLDS, 1, false);
 									}
 								}
 							}
 							
-							if(bool_true == checkInput(20000047)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SPECIAL_INFO)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(45000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_GACHA_SPECIAL_INFO, 0, false);
 							}
 							
-							if(bool_true == checkInput(20000048)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_MEMBER_IN_SPECIAL)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(46000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_GACHA_MEMBER_IN_SPECIAL, 0, false);
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(7000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_MEMBER_LIST, 0, false);
 							}
 						}
 						
-						if(WindowCode.window_state == 45000 && bool_true == checkInput(20000004)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_GACHA_SPECIAL_INFO && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
-							windowCode.setWindow(12000, 1, false);
+							windowCode.setWindow(WindowCode.WINDOW_GACHA, 1, false);
 						}
 						
-						if(WindowCode.window_state == 46000 && bool_true == checkInput(20000004)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_GACHA_MEMBER_IN_SPECIAL && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
-							windowCode.setWindow(12000, 1, false);
+							windowCode.setWindow(WindowCode.WINDOW_GACHA, 1, false);
 						}
 						
-						if(WindowCode.window_state == 24000) {
-							if(bool_true == checkInput(20000016)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_GACHA_NO_COINS) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(25000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_SHOP_COINS, 0, false);
 								
 								transaction_shop = 1;
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(7000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_MEMBER_LIST, 0, false);
 							}
 						}
 						
-						if(WindowCode.window_state == 43000) {
-							if(bool_true == checkInput(20000016)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_GACHA_NO_GOLDS) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(26000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_SHOP_GOLDS, 0, false);
 								
 								transaction_shop = 1;
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(7000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_MEMBER_LIST, 0, false);
 							}
 						}
 						
-						if(WindowCode.window_state == 18000) {
-							if(bool_true == checkInput(20000019)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_RANK_SELF) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_RANK_GLOBAL)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.setType(2);
@@ -1248,7 +1248,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								StartCoroutine(connectionCode.connectRankSelf(1));
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								setActiveMain(true);
@@ -1258,24 +1258,24 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == 19000) {
-							if(bool_true == checkInput(20000018)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_RANK_GLOBAL) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_RANK_SELF)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.setType(2);
 								windowCode.closeWindow();
-								windowCode.setWindow(18000, 2, false);
+								windowCode.setWindow(WindowCode.WINDOW_RANK_SELF, 2, false);
 							}
 							
-							if(bool_true == checkInput(20000020)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SHARE)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.setType(0);
 								windowCode.closeWindow();
-								windowCode.setWindow(20000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_SHARE, 0, false);
 							}
 							
-							if(bool_true == checkInput(20000039)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_PAGE_FORWARD)) {
 								// The ranking moves forward in steps of 10 only when the server
 								// reports another page. The offset is capped at 90.
 								if(ConnectionCode.data_list_next == 1) {
@@ -1298,7 +1298,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 							}
 							
-							if(bool_true == checkInput(20000040)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_PAGE_BACK)) {
 								ranking_point -= 10;
 								
 								if(ranking_point < 0) {
@@ -1315,7 +1315,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								setActiveMain(true);
@@ -1325,57 +1325,57 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == 20000) {
+						if(WindowCode.window_state == WindowCode.WINDOW_SHARE) {
 							// Leaving the share count at 0 on these windows means posting from
 							// them never pays the tweet reward.
 							twitter_count = 0;
 							
-							if(bool_true == checkInput(20000021)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_TWITTER)) {
 								soundCode.playSE(5, false);
 								
 								snsLinkTwitter(0, ConnectionCode.data_rank);
 							}
 							
-							if(bool_true == checkInput(20000022)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_FACEBOOK)) {
 								soundCode.playSE(5, false);
 								
 								snsLinkFacebook(0, ConnectionCode.data_rank);
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(19000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_RANK_GLOBAL, 0, false);
 							}
 						}
 						
-						if(WindowCode.window_state == 47000) {
+						if(WindowCode.window_state == WindowCode.WINDOW_SHARE2) {
 							twitter_count = 0;
 							
-							if(bool_true == checkInput(20000021)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_TWITTER)) {
 								soundCode.playSE(5, false);
 								
 								snsLinkTwitter(3, string.Empty);
 							}
 							
-							if(bool_true == checkInput(20000022)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_FACEBOOK)) {
 								soundCode.playSE(5, false);
 								
 								snsLinkFacebook(3, string.Empty);
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(4000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_SETTING, 0, false);
 							}
 						}
 						
 						
-						if(WindowCode.window_state == 21000) {
-							if(bool_true == checkInput(20000000)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_SLOT_OPEN) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_OK)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1393,68 +1393,68 @@ public partial class MainProcessCode : MonoBehaviour {
 									setActiveMain(true);
 									setActiveMain(false);
 									
-									windowCode.setWindow(22000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_SLOT_OPEN_SUCCESS, 0, false);
 								}
 								else {
-									windowCode.setWindow(23000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_SLOT_OPEN_NO_GOLDS, 0, false);
 								}
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(7000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_MEMBER_LIST, 0, false);
 							}
 						}
 						
-						if(WindowCode.window_state == 22000 && bool_true == checkInput(20000004)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_SLOT_OPEN_SUCCESS && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
-							windowCode.setWindow(7000, 0, false);
+							windowCode.setWindow(WindowCode.WINDOW_MEMBER_LIST, 0, false);
 						}
 						
-						if(WindowCode.window_state == 23000) {
-							if(bool_true == checkInput(20000016)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_SLOT_OPEN_NO_GOLDS) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(26000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_SHOP_GOLDS, 0, false);
 								
 								transaction_shop = 1;
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(7000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_MEMBER_LIST, 0, false);
 							}
 						}
 						
-						if(WindowCode.window_state == 25000) {
+						if(WindowCode.window_state == WindowCode.WINDOW_SHOP_COINS) {
 							// The selection is reset each frame. Only a tap made this frame buys a
 							// pack.
 							buy_coin_selected = -1;
 							
-							if(bool_true == checkInput(30000000)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_GACHA2)) {
 								buy_coin_selected = 0;
 							}
 							
-							if(bool_true == checkInput(30000001)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SET_ALL)) {
 								buy_coin_selected = 1;
 							}
 							
-							if(bool_true == checkInput(30000002)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_BUY2)) {
 								buy_coin_selected = 2;
 							}
 							
-							if(bool_true == checkInput(30000003)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_BUY3)) {
 								buy_coin_selected = 3;
 							}
 							
-							if(bool_true == checkInput(30000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_BUY4)) {
 								buy_coin_selected = 4;
 							}
 							
@@ -1485,14 +1485,14 @@ public partial class MainProcessCode : MonoBehaviour {
 									setActiveMain(true);
 									setActiveMain(false);
 									
-									windowCode.setWindow(28000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_SHOP_COINS_BUY_SUCCESS, 0, false);
 								}
 								else {
-									windowCode.setWindow(29000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_SHOP_NO_GOLDS, 0, false);
 								}
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1500,15 +1500,15 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == 28000) {
-							if(bool_true == checkInput(20000016)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_SHOP_COINS_BUY_SUCCESS) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
 								useTransactionShop();
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1516,15 +1516,15 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == 29000) {
-							if(bool_true == checkInput(20000016)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_SHOP_NO_GOLDS) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(26000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_SHOP_GOLDS, 0, false);
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1532,26 +1532,26 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == 26000) {
+						if(WindowCode.window_state == WindowCode.WINDOW_SHOP_GOLDS) {
 							buy_gold_selected = -1;
 							
-							if(bool_true == checkInput(30000000)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_GACHA2)) {
 								buy_gold_selected = 0;
 							}
 							
-							if(bool_true == checkInput(30000001)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SET_ALL)) {
 								buy_gold_selected = 1;
 							}
 							
-							if(bool_true == checkInput(30000002)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_BUY2)) {
 								buy_gold_selected = 2;
 							}
 							
-							if(bool_true == checkInput(30000003)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_BUY3)) {
 								buy_gold_selected = 3;
 							}
 							
-							if(bool_true == checkInput(30000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_BUY4)) {
 								buy_gold_selected = 4;
 							}
 							
@@ -1564,23 +1564,23 @@ public partial class MainProcessCode : MonoBehaviour {
 								StartCoroutine(connectionCode.connectPurchaseStart(buy_gold_selected));
 							}
 							
-							if(bool_true == checkInput(20000006)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_LAW)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(6000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_LAW, 0, false);
 								
 								transaction_window_law = 1;
 							}
 							
-							if(bool_true == checkInput(20000032)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_MONEY_LAW)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(30000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_MONEY_LAW, 0, false);
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1588,15 +1588,15 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == 31000) {
-							if(bool_true == checkInput(20000016)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_SHOP_GOLDS_BUY_SUCCESS) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
 								useTransactionShop();
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1604,8 +1604,8 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == 33000) {
-							if(bool_true == checkInput(20000020)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_BEST_SCORE) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SHARE)) {
 								soundCode.playSE(5, false);
 								
 								snsLinkTwitter(1, string.Empty + data_player_best_score);
@@ -1629,19 +1629,19 @@ public partial class MainProcessCode : MonoBehaviour {
 								twitter_count = 0;
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								initItemUse();
 								setResult();
 								
 								windowCode.closeWindow();
-								windowCode.setWindow(34000, 0, false);
+								windowCode.setWindow(WindowCode.WINDOW_RESULT, 0, false);
 							}
 						}
 						
-						if(WindowCode.window_state == 38000) {
-							if(bool_true == checkInput(20000020)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_NEW_KILL) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SHARE)) {
 								soundCode.playSE(5, false);
 								
 								snsLinkTwitter(2, DataCode.TABLE_ENEMY_NAMES[DataCode.TABLE_ENEMY_PARAMS[old_enemy_dead * 8 + 4]]);
@@ -1662,7 +1662,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								twitter_count = 0;
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								// Each newly defeated enemy beyond the last one shown is announced
 								// one at a time. Every announcement grants the kill gold, and the
 								// window loops until old_enemy_dead catches up.
@@ -1691,7 +1691,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									windowCode.setNewKillIndex(old_enemy_dead);
 									
 									twitter_count = 1;
-									windowCode.setWindow(38000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_NEW_KILL, 0, false);
 								}
 								else {
 									windowCode.closeWindow();
@@ -1709,7 +1709,7 @@ public partial class MainProcessCode : MonoBehaviour {
 										soundCode.playSE(14, true);
 										
 										twitter_count = 1;
-										windowCode.setWindow(33000, 0, false);
+										windowCode.setWindow(WindowCode.WINDOW_BEST_SCORE, 0, false);
 									}
 									else {
 										soundCode.playSE(14, true);
@@ -1717,20 +1717,20 @@ public partial class MainProcessCode : MonoBehaviour {
 										initItemUse();
 										setResult();
 										
-										windowCode.setWindow(34000, 0, false);
+										windowCode.setWindow(WindowCode.WINDOW_RESULT, 0, false);
 									}
 								}
 							}
 						}
 						
-						if(WindowCode.window_state == 34000) {
+						if(WindowCode.window_state == WindowCode.WINDOW_RESULT) {
 							if(result_popup != 1) {
 								windowCode.updateEnemyListInResult();
 							}
 							
 							if(bool_true == updateResult()) {
 								if(result_popup == 1) {
-									if(bool_true == checkInput(20000037)) {
+									if(bool_true == checkInput(InputCode.INPUT_BUTTON_POPUP_CLOSE)) {
 										y = 0;
 										
 										// The level-up popup closes after one page if no coin was
@@ -1809,30 +1809,30 @@ public partial class MainProcessCode : MonoBehaviour {
 									}
 									
 									if(result_rank_push == 2) {
-										if(bool_true == checkInput(20000043)) {
+										if(bool_true == checkInput(InputCode.INPUT_BUTTON_TUTO)) {
 											soundCode.playSE(6, false);
 											
 											windowCode.closeWindow();
 											setActiveMain(true);
 										}
 										
-										if(bool_true == checkInput(20000038)) {
+										if(bool_true == checkInput(InputCode.INPUT_BUTTON_POPULAR)) {
 											soundCode.playSE(5, false);
 											
 											Application.OpenURL(SITE_URL_STRAWBERRY_ANDROID_APPS);
 										}
 										
-										if(bool_true == checkInput(20000031)) {
+										if(bool_true == checkInput(InputCode.INPUT_BUTTON_PLUS_LIFE)) {
 											soundCode.playSE(5, false);
 											
 											windowCode.closeWindow();
-											windowCode.setWindow(27000, 0, false);
+											windowCode.setWindow(WindowCode.WINDOW_SHOP_LIFES, 0, false);
 											
 											transaction_shop = 2;
 											transaction_window_shop_life = 2;
 										}
 										
-										if(bool_true == checkInput(20000036)) {
+										if(bool_true == checkInput(InputCode.INPUT_BUTTON_GAME_PLAY)) {
 											if(!(data_player_life < 1f)) {
 												data_player_life--;
 												
@@ -1853,14 +1853,14 @@ public partial class MainProcessCode : MonoBehaviour {
 												soundCode.playSE(5, false);
 												
 												windowCode.closeWindow();
-												windowCode.setWindow(27000, 0, false);
+												windowCode.setWindow(WindowCode.WINDOW_SHOP_LIFES, 0, false);
 												
 												transaction_shop = 2;
 												transaction_window_shop_life = 1;
 											}
 										}
 										
-										if(bool_true == checkInput(20000004)) {
+										if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 											soundCode.playSE(6, false);
 											
 											windowCode.closeWindow();
@@ -1875,48 +1875,48 @@ public partial class MainProcessCode : MonoBehaviour {
 					
 					y = 0;
 					
-					if(WindowCode.window_state == 33000) {
+					if(WindowCode.window_state == WindowCode.WINDOW_BEST_SCORE) {
 						y = 1;
 					}
 					
-					if(WindowCode.window_state == 38000) {
+					if(WindowCode.window_state == WindowCode.WINDOW_NEW_KILL) {
 						y = 1;
 					}
 					
 					// The shop shortcuts stay locked during the reward windows and until the rank
 					// push finishes, so currency cannot change mid-result.
-					if(WindowCode.window_state == 34000 && result_rank_push != 2) {
+					if(WindowCode.window_state == WindowCode.WINDOW_RESULT && result_rank_push != 2) {
 						y = 1;
 					}
 					
 					if(y == 0) {
-						if(bool_true == checkInput(20000033)) {
+						if(bool_true == checkInput(InputCode.INPUT_BUTTON_PLUS_COIN)) {
 							soundCode.playSE(5, false);
 							
-							if(WindowCode.window_state != 0) {
+							if(WindowCode.window_state != WindowCode.WINDOW_NULL) {
 								windowCode.closeWindow();
 							}
 							
-							windowCode.setWindow(25000, 0, false);
+							windowCode.setWindow(WindowCode.WINDOW_SHOP_COINS, 0, false);
 							
 							transaction_shop = 3;
 						}
 						
-						if(bool_true == checkInput(20000034)) {
+						if(bool_true == checkInput(InputCode.INPUT_BUTTON_PLUS_GOLD)) {
 							soundCode.playSE(5, false);
 							
-							if(WindowCode.window_state != 0) {
+							if(WindowCode.window_state != WindowCode.WINDOW_NULL) {
 								windowCode.closeWindow();
 							}
 							
-							windowCode.setWindow(26000, 0, false);
+							windowCode.setWindow(WindowCode.WINDOW_SHOP_GOLDS, 0, false);
 							
 							transaction_shop = 3;
 						}
 					}
 					
 					
-					if(WindowCode.window_state == 0) {
+					if(WindowCode.window_state == WindowCode.WINDOW_NULL) {
 						// Counts each return to the idle main menu once, not once per frame. The
 						// review prompt shows after 5 returns, only after the tutorials, and only
 						// while no review has been recorded.
@@ -1943,7 +1943,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 								
 								
-								if(data_tuto_state == 5 && bool_true == checkInput(20000043)) {
+								if(data_tuto_state == 5 && bool_true == checkInput(InputCode.INPUT_BUTTON_TUTO)) {
 									soundCode.playSE(6, false);
 									
 									if(tuto_step == 0) {
@@ -1952,21 +1952,21 @@ public partial class MainProcessCode : MonoBehaviour {
 										((TextMesh)objectMainBase.transform.FindChild("anim/tuto_state5/BUTTON_TUTO/text").GetComponent(typeof(TextMesh))).text = DataCode.TABLE_DATA_TUTO[13];
 									}
 									else if(tuto_step == 1) {
-										windowCode.setWindow(42000, 0, false);
+										windowCode.setWindow(WindowCode.WINDOW_HELP3, 0, false);
 									}
 								}
 								
-								if(bool_true == checkInput(20000002)) {
+								if(bool_true == checkInput(InputCode.INPUT_BUTTON_PLAY)) {
 									soundCode.playSE(5, false);
 									
 									initItemUse();
-									windowCode.setWindow(10000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_PREPARATION, 0, false);
 								}
 								
-								if(bool_true == checkInput(20000003)) {
+								if(bool_true == checkInput(InputCode.INPUT_BUTTON_SETTING)) {
 									soundCode.playSE(5, false);
 									
-									windowCode.setWindow(4000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_SETTING, 0, false);
 									
 									// Every fifth opening of settings shows an ad.
 									ad_push_setting_count++;
@@ -1976,31 +1976,31 @@ public partial class MainProcessCode : MonoBehaviour {
 									}
 								}
 								
-								if(bool_true == checkInput(20000017)) {
+								if(bool_true == checkInput(InputCode.INPUT_BUTTON_RANK)) {
 									windowCode.ranksDefault();
 									ranking_point = 0;
 									
 									soundCode.playSE(5, false);
 									
-									windowCode.setWindow(18000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_RANK_SELF, 0, false);
 								}
 								
-								if(bool_true == checkInput(20000007)) {
+								if(bool_true == checkInput(InputCode.INPUT_BUTTON_MEMBER)) {
 									soundCode.playSE(5, false);
 									
-									windowCode.setWindow(7000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_MEMBER_LIST, 0, false);
 								}
 								
-								if(bool_true == checkInput(20000031)) {
+								if(bool_true == checkInput(InputCode.INPUT_BUTTON_PLUS_LIFE)) {
 									soundCode.playSE(5, false);
 									
-									windowCode.setWindow(27000, 0, false);
+									windowCode.setWindow(WindowCode.WINDOW_SHOP_LIFES, 0, false);
 									
 									transaction_shop = 2;
 									transaction_window_shop_life = 0;
 								}
 								
-								if(bool_true == checkInput(20000045)) {
+								if(bool_true == checkInput(InputCode.INPUT_BUTTON_NAME_ON)) {
 									soundCode.playSE(5, false);
 									
 									draw_name = false;
@@ -2008,7 +2008,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									setActiveMain(true);
 								}
 								
-								if(bool_true == checkInput(20000046)) {
+								if(bool_true == checkInput(InputCode.INPUT_BUTTON_NAME_OFF)) {
 									soundCode.playSE(5, false);
 									
 									draw_name = true;
@@ -2025,18 +2025,18 @@ public partial class MainProcessCode : MonoBehaviour {
 				
 				
 				
-				case 3000 : // ========================================================================
+				case STATE_GAME : // ========================================================================
 					windowCode.updateWindow();
 					
 					if(!WindowCode.window_close) {
-						if(WindowCode.window_state == 13000) {
-							if(bool_true == checkInput(20000014)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_PAUSE) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_MAIN)) {
 								windowCode.closeWindow();
 								
-								setChangeState(2000);
+								setChangeState(STATE_MAIN);
 							}
 							
-							if(bool_true == checkInput(20000004)) {
+							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playBGM(2, true);
 								
 								windowCode.closeWindow();
@@ -2044,7 +2044,7 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						
-						if(WindowCode.window_state == 40000 && bool_true == checkInput(20000004)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_HELP1 && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							windowCode.closeWindow();
 							
 							soundCode.stopBGM();
@@ -2065,7 +2065,7 @@ public partial class MainProcessCode : MonoBehaviour {
 					
 					
 					
-					if(WindowCode.window_state == 0) {
+					if(WindowCode.window_state == WindowCode.WINDOW_NULL) {
 						switch(sub_state) {
 							case 0 :
 								if(bool_true == checkWaitTimer()) {
@@ -2177,7 +2177,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									}
 									else {
 										if(data_tuto_state == 2) {
-											windowCode.setWindow(40000, 0, false);
+											windowCode.setWindow(WindowCode.WINDOW_HELP1, 0, false);
 										}
 										else {
 											soundCode.stopBGM();
@@ -2242,7 +2242,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									// steps. The other steps wait for the player to make the chain
 									// being asked for.
 									if(tuto_step == 0 || tuto_step == 1 || tuto_step == 5 || tuto_step == 6 || tuto_step == 7 || tuto_step == 9 || tuto_step == 10) {
-										if(bool_true == checkInput(20000043)) {
+										if(bool_true == checkInput(InputCode.INPUT_BUTTON_TUTO)) {
 											soundCode.playSE(5, false);
 											
 											tuto_step++;
@@ -2372,7 +2372,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								
 								if(data_tuto_state == 4) {
 									if(tuto_step == 0 || tuto_step == 1) {
-										if(bool_true == checkInput(20000043)) {
+										if(bool_true == checkInput(InputCode.INPUT_BUTTON_TUTO)) {
 											soundCode.playSE(5, false);
 											
 											tuto_step++;
@@ -2425,7 +2425,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									else if(tuto_step == 5) {
 										// Step 5 of stage 4 waits until no special ball is active
 										// before closing the tutorial.
-										if(busyo_ball_on == 0 && bool_true == checkInput(20000043)) {
+										if(busyo_ball_on == 0 && bool_true == checkInput(InputCode.INPUT_BUTTON_TUTO)) {
 											soundCode.playSE(5, false);
 											
 											setTutoWindowCollider(1);
@@ -2681,7 +2681,7 @@ public partial class MainProcessCode : MonoBehaviour {
 											animation_buffer_0.Play("arashi");
 											
 											
-											if(ball_status[item] == 2000) {
+											if(ball_status[item] == BALL_FREE) {
 												addCombo();
 												
 												soundCode.playSE(3, false);
@@ -2706,11 +2706,11 @@ public partial class MainProcessCode : MonoBehaviour {
 														}
 													}
 													
-													setBallStatus(3000, item, 0f, 0);
+													setBallStatus(BALL_OFF, item, 0f, 0);
 												}
 												
 												if(ball_type[item] == 6) {
-													setBallStatus(3000, item, 0f, 0);
+													setBallStatus(BALL_OFF, item, 0f, 0);
 												}
 												
 												
@@ -2728,12 +2728,12 @@ public partial class MainProcessCode : MonoBehaviour {
 														float_buffer_6 = objectBallBase[i].transform.position.y;
 														
 														if(bool_true == hitCheck(float_buffer_3, float_buffer_4, BALL_HIT_DISTANCE, float_buffer_5, float_buffer_6, BALL_HIT_DISTANCE) && 
-															ball_status[i] == 2000 && 
+															ball_status[i] == BALL_FREE && 
 															ball_type[i] != 5 && 
 															ball_type[i] != 6 && 
 															ball_type[i] != 7) {
 															setFlyOff2Mark(i, 0);
-															setBallStatus(3000, i, 0f, 0);
+															setBallStatus(BALL_OFF, i, 0f, 0);
 															
 															y++;
 														}
@@ -2759,12 +2759,12 @@ public partial class MainProcessCode : MonoBehaviour {
 														// Type 6 also clears a wider ring with radius 1.2,
 														// scoring those balls on their own.
 														if(bool_true == hitCheck(float_buffer_3, float_buffer_4, 1.2f, float_buffer_5, float_buffer_6, BALL_HIT_DISTANCE) && 
-															ball_status[i] == 2000 && 
+															ball_status[i] == BALL_FREE && 
 															ball_type[i] != 5 && 
 															ball_type[i] != 6 && 
 															ball_type[i] != 7) {
 															setFlyOff2Mark(i, 0);
-															setBallStatus(3000, i, 0f, 0);
+															setBallStatus(BALL_OFF, i, 0f, 0);
 															
 															y++;
 														}
@@ -2777,7 +2777,7 @@ public partial class MainProcessCode : MonoBehaviour {
 											}
 										}
 										else if(ball_type[item] != 7) {
-											if(2000 == checkBallStatus(item)) {
+											if(BALL_FREE == checkBallStatus(item)) {
 												soundCode.playSE(0, false);
 												
 												checkFeverBalls(item, grab_ball_count);
@@ -2800,7 +2800,7 @@ public partial class MainProcessCode : MonoBehaviour {
 											// A ball can join the chain only if it is new to the
 											// chain, the same type as the first ball, and within
 											// reach of the last ball.
-											if(2000 == checkBallStatus(item) && ball_type[grab_ball_array[0]] == ball_type[item]) {
+											if(BALL_FREE == checkBallStatus(item) && ball_type[grab_ball_array[0]] == ball_type[item]) {
 												float_buffer_3 = objectBallBase[item].transform.position.x;
 												
 												float_buffer_4 = objectBallBase[item].transform.position.y;
@@ -2820,12 +2820,12 @@ public partial class MainProcessCode : MonoBehaviour {
 													// Chains of 4 or more mark coins, and chains of 3 or
 													// more mark flyers, with the count above the minimum
 													// of 3.
-													if(grab_ball_count >= 4) {
+													if(grab_ball_count >= ADD_COIN_LATER) {
 														setCoinOff2Mark(item);
 													}
 													
-													if(grab_ball_count >= 3) {
-														setFlyOff2Mark(item, grab_ball_count - 3);
+													if(grab_ball_count >= ADD_FLY_LATER) {
+														setFlyOff2Mark(item, grab_ball_count - ADD_FLY_LATER);
 													}
 												}
 											}
@@ -2836,7 +2836,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								
 								
 								// ======================================================
-								if(bool_true == checkInput(3000) && !game_time_up) {
+								if(bool_true == checkInput(InputCode.INPUT_UP) && !game_time_up) {
 									if(data_tuto_state == 0) {
 										if(tuto_step == 2) {
 											// During guided tutorial steps, a release with the
@@ -3031,24 +3031,24 @@ public partial class MainProcessCode : MonoBehaviour {
 									// Three balls is the least that clears. The last ball of a
 									// chain of 7 or more, or of 10 or more, becomes a special ball
 									// of the higher grade.
-									if(grab_ball_count > 2) {
+									if(grab_ball_count >= GRAB_BALL_DELETE_LEN) {
 										addCombo();
 										
-										setGameScore(0, grab_ball_count - 3);
+										setGameScore(0, grab_ball_count - GRAB_BALL_DELETE_LEN);
 										
 										
 										soundCode.playSE(1, false);
 										
 										
 										for(i = 0; i < grab_ball_count; i++) {
-											if(grab_ball_count >= 10 && grab_ball_count - 1 == i) {
-												setBallStatus(3000, grab_ball_array[i], -1f, 2);
+											if(grab_ball_count >= CHANGE_BIG_BOMB_LATER && grab_ball_count - 1 == i) {
+												setBallStatus(BALL_OFF, grab_ball_array[i], -1f, 2);
 											}
-											else if(grab_ball_count >= 7 && grab_ball_count - 1 == i) {
-												setBallStatus(3000, grab_ball_array[i], -1f, 1);
+											else if(grab_ball_count >= CHANGE_SMALL_BOMB_LATER && grab_ball_count - 1 == i) {
+												setBallStatus(BALL_OFF, grab_ball_array[i], -1f, 1);
 											}
 											else {
-												setBallStatus(3000, grab_ball_array[i], -1f, 0);
+												setBallStatus(BALL_OFF, grab_ball_array[i], -1f, 0);
 												
 												if(busyo_ball_count != 0 && busyo_ball_on == 0) {
 													busyo_ball_last_index = grab_ball_array[i];
@@ -3063,7 +3063,7 @@ public partial class MainProcessCode : MonoBehaviour {
 													if(fever_ball_array[x] != -1) {
 														if(i == fever_ball_array[x]) {
 															setFlyOff2Mark(x, 0);
-															setBallStatus(3000, x, ball_keep_off_timer, 0);
+															setBallStatus(BALL_OFF, x, ball_keep_off_timer, 0);
 														}
 													}
 												}
@@ -3107,13 +3107,13 @@ public partial class MainProcessCode : MonoBehaviour {
 								
 								
 								if(y == 0) {
-									if(bool_true == checkInput(20000035) && !game_time_up) {
+									if(bool_true == checkInput(InputCode.INPUT_BUTTON_RESET) && !game_time_up) {
 										busyo_ball_on = 0;
 										busyo_ball_last_index = -1;
 										
 										for(i = 0; i < BALL_MAX; i++) {
-											if(ball_status[i] == 1000 || ball_status[i] == 2000 || ball_status[i] == 5000) {
-												setBallStatus(1000, i, -1f, 0);
+											if(ball_status[i] == BALL_WAIT || ball_status[i] == BALL_FREE || ball_status[i] == BALL_ATTACK) {
+												setBallStatus(BALL_WAIT, i, -1f, 0);
 											}
 										}
 										
@@ -3141,13 +3141,13 @@ public partial class MainProcessCode : MonoBehaviour {
 									}
 									
 									
-									if(bool_true == checkInput(20000013) && !game_time_up) {
+									if(bool_true == checkInput(InputCode.INPUT_BUTTON_PAUSE) && !game_time_up) {
 										soundCode.pauseSE(true);
 										soundCode.stopBGM();
 										
 										BallCode.stopper = true;
 										
-										windowCode.setWindow(13000, 0, false);
+										windowCode.setWindow(WindowCode.WINDOW_PAUSE, 0, false);
 										
 										ad_push_pause_count++;
 										// Every third pause shows an ad.
@@ -3165,7 +3165,7 @@ public partial class MainProcessCode : MonoBehaviour {
 										
 										BallCode.stopper = true;
 										
-										windowCode.setWindow(13000, 0, false);
+										windowCode.setWindow(WindowCode.WINDOW_PAUSE, 0, false);
 									}
 								}
 								break;
@@ -3207,7 +3207,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									}
 									
 									
-									setChangeState(2000);
+									setChangeState(STATE_MAIN);
 									transaction_state_main = 2;
 								}
 								break;
@@ -3222,46 +3222,46 @@ public partial class MainProcessCode : MonoBehaviour {
 				
 				
 				
-				case 4000 : // ========================================================================
+				case STATE_GACHA : // ========================================================================
 					windowCode.updateWindow();
 					
 					
 					if(!WindowCode.window_close) {
-						if(WindowCode.window_state == 8000 && bool_true == checkInput(20000004)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_MEMBER && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							objectGachaBase.SetActive(false);
 							windowCode.closeWindow();
 							
 							if(data_tuto_state == 4) {
-                                windowCode.setWindow(41000, 0, false);
+                                windowCode.setWindow(WindowCode.WINDOW_HELP2, 0, false);
                             } else {
-                                setChangeState(2000);
+                                setChangeState(STATE_MAIN);
                             }
 						}
 						
-						if(WindowCode.window_state == 44000 && bool_true == checkInput(20000004)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_GACHA_GET_GOLDS && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							objectGachaBase.SetActive(false);
 							windowCode.closeWindow();
 							
-							setChangeState(2000);
+							setChangeState(STATE_MAIN);
 						}
                         
-                        if(WindowCode.window_state == 41000 && bool_true == checkInput(20000004)) {
+                        if(WindowCode.window_state == WindowCode.WINDOW_HELP2 && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
 							
-							setChangeState(2000);
+							setChangeState(STATE_MAIN);
 						}
 					}
 					
 					
 					
 					
-					if(WindowCode.window_state == 0) {
+					if(WindowCode.window_state == WindowCode.WINDOW_NULL) {
 						switch(sub_state) {
 							case 0 :
 								if(gacha_type == 0) {
@@ -3499,7 +3499,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								break;
 							
 							case 12 :
-								if(bool_true == checkInput(3000)) {
+								if(bool_true == checkInput(InputCode.INPUT_UP)) {
 									soundCode.playSE(9, false);
 									
 									((Animation)objectGachaBase.transform.FindChild("content/button_touch").GetComponent(typeof(Animation)))["scale_off"].speed = 1f;
@@ -3589,11 +3589,11 @@ public partial class MainProcessCode : MonoBehaviour {
 							case 16 :
 								if(bool_true == checkWaitTimer()) {
 									if(gacha_normal_get_type == 0) {
-										windowCode.setWindow(8000, 0, false);
+										windowCode.setWindow(WindowCode.WINDOW_MEMBER, 0, false);
 									}
 									
 									if(gacha_normal_get_type == 1) {
-										windowCode.setWindow(44000, 0, false);
+										windowCode.setWindow(WindowCode.WINDOW_GACHA_GET_GOLDS, 0, false);
 									}
 								}
 								break;
@@ -3604,12 +3604,12 @@ public partial class MainProcessCode : MonoBehaviour {
 				
 				
 				
-				case 5000 : // ========================================================================
+				case STATE_TUTO_START : // ========================================================================
 					switch(sub_state) {
 						case 0 :
 							if(bool_true == checkWaitTimer()) {
 								// The battle starts as soon as the wait timer runs out.
-								setChangeState(3000);
+								setChangeState(STATE_GAME);
 								transaction_state_main = 0;
 							}
 							break;

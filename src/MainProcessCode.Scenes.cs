@@ -20,7 +20,7 @@ public partial class MainProcessCode : MonoBehaviour{
 			
 			// 主にゲーム中以外はBGMを再生
 
-			if(main_state != 0){
+			if(main_state != STATE_NULL){
 				// Sound effects are resumed only when main_state is non-zero, which holds once any
 				// screen has been set up, since each init sets it to 1000 through 5000.
 				soundCode.pauseSE(false);
@@ -76,7 +76,7 @@ public partial class MainProcessCode : MonoBehaviour{
 		
 		Animation anim = null;
 		
-		if(change_state != 0){
+		if(change_state != STATE_NULL){
 			
 			// 状態移行時には戻り値を返す
 			
@@ -104,31 +104,31 @@ public partial class MainProcessCode : MonoBehaviour{
 				
 				switch(change_state){
 					
-				case 1000:
+				case STATE_INTRO:
 				
 					initIntro();
 				
 					break;
 					
-				case 2000:
+				case STATE_MAIN:
 				
 					initMain();
 				
 					break;
 					
-				case 3000:
+				case STATE_GAME:
 				
 					initGame();
 				
 					break;
 					
-				case 4000:
+				case STATE_GACHA:
 					
 					initGacha();
 					
 					break;
 					
-				case 5000:
+				case STATE_TUTO_START:
 					
 					initTutoStart();
 					
@@ -149,7 +149,7 @@ public partial class MainProcessCode : MonoBehaviour{
 				
 				// Clearing this after the fade-in starts ends the transition; a target code not
 				// listed in the switch still fades back in but builds no new screen.
-				change_state = 0;
+				change_state = STATE_NULL;
 				
 			}
 			
@@ -171,7 +171,7 @@ public partial class MainProcessCode : MonoBehaviour{
 
 			soundCode.playBGM(0,true);
 			
-		main_state = 1000;
+		main_state = STATE_INTRO;
 		sub_state = 0;
 		
 		wait_timer = 0;
@@ -202,7 +202,7 @@ public partial class MainProcessCode : MonoBehaviour{
 			
 			soundCode.playBGM(1,true);
 			
-		main_state = 2000;
+		main_state = STATE_MAIN;
 		sub_state = 0;
 		
 		wait_timer = 0;
@@ -283,7 +283,7 @@ public partial class MainProcessCode : MonoBehaviour{
 			
 		// ゲーム初期化の前に
 		
-		main_state = 3000;
+		main_state = STATE_GAME;
 		sub_state = 0;
 		
 		wait_timer = 0;
@@ -577,7 +577,7 @@ public partial class MainProcessCode : MonoBehaviour{
 		
 		for(i = 0;i < BALL_MAX;i++){
 				
-			ball_status[i] = 0;
+			ball_status[i] = BALL_NULL;
 			ball_type[i] = 0;
 			ball_timer[i] = 0;
 			ball_change[i] = 0;
@@ -646,17 +646,17 @@ public partial class MainProcessCode : MonoBehaviour{
 		
 		// Pool sizes of 21 are chosen not to be a multiple of 16, and destroyGame frees exactly 21
 		// of each kind.
-		for(i = 0;i < 21;i++)// 16で割り切れない数を作る
+		for(i = 0;i < COIN_MAX;i++)// 16で割り切れない数を作る
 			objectCoinBase[i] = Instantiate(prefabCoinBase) as GameObject;
 		
 		resetAllCoin();
 		
-		for(i = 0;i < 21;i++)// 16で割り切れない数を作る
+		for(i = 0;i < FLY_MAX;i++)// 16で割り切れない数を作る
 			objectEffectFly[i] = Instantiate(prefabEffectFlyBase) as GameObject;
 		
 		resetAllFly();
 
-		for(i = 0;i < 21;i++){// 16で割り切れない数を作る
+		for(i = 0;i < DELETE_MAX;i++){// 16で割り切れない数を作る
 
 			objectEffectDelete[i] = Instantiate(prefabEffectDeleteBase) as GameObject;
 				
@@ -671,7 +671,7 @@ public partial class MainProcessCode : MonoBehaviour{
 		resetAllDelete();
 
 		for(i = 0;i < BALL_MAX;i++)
-			setBallStatus(1000,i,-1,0);
+			setBallStatus(BALL_WAIT,i,-1,0);
 
 		changeGameBack(change_back_count);
 
@@ -747,17 +747,17 @@ public partial class MainProcessCode : MonoBehaviour{
 			objectJointBase[i] = null;
 		}
 			
-		for(i= 0;i < 21;i++){	// 21個
+		for(i= 0;i < COIN_MAX;i++){	// 21個
 			Destroy(objectCoinBase[i]);
 			objectCoinBase[i] = null;
 		}
 		
-		for(i= 0;i < 21;i++){	// 21個
+		for(i= 0;i < FLY_MAX;i++){	// 21個
 			Destroy(objectEffectFly[i]);
 			objectEffectFly[i] = null;
 		}
 		
-		for(i= 0;i < 21;i++){	// 21個
+		for(i= 0;i < DELETE_MAX;i++){	// 21個
 			Destroy(objectEffectDelete[i]);
 			objectEffectDelete[i] = null;
 		}
@@ -794,7 +794,7 @@ public partial class MainProcessCode : MonoBehaviour{
 			
 			soundCode.playBGM(0,true);
 			
-		main_state = 4000;
+		main_state = STATE_GACHA;
 		sub_state = 0;
 		
 		wait_timer = 0;
@@ -826,7 +826,7 @@ public partial class MainProcessCode : MonoBehaviour{
 			
 			soundCode.playBGM(1,true);
 			
-		main_state = 5000;
+		main_state = STATE_TUTO_START;
 		sub_state = 0;
 		
 		// The wait is preset to 13 so this screen's timing lines up with its opening animation.
@@ -941,10 +941,10 @@ public partial class MainProcessCode : MonoBehaviour{
 		}
 
 		// Windows in states 10000 and 34000 show the same remaining-life value as the header.
-		if(WindowCode.window_state == 10000)
+		if(WindowCode.window_state == WindowCode.WINDOW_PREPARATION)
 			windowCode.setLifeInPreparationAndResult(tempInt);
 
-		if(WindowCode.window_state == 34000)
+		if(WindowCode.window_state == WindowCode.WINDOW_RESULT)
 			windowCode.setLifeInPreparationAndResult(tempInt);
 
 	}
@@ -981,7 +981,7 @@ public partial class MainProcessCode : MonoBehaviour{
 
 				// ゲームに移行
 
-				setChangeState(3000);
+				setChangeState(STATE_GAME);
 
 				// Resetting the input state here stops the main-screen input manager from acting
 				// while the fade into the game runs.

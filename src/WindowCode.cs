@@ -348,7 +348,7 @@ public partial class WindowCode : MonoBehaviour
                     ((TextMesh)MainProcessCode.objectMainHeaderBase.transform.FindChild("anim/topHeader/coin").GetComponent(typeof(TextMesh))).text = string.Empty + MainProcessCode.data_player_coin;
                 // The state is reset before a queued window is opened. That way setWindow sees no
                 // window open, and window_index is -1 until setWindow sets it.
-                WindowCode.window_state = 0;
+                WindowCode.window_state = WINDOW_NULL;
                 WindowCode.window_index = -1;
                 WindowCode.window_close = false;
                 WindowCode.window_close_timer = 0f; // reset state
