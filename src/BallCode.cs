@@ -73,8 +73,8 @@ public class BallCode : MonoBehaviour
 			}
 			rest = y + MainProcessCode.BASIC_DISTANCE;
 			SpriteRenderer sr = MainProcessCode.srBallDefault[member[i]];
-			if (sr != null && !((Renderer)sr).enabled && y < MainProcessCode.UPPER_LIMIT_Y)
-				((Renderer)sr).enabled = true;
+			if (sr != null && !sr.enabled && y < MainProcessCode.UPPER_LIMIT_Y)
+				sr.enabled = true;
 		}
 	}
 }

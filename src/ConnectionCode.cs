@@ -133,7 +133,7 @@ public class ConnectionCode:MonoBehaviour
 	public virtual void  setConnectionMark ( bool  flag  ){
 		var  i = true;
 		if (ConnectionCode.objectConnectionMarkBase == null) {
-			ConnectionCode.objectConnectionMarkBase = ((GameObject)(Object)Instantiate(this.prefabConnectionMarkBase));
+			ConnectionCode.objectConnectionMarkBase = ((GameObject)Instantiate(this.prefabConnectionMarkBase));
 		}
 		if (i == flag) {
 			ConnectionCode.objectConnectionMarkBase.SetActive(true);
@@ -152,7 +152,7 @@ public class ConnectionCode:MonoBehaviour
 		var  z = true;
 		string  i = null;
 		if (ConnectionCode.objectPopupConnectionErrorBase == null) {
-			ConnectionCode.objectPopupConnectionErrorBase = ((GameObject)(Object)Instantiate(this.prefabPopupConnectionErrorBase));
+			ConnectionCode.objectPopupConnectionErrorBase = ((GameObject)Instantiate(this.prefabPopupConnectionErrorBase));
 		}
 		if (z == flag) {
 			if (type == 0) {
@@ -164,8 +164,8 @@ public class ConnectionCode:MonoBehaviour
 			else if (type == 2) {
 				i = "この名前は既に使われているか\n利用することができません。\n他の名前を入力してください。";
 			}
-			((TextMesh)(((GameObject)ConnectionCode.objectPopupConnectionErrorBase.transform.FindChild("anim/content/text").gameObject).GetComponent(typeof(TextMesh)))).text = i;
-			Animation animation_x = (Animation)(((GameObject)ConnectionCode.objectPopupConnectionErrorBase.transform.FindChild("anim").gameObject).GetComponent(typeof(Animation)));
+			((TextMesh)(ConnectionCode.objectPopupConnectionErrorBase.transform.FindChild("anim/content/text").gameObject.GetComponent(typeof(TextMesh)))).text = i;
+			Animation animation_x = (Animation)(ConnectionCode.objectPopupConnectionErrorBase.transform.FindChild("anim").gameObject.GetComponent(typeof(Animation)));
 			// Speed and time are reset so the animation always plays forward from its start even
 			// after a previous close.
 			animation_x["window_open0"].speed = 1;
@@ -173,7 +173,7 @@ public class ConnectionCode:MonoBehaviour
 			animation_x.Play("window_open0");
 		}
 		else {
-			Animation animation_y = (Animation)(((GameObject)ConnectionCode.objectPopupConnectionErrorBase.transform.FindChild("anim").gameObject).GetComponent(typeof(Animation)));
+			Animation animation_y = (Animation)(ConnectionCode.objectPopupConnectionErrorBase.transform.FindChild("anim").gameObject.GetComponent(typeof(Animation)));
 			animation_y["window_close0"].speed = 1;
 			animation_y["window_close0"].time = 0;
 			animation_y.Play("window_close0");
@@ -252,7 +252,7 @@ public class ConnectionCode:MonoBehaviour
 				ConnectionCode.connection_error = 0;
 			}
 		}
-		catch (System.Exception exception)
+		catch (System.Exception)
 		{//Error
 			// E208 is the result code shown in the type 0 popup for client-side parse failures.
 			ConnectionCode.data_result = "E208";
@@ -304,7 +304,7 @@ public class ConnectionCode:MonoBehaviour
 				ConnectionCode.connection_error = 0;
 			}
 		}
-		catch (System.Exception exception)
+		catch (System.Exception)
 		{//Error
 			ConnectionCode.data_result = "E208";
 			ConnectionCode.connection_status = ConnectionCode.CONNECTION_ERROR;
@@ -322,7 +322,6 @@ public class ConnectionCode:MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator  connectRankPush ( int  score0 , int  score1 , int  score2 , int  score3  ){
 		Debug.Log("### API_RANK_PUSH");
-		var  i = 0;
 		var  headers_tmp = string.Empty;
 		ConnectionCode.connection_status = ConnectionCode.CONNECTION_START;
 		ConnectionCode.connection_api = API_RANK_PUSH;
@@ -349,7 +348,7 @@ public class ConnectionCode:MonoBehaviour
 				ConnectionCode.connection_error = 0;
 			}
 		}
-		catch (System.Exception exception)
+		catch (System.Exception)
 		{//Error
 			ConnectionCode.data_result = "E208";
 			ConnectionCode.connection_status = ConnectionCode.CONNECTION_ERROR;
@@ -367,7 +366,6 @@ public class ConnectionCode:MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator  connectRankSelf ( int  rank_type  ){
 		Debug.Log("### API_RANK_SELF");
-		var  i = 0;
 		var  headers_tmp = string.Empty;
 		ConnectionCode.data_name = string.Empty;
 		ConnectionCode.data_rank = string.Empty;
@@ -394,7 +392,7 @@ public class ConnectionCode:MonoBehaviour
 					ConnectionCode.data_score = string.Empty + dict_ranking["score1"];
 					// Reformats the score with group separators using the current culture.
 					// Example: "1234567" becomes "1,234,567".
-					ConnectionCode.data_score = ((int)(UnityScript.Lang.UnityBuiltins.parseInt(ConnectionCode.data_score))).ToString("N0");
+					ConnectionCode.data_score = UnityScript.Lang.UnityBuiltins.parseInt(ConnectionCode.data_score).ToString("N0");
 					ConnectionCode.data_date = string.Empty + dict_ranking["modified"];
 					// Keeps the first 10 characters of the modified field. A shorter value throws
 					// and the call ends as E208.
@@ -414,7 +412,7 @@ public class ConnectionCode:MonoBehaviour
 				ConnectionCode.connection_error = 0;
 			}
 		}
-		catch (System.Exception exception)
+		catch (System.Exception)
 		{//Error
 			ConnectionCode.data_result = "E208";
 			ConnectionCode.connection_status = ConnectionCode.CONNECTION_ERROR;
@@ -467,7 +465,7 @@ public class ConnectionCode:MonoBehaviour
 						// Example: offset 20, row 0 gives "21位".
 						ConnectionCode.data_list_rank[i] = string.Empty + (offset + i + 1) + "位";
 						ConnectionCode.data_list_score[i] = string.Empty + dict_ranking["score1"];
-						ConnectionCode.data_list_score[i] = ((int)(UnityScript.Lang.UnityBuiltins.parseInt(ConnectionCode.data_list_score[i]))).ToString("N0");
+						ConnectionCode.data_list_score[i] = UnityScript.Lang.UnityBuiltins.parseInt(ConnectionCode.data_list_score[i]).ToString("N0");
 						ConnectionCode.data_list_date[i] = string.Empty + dict_ranking["modified"];
 						ConnectionCode.data_list_date[i] = ConnectionCode.data_list_date[i].Substring(0, 10);
 						ConnectionCode.data_list_face[i] = string.Empty + dict_ranking["score2"];
@@ -491,7 +489,7 @@ public class ConnectionCode:MonoBehaviour
 				ConnectionCode.connection_error = 0;
 			}
 		}
-		catch (System.Exception exception)
+		catch (System.Exception)
 		{//Error
 			ConnectionCode.data_result = "E208";
 			ConnectionCode.connection_status = ConnectionCode.CONNECTION_ERROR;
@@ -508,7 +506,6 @@ public class ConnectionCode:MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator  connectNowTime (){
 		Debug.Log("### API_NOW_TIME");
-		var  i = 0;
 		var  headers_tmp = string.Empty;
 		ConnectionCode.connection_status = ConnectionCode.CONNECTION_START;
 		ConnectionCode.connection_api = API_NOW_TIME;
@@ -537,7 +534,7 @@ public class ConnectionCode:MonoBehaviour
 				ConnectionCode.connection_error = 0;
 			}
 		}
-		catch (System.Exception exception)
+		catch (System.Exception)
 		{//Error
 			ConnectionCode.data_result = "E208";
 			ConnectionCode.connection_status = ConnectionCode.CONNECTION_ERROR;
@@ -555,7 +552,6 @@ public class ConnectionCode:MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator  connectPurchaseStart ( int  type  ){
 		Debug.Log("### API_PURCHASE_START");
-		var  i = 0;
 		var  str = string.Empty;
 		var  headers_tmp = string.Empty;
 		ConnectionCode.data_transaction_key = string.Empty;
@@ -603,7 +599,7 @@ public class ConnectionCode:MonoBehaviour
 				ConnectionCode.connection_error = 0;
 			}
 		}
-		catch (System.Exception exception)
+		catch (System.Exception)
 		{//Error
 			ConnectionCode.data_result = "E208";
 			ConnectionCode.connection_status = ConnectionCode.CONNECTION_ERROR;
@@ -620,7 +616,6 @@ public class ConnectionCode:MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator  connectPurchaseCommit ( string  transaction_key  ){
 		Debug.Log("### API_PURCHASE_COMMIT");
-		var  i = 0;
 		var  headers_tmp = string.Empty;
 		ConnectionCode.connection_status = ConnectionCode.CONNECTION_START;
 		ConnectionCode.connection_api = API_PURCHASE_COMMIT;
@@ -649,7 +644,7 @@ public class ConnectionCode:MonoBehaviour
 				ConnectionCode.connection_error = 0;
 			}
 		}
-		catch (System.Exception exception)
+		catch (System.Exception)
 		{//Error
 			ConnectionCode.data_result = "E208";
 			ConnectionCode.connection_status = ConnectionCode.CONNECTION_ERROR;
@@ -666,7 +661,6 @@ public class ConnectionCode:MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator  connectPurchaseCancel ( string  transaction_key  ){
 		Debug.Log("### API_PURCHASE_CANCEL");
-		var  i = 0;
 		var  headers_tmp = string.Empty;
 		ConnectionCode.connection_status = ConnectionCode.CONNECTION_START;
 		ConnectionCode.connection_api = API_PURCHASE_CANCEL;
@@ -695,7 +689,7 @@ public class ConnectionCode:MonoBehaviour
 				ConnectionCode.connection_error = 0;
 			}
 		}
-		catch (System.Exception exception)
+		catch (System.Exception)
 		{//Error
 			ConnectionCode.data_result = "E208";
 			ConnectionCode.connection_status = ConnectionCode.CONNECTION_ERROR;
@@ -713,7 +707,6 @@ public class ConnectionCode:MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator  connectGetAddMessage (){
 		Debug.Log("### API_GET_ADD_MESSAGE");
-		var  i = 0;
 		var  headers_tmp = string.Empty;
 		ConnectionCode.data_add_message = string.Empty;
 		ConnectionCode.connection_status = ConnectionCode.CONNECTION_START;
@@ -745,7 +738,7 @@ public class ConnectionCode:MonoBehaviour
 				ConnectionCode.connection_error = 0;
 			}
 		}
-		catch (System.Exception exception)
+		catch (System.Exception)
 		{//Error
 			ConnectionCode.data_result = "E208";
 			ConnectionCode.connection_status = ConnectionCode.CONNECTION_ERROR;
@@ -762,7 +755,6 @@ public class ConnectionCode:MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator  connectSetAddMessage (){
 		Debug.Log("### API_SET_ADD_MESSAGE");
-		var  i = 0;
 		var  str = string.Empty;
 		var  headers_tmp = string.Empty;
 		str = string.Empty;
@@ -795,7 +787,7 @@ public class ConnectionCode:MonoBehaviour
 				ConnectionCode.connection_error = 0;
 			}
 		}
-		catch (System.Exception exception)
+		catch (System.Exception)
 		{//Error
 			ConnectionCode.data_result = "E208";
 			ConnectionCode.connection_status = ConnectionCode.CONNECTION_ERROR;
@@ -809,7 +801,6 @@ public class ConnectionCode:MonoBehaviour
 	}
 	public virtual IEnumerator  connectGetNowMessage (){
 		Debug.Log("### API_GET_NOW_MESSAGE");
-		var  i = 0;
 		var  headers_tmp = string.Empty;
 		ConnectionCode.data_now_message = string.Empty;
 		ConnectionCode.connection_status = ConnectionCode.CONNECTION_START;
@@ -839,7 +830,7 @@ public class ConnectionCode:MonoBehaviour
 				ConnectionCode.connection_error = 0;
 			}
 		}
-		catch (System.Exception exception)
+		catch (System.Exception)
 		{//Error
 			ConnectionCode.data_result = "E208";
 			ConnectionCode.connection_status = ConnectionCode.CONNECTION_ERROR;
@@ -857,7 +848,6 @@ public class ConnectionCode:MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator  connectSetNowMessage ( int  coin , int  gold  ){
 		Debug.Log("### API_SET_NOW_MESSAGE");
-		var  i = 0;
 		var  str = string.Empty;
 		var  headers_tmp = string.Empty;
 		str = "<coin>" + coin + "</coin>" + "<gold>" + gold + "</gold>";
@@ -890,7 +880,7 @@ public class ConnectionCode:MonoBehaviour
 				ConnectionCode.connection_error = 0;
 			}
 		}
-		catch (System.Exception exception)
+		catch (System.Exception)
 		{//Error
 			ConnectionCode.data_result = "E208";
 			ConnectionCode.connection_status = ConnectionCode.CONNECTION_ERROR;

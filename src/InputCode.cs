@@ -230,13 +230,13 @@ public class InputCode : MonoBehaviour
 					input_world_down_y[i] = tapPoint2D.y;
 					input_world_now_x[i] = tapPoint2D.x;
 					input_world_now_y[i] = tapPoint2D.y;
-					if ((UnityEngine.Object)collition2D)
+					if (collition2D)
 					{
 						// The ray starts at the tap point, which OverlapPoint has just found
 						// inside a collider, so the first hit is normally the collider under the
 						// finger.
 						hit2D = Physics2D.Raycast(tapPoint2D, -Vector2.up);
-						if ((bool)hit2D)
+						if (hit2D)
 						{
 							// Ball pieces carry their number after the last underscore. For
 							// example, "BUTTON_BALL_12" gives 10000000 + 12 = 10000012. The suffix
@@ -273,10 +273,10 @@ public class InputCode : MonoBehaviour
 						input_now_y[i] = (int)(Input.GetTouch(i).position.y);
 						input_world_now_x[i] = tapPoint2D.x;
 						input_world_now_y[i] = tapPoint2D.y;
-						if ((UnityEngine.Object)collition2D)
+						if (collition2D)
 						{
 							hit2D = Physics2D.Raycast(tapPoint2D, -Vector2.up);
-							if ((bool)hit2D)
+							if (hit2D)
 							{
 								// While moving, a ball piece under the finger replaces 2000 with
 								// its ball code, so dragging across pieces reports each one in
@@ -314,12 +314,12 @@ public class InputCode : MonoBehaviour
 							input_up_y[i] = (int)(Input.GetTouch(i).position.y);
 							input_world_up_x[i] = tapPoint2D.x;
 							input_world_up_y[i] = tapPoint2D.y;
-							if ((UnityEngine.Object)collition2D)
+							if (collition2D)
 							{
 								hit2D = Physics2D.Raycast(tapPoint2D, -Vector2.up);
 								// A release reports a button only if a sprite was tinted on press.
 								// Releases over ball pieces or untinted colliders stay at 3000.
-								if (((bool)hit2D && (hitObject2D != null)))
+								if ((hit2D && (hitObject2D != null)))
 								{
 									checkEndedOrUp(i);
 									hitObject2D.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
@@ -374,10 +374,10 @@ public class InputCode : MonoBehaviour
 					input_world_down_y[i] = tapPoint2D.y;
 					input_world_now_x[i] = tapPoint2D.x;
 					input_world_now_y[i] = tapPoint2D.y;
-					if ((UnityEngine.Object)collition2D)
+					if (collition2D)
 					{
 						hit2D = Physics2D.Raycast(tapPoint2D, -Vector2.up);
-						if ((bool)hit2D)
+						if (hit2D)
 						{
 							if ((-1 != hit2D.collider.gameObject.name.IndexOf("BUTTON_BALL_")))
 							{
@@ -404,12 +404,12 @@ public class InputCode : MonoBehaviour
 						input_now_y[i] = (int)(Input.mousePosition.y);
 						input_world_now_x[i] = tapPoint2D.x;
 						input_world_now_y[i] = tapPoint2D.y;
-						if ((UnityEngine.Object)collition2D)
+						if (collition2D)
 						{
 							hit2D = Physics2D.Raycast(tapPoint2D, -Vector2.up);
 							// This does the same as the touch move branch, with the hit test and
 							// the name test combined.
-							if (((bool)hit2D && (-1 != hit2D.collider.gameObject.name.IndexOf("BUTTON_BALL_"))))
+							if ((hit2D && (-1 != hit2D.collider.gameObject.name.IndexOf("BUTTON_BALL_"))))
 							{
 								first = (hit2D.collider.gameObject.name.LastIndexOf("_") + 1);
 								last = hit2D.collider.gameObject.name.Length;
@@ -436,10 +436,10 @@ public class InputCode : MonoBehaviour
 							input_up_y[i] = (int)(Input.mousePosition.y);
 							input_world_up_x[i] = tapPoint2D.x;
 							input_world_up_y[i] = tapPoint2D.y;
-							if ((UnityEngine.Object)collition2D)
+							if (collition2D)
 							{
 								hit2D = Physics2D.Raycast(tapPoint2D, -Vector2.up);
-								if (((bool)hit2D && (hitObject2D != null)))
+								if ((hit2D && (hitObject2D != null)))
 								{
 									checkEndedOrUp(i);
 									hitObject2D.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);

@@ -36,8 +36,8 @@ public class LogoSceneCode : MonoBehaviour {
             fade = true;
             Animation anim;
             anim = ((Animation)(object)GameObject.Find ("logo_back").gameObject.GetComponent (typeof (Animation)));
-            anim ["logo_fade_out"].speed = (float)1;
-            anim ["logo_fade_out"].time = (float)0;
+            anim ["logo_fade_out"].speed = 1;
+            anim ["logo_fade_out"].time = 0;
             anim.Play ("logo_fade_out");
         }
         // Checked every frame, so LoadLevel may be called more than once.

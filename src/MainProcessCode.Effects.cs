@@ -514,7 +514,6 @@ public partial class MainProcessCode : MonoBehaviour {
     }
 
     public virtual void updateCanDeleteBall(int count) {
-        var expectedHit = true;
         var i = 0;
         var listIndex = 0;
         var alreadyListed = 0;
@@ -554,7 +553,7 @@ public partial class MainProcessCode : MonoBehaviour {
                     ballY = objectBallBase[i].transform.position.y;
                     if (((((BALL_FREE == checkBallStatus(i)) 
                                 && (ball_type[linkedBalls[checkIndex]] == ball_type[i])) 
-                                && (expectedHit == hitCheck(baseX, baseY, BALL_HIT_DISTANCE, ballX, ballY, BALL_HIT_DISTANCE))))) {
+                                && (hitCheck(baseX, baseY, BALL_HIT_DISTANCE, ballX, ballY, BALL_HIT_DISTANCE))))) {
                         alreadyListed = 0;
                         for (listIndex = 0; (listIndex < linkedCount); ++listIndex) {
                             if ((i == linkedBalls[listIndex])) alreadyListed = 1;

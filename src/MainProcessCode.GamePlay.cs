@@ -150,8 +150,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void setItemUse(bool score, bool exp, bool time, bool color, bool all)
 	{
-		bool boolTemp = true;
-		if (score == boolTemp)
+		if (score)
 		{
 			windowCode.setItemButtonSetText(0);
 			if (!item_score)
@@ -169,7 +168,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 				item_score = false;
 			}
 		}
-		if (exp == boolTemp)
+		if (exp)
 		{
 			windowCode.setItemButtonSetText(1);
 			if (!item_exp)
@@ -187,7 +186,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 				item_exp = false;
 			}
 		}
-		if (time == boolTemp)
+		if (time)
 		{
 			windowCode.setItemButtonSetText(2);
 			if (!item_time)
@@ -205,7 +204,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 				item_time = false;
 			}
 		}
-		if (color == boolTemp)
+		if (color)
 		{
 			windowCode.setItemButtonSetText(3);
 			if (!item_color)
@@ -223,7 +222,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 				item_color = false;
 			}
 		}
-		if (all == boolTemp)
+		if (all)
 		{
 			windowCode.setItemButtonSetText(4);
 			// The all-in-one boost clears the single boosts and charges its price from the full
@@ -280,7 +279,6 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void setGameScore(int type, int count)
 	{
-		bool boolTemp = true;
 		int i = 0;
 		float float_tmp = 0;
 		int int_tmp = 0;
@@ -291,7 +289,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 			else
 				i = 7;
 			int_tmp = DataCode.TABLE_SCORE_BASE[data_player_weapon * 8 + i];
-			if (item_score == boolTemp)
+			if (item_score)
 			{
 				// The score boost adds 10% and truncates: 95 becomes 104.5, which is stored as
 				// 104.
@@ -307,7 +305,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 		{
 			// Slot 0 of the enemy's 8-value row is its score value.
 			int_tmp = DataCode.TABLE_ENEMY_PARAMS[enemy_id * 8];
-			if (item_score == boolTemp)
+			if (item_score)
 			{
 				float_tmp = int_tmp;
 				float_tmp *= 1.1f;
@@ -398,7 +396,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 				v2 = new Vector2(objectEffectEnemyAttackBeamBase.transform.position.x, objectEffectEnemyAttackBeamBase.transform.position.y);
 				v = (v1 - v2).normalized;
 				objectEffectEnemyAttackBeamBase.transform.rotation = Quaternion.FromToRotation(Vector3.up, v);
-				anim = (Animation)((Transform)objectEffectEnemyAttackBeamBase.transform.FindChild("anim")).GetComponent(typeof(Animation));
+				anim = (Animation)objectEffectEnemyAttackBeamBase.transform.FindChild("anim").GetComponent(typeof(Animation));
 				anim["beam"].speed = 1f;
 				anim["beam"].time = 0;
 				anim.Play("beam");
@@ -418,7 +416,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 		if (game_combo > game_combo_max)
 			game_combo_max = game_combo;
 		setNumA(game_combo, 2, objectGameBase, "anim/comboBase/anim/digit");
-		anim = (Animation)((Transform)objectGameBase.transform.FindChild("anim/comboBase/anim")).GetComponent(typeof(Animation));
+		anim = (Animation)objectGameBase.transform.FindChild("anim/comboBase/anim").GetComponent(typeof(Animation));
 		anim["combo_in"].speed = 1f;
 		anim["combo_in"].time = 0;
 		anim.Play("combo_in");
@@ -429,46 +427,46 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 		{
 			if (game_combo == game_combo_offset_count + 1)
 			{
-				((Renderer)srComboLine[0]).enabled = true;
+				srComboLine[0].enabled = true;
 			}
 			if (game_combo == game_combo_offset_count + 2)
 			{
-				((Renderer)srComboLine[1]).enabled = true;
+				srComboLine[1].enabled = true;
 			}
 			if (game_combo == game_combo_offset_count + 3)
 			{
-				((Renderer)srComboLine[2]).enabled = true;
+				srComboLine[2].enabled = true;
 			}
 			if (game_combo == game_combo_offset_count + 4)
 			{
-				((Renderer)srComboLine[3]).enabled = true;
+				srComboLine[3].enabled = true;
 			}
 			if (game_combo == game_combo_offset_count + 5)
 			{
-				((Renderer)srComboLine[4]).enabled = true;
+				srComboLine[4].enabled = true;
 			}
 			if (game_combo == game_combo_offset_count + 6)
 			{
-				((Renderer)srComboLine[5]).enabled = true;
+				srComboLine[5].enabled = true;
 			}
 			if (game_combo == game_combo_offset_count + COMBO_TO_FEVER_COUNT && !(game_timer <= 0))
 			{
 				game_fever = 1;
 				game_fever_first = 0;
 				game_fever_timer = FEVER_TIME;
-				anim = (Animation)((Transform)objectGameBase.transform.FindChild("anim/anim1")).GetComponent(typeof(Animation));
+				anim = (Animation)objectGameBase.transform.FindChild("anim/anim1").GetComponent(typeof(Animation));
 				anim["fever_bg_color"].speed = 1f;
 				anim["fever_bg_color"].time = 0;
 				anim.Play("fever_bg_color");
-				anim = (Animation)((Transform)objectGameBase.transform.FindChild("anim/anim6")).GetComponent(typeof(Animation));
+				anim = (Animation)objectGameBase.transform.FindChild("anim/anim6").GetComponent(typeof(Animation));
 				anim["fever_mark"].speed = 1f;
 				anim["fever_mark"].time = 0;
 				anim.Play("fever_mark");
-				((ParticleSystem)((Transform)objectEffectRainBase.transform.FindChild("rain0")).GetComponent(typeof(ParticleSystem))).Play();
-				((ParticleSystem)((Transform)objectEffectRainBase.transform.FindChild("rain1")).GetComponent(typeof(ParticleSystem))).Play();
-				((ParticleSystem)((Transform)objectEffectRainBase.transform.FindChild("rain2")).GetComponent(typeof(ParticleSystem))).Play();
-				((ParticleSystem)((Transform)objectEffectRainBase.transform.FindChild("effectFrame0")).GetComponent(typeof(ParticleSystem))).Play();
-				((ParticleSystem)((Transform)objectEffectRainBase.transform.FindChild("effectFrame1")).GetComponent(typeof(ParticleSystem))).Play();
+				((ParticleSystem)objectEffectRainBase.transform.FindChild("rain0").GetComponent(typeof(ParticleSystem))).Play();
+				((ParticleSystem)objectEffectRainBase.transform.FindChild("rain1").GetComponent(typeof(ParticleSystem))).Play();
+				((ParticleSystem)objectEffectRainBase.transform.FindChild("rain2").GetComponent(typeof(ParticleSystem))).Play();
+				((ParticleSystem)objectEffectRainBase.transform.FindChild("effectFrame0").GetComponent(typeof(ParticleSystem))).Play();
+				((ParticleSystem)objectEffectRainBase.transform.FindChild("effectFrame1").GetComponent(typeof(ParticleSystem))).Play();
 				soundCode.playBGM(3, true);
 			}
 		}
@@ -488,16 +486,16 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 				game_combo = 0;
 				game_combo_timer = 0;
 				game_combo_offset_count = 0;
-				anim = (Animation)((Transform)objectGameBase.transform.FindChild("anim/comboBase/anim")).GetComponent(typeof(Animation));
+				anim = (Animation)objectGameBase.transform.FindChild("anim/comboBase/anim").GetComponent(typeof(Animation));
 				anim["combo_out"].speed = 1f;
 				anim["combo_out"].time = 0;
 				anim.Play("combo_out");
-				((Renderer)srComboLine[0]).enabled = false;
-				((Renderer)srComboLine[1]).enabled = false;
-				((Renderer)srComboLine[2]).enabled = false;
-				((Renderer)srComboLine[3]).enabled = false;
-				((Renderer)srComboLine[4]).enabled = false;
-				((Renderer)srComboLine[5]).enabled = false;
+				srComboLine[0].enabled = false;
+				srComboLine[1].enabled = false;
+				srComboLine[2].enabled = false;
+				srComboLine[3].enabled = false;
+				srComboLine[4].enabled = false;
+				srComboLine[5].enabled = false;
 			}
 		}
 	}
@@ -508,7 +506,6 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void setBallStatus(int status, int index, float param, int change)
 	{
-		bool boolTemp = true;
 		int i = 0;
 		int in_count = 0;
 		int count = 0;
@@ -518,7 +515,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 		{
 			ball_status[index] = status;
 			// The colour boost removes type 4 from the draw, so only four colours appear.
-			if (item_color == boolTemp)
+			if (item_color)
 				ball_type[index] = UnityEngine.Random.Range(0, 4);
 			else
 				ball_type[index] = UnityEngine.Random.Range(0, 5);
@@ -566,7 +563,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 			// x = 1000 parks the ball off-screen until addBall places it.
 			ball_pos.x = 1000;
 			objectBallBase[index].transform.position = ball_pos;
-			Transform default_transform = (Transform)objectBallBase[index].transform.FindChild("anim0/default");
+			Transform default_transform = objectBallBase[index].transform.FindChild("anim0/default");
 			Vector3 ball_scale = default_transform.localScale;
 			ball_scale.x = 0.59f;
 			ball_scale.y = 0.59f;
@@ -594,11 +591,11 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 			else
 				ball_pos.y = 5.5f + index % 6 * BASIC_DISTANCE;
 			objectBallBase[index].transform.position = ball_pos;
-			if (BallCode.limit == boolTemp)
-				((Renderer)srBallDefault[index]).enabled = false;
+			if (BallCode.limit)
+				srBallDefault[index].enabled = false;
 			else
-				((Renderer)srBallDefault[index]).enabled = true;
-			((Renderer)srBallSelected[index]).enabled = false;
+				srBallDefault[index].enabled = true;
+			srBallSelected[index].enabled = false;
 		}
 		if (status == BALL_OFF)
 		{
@@ -624,8 +621,8 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 			ball_status[index] = status;
 			ball_timer[index] = float_tmp;
 			ball_change[index] = change;
-			((Renderer)srBallDefault[index]).enabled = true;
-			((Renderer)srBallSelected[index]).enabled = false;
+			srBallDefault[index].enabled = true;
+			srBallSelected[index].enabled = false;
 			// ball_keep_off_timer tracks when the last queued deletion will happen.
 			ball_keep_off_timer = float_tmp;
 		}
@@ -634,9 +631,9 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 			ball_status[index] = status;
 			// The ball stays shrunk to scale 0 for 0.3 seconds before it respawns.
 			ball_timer[index] = 0.3f;
-			anim = (Animation)((Transform)objectBallBase[index].transform.FindChild("anim0")).GetComponent(typeof(Animation));
+			anim = (Animation)objectBallBase[index].transform.FindChild("anim0").GetComponent(typeof(Animation));
 			anim.Stop("ball_zoom");
-			Transform default_transform = (Transform)objectBallBase[index].transform.FindChild("anim0/default");
+			Transform default_transform = objectBallBase[index].transform.FindChild("anim0/default");
 			Vector3 ball_scale = default_transform.localScale;
 			ball_scale.x = 0;
 			ball_scale.y = 0;
@@ -648,8 +645,8 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 			ball_status[index] = status;
 			// A locked ball stays locked for FLY_MOVE_END_X seconds.
 			ball_timer[index] = FLY_MOVE_END_X;
-			((Renderer)srBallSelected[index]).enabled = true;
-			anim = (Animation)((Transform)objectBallBase[index].transform.FindChild("anim0")).GetComponent(typeof(Animation));
+			srBallSelected[index].enabled = true;
+			anim = (Animation)objectBallBase[index].transform.FindChild("anim0").GetComponent(typeof(Animation));
 			anim["ball_attackd"].speed = 1f;
 			anim["ball_attackd"].time = 0;
 			anim.Play("ball_attackd");
@@ -675,7 +672,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 			finger_pos.y = finger_pos.y - 0.3f;
 			finger_pos.z = 130f;
 			objectTutoFingerBase.transform.localPosition = finger_pos;
-			((SpriteRenderer)((Transform)objectBallBase[index].transform.FindChild("anim0/default")).GetComponent(typeof(SpriteRenderer))).color = new Color(1f, 1f, 1f, 1f);
+			((SpriteRenderer)objectBallBase[index].transform.FindChild("anim0/default").GetComponent(typeof(SpriteRenderer))).color = new Color(1f, 1f, 1f, 1f);
 		}
 		srBallDefault[index].sprite = ballDefaultSprite[ball_type[index]];
 	}
@@ -686,7 +683,6 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void updateBallStatus()
 	{
-		bool boolTemp = true;
 		int i = 0;
 		for (i = 0; i < BALL_MAX; i += 1)
 		{
@@ -719,7 +715,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 					if (!(ball_timer[i] >= 0))
 					{
 						ball_status[i] = BALL_FREE;
-						if (item_color == boolTemp)
+						if (item_color)
 							ball_type[i] = UnityEngine.Random.Range(0, 4);
 						else
 							ball_type[i] = UnityEngine.Random.Range(0, 5);
@@ -796,7 +792,6 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void checkFeverBalls(int index, int count)
 	{
-		bool boolTemp = true;
 		int i = 0;
 		int j = 0;
 		int in_count = 0;
@@ -810,7 +805,7 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 			temp_y = objectBallBase[index].transform.position.y;
 			temp_x2 = objectBallBase[i].transform.position.x;
 			temp_y2 = objectBallBase[i].transform.position.y;
-			if (boolTemp == hitCheck(temp_x, temp_y, BALL_HIT_DISTANCE, temp_x2, temp_y2, BALL_HIT_DISTANCE) && ball_status[i] == BALL_FREE && ball_type[i] != 5 && ball_type[i] != 6 && ball_type[i] != 7 && i != index)
+			if (hitCheck(temp_x, temp_y, BALL_HIT_DISTANCE, temp_x2, temp_y2, BALL_HIT_DISTANCE) && ball_status[i] == BALL_FREE && ball_type[i] != 5 && ball_type[i] != 6 && ball_type[i] != 7 && i != index)
 			{
 				in_count = -1;
 				for (j = 0; j < grab_ball_count; j += 1)
@@ -839,19 +834,19 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 				game_fever = 0;
 				game_fever_first = 0;
 				game_combo_offset_count = game_combo;
-				((Renderer)srComboLine[0]).enabled = false;
-				((Renderer)srComboLine[1]).enabled = false;
-				((Renderer)srComboLine[2]).enabled = false;
-				((Renderer)srComboLine[3]).enabled = false;
-				((Renderer)srComboLine[4]).enabled = false;
-				((Renderer)srComboLine[5]).enabled = false;
-				anim = (Animation)((Transform)objectGameBase.transform.FindChild("anim/anim1")).GetComponent(typeof(Animation));
+				srComboLine[0].enabled = false;
+				srComboLine[1].enabled = false;
+				srComboLine[2].enabled = false;
+				srComboLine[3].enabled = false;
+				srComboLine[4].enabled = false;
+				srComboLine[5].enabled = false;
+				anim = (Animation)objectGameBase.transform.FindChild("anim/anim1").GetComponent(typeof(Animation));
 				anim.Stop();
-				((ParticleSystem)((Transform)objectEffectRainBase.transform.FindChild("rain0")).GetComponent(typeof(ParticleSystem))).Stop();
-				((ParticleSystem)((Transform)objectEffectRainBase.transform.FindChild("rain1")).GetComponent(typeof(ParticleSystem))).Stop();
-				((ParticleSystem)((Transform)objectEffectRainBase.transform.FindChild("rain2")).GetComponent(typeof(ParticleSystem))).Stop();
-				((ParticleSystem)((Transform)objectEffectRainBase.transform.FindChild("effectFrame0")).GetComponent(typeof(ParticleSystem))).Stop();
-				((ParticleSystem)((Transform)objectEffectRainBase.transform.FindChild("effectFrame1")).GetComponent(typeof(ParticleSystem))).Stop();
+				((ParticleSystem)objectEffectRainBase.transform.FindChild("rain0").GetComponent(typeof(ParticleSystem))).Stop();
+				((ParticleSystem)objectEffectRainBase.transform.FindChild("rain1").GetComponent(typeof(ParticleSystem))).Stop();
+				((ParticleSystem)objectEffectRainBase.transform.FindChild("rain2").GetComponent(typeof(ParticleSystem))).Stop();
+				((ParticleSystem)objectEffectRainBase.transform.FindChild("effectFrame0").GetComponent(typeof(ParticleSystem))).Stop();
+				((ParticleSystem)objectEffectRainBase.transform.FindChild("effectFrame1").GetComponent(typeof(ParticleSystem))).Stop();
 			}
 		}
 	}

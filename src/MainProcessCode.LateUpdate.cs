@@ -4,7 +4,6 @@ using UnityScript.Lang;
 
 public partial class MainProcessCode : MonoBehaviour {
 	public virtual void LateUpdate() {
-		bool bool_true = true;
 		
 		int i = 0;
 		
@@ -52,7 +51,7 @@ public partial class MainProcessCode : MonoBehaviour {
 		// banked while suspended or offline, at 1 / REPAIR_SPEED life per second. Life is then
 		// capped at 5. The local server-time count moves on by the suspended time as well, so the
 		// next login does not count that time again.
-		if(bool_true == checkOneSec()) {
+		if(checkOneSec()) {
 			// The suspend start is stamped every second, so it always holds a recent time if the
 			// app is paused.
 			suspend_start_time = Time.realtimeSinceStartup;
@@ -85,7 +84,7 @@ public partial class MainProcessCode : MonoBehaviour {
 		
 		// While a scene change is running, nothing below runs, including network results,
 		// purchases and input.
-		if(bool_true == updateChangeState()) {
+		if(updateChangeState()) {
 			return;
 		}
 		
@@ -119,7 +118,7 @@ public partial class MainProcessCode : MonoBehaviour {
 			else if(string_buffer_0 == ConnectionCode.API_LOGIN) {
 				// A login made to renew an expired session replays the request that failed,
 				// instead of going on to the normal time sync.
-				if(ConnectionCode.connection_out == bool_true) {
+				if(ConnectionCode.connection_out) {
 					ConnectionCode.connection_out = false;
 					
 					connectionCode.retry(ConnectionCode.connection_session_out_api);
@@ -338,7 +337,7 @@ public partial class MainProcessCode : MonoBehaviour {
 		}
 		
 		if(ConnectionCode.connection_status == ConnectionCode.CONNECTION_RETRY) {
-			if(bool_true == checkInput(InputCode.INPUT_BUTTON_RETRY)) {
+			if(checkInput(InputCode.INPUT_BUTTON_RETRY)) {
 				connectionCode.setPopupConnectionError(false, -1);
 				
 				soundCode.playSE(6, false);
@@ -435,7 +434,7 @@ public partial class MainProcessCode : MonoBehaviour {
 					if(!WindowCode.window_close) {
 						// Sign-up flow: 1000 is the intro, 2000 is name input (continue only with
 						// a non-empty name), and 3000 confirms before the sign-up request.
-						if(WindowCode.window_state == WindowCode.WINDOW_AGREEMENT && bool_true == checkInput(InputCode.INPUT_BUTTON_OK)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_AGREEMENT && checkInput(InputCode.INPUT_BUTTON_OK)) {
 							soundCode.playSE(5, false);
 							
 							windowCode.closeWindow();
@@ -446,7 +445,7 @@ public partial class MainProcessCode : MonoBehaviour {
 						if(WindowCode.window_state == WindowCode.WINDOW_INPUT_NAME) {
 							input_name = WindowCode.getInputName();
 							
-							if(input_name != string.Empty && bool_true == checkInput(InputCode.INPUT_BUTTON_OK)) {
+							if(input_name != string.Empty && checkInput(InputCode.INPUT_BUTTON_OK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
@@ -456,14 +455,14 @@ public partial class MainProcessCode : MonoBehaviour {
 						
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_CHECK_NAME) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_OK)) {
+							if(checkInput(InputCode.INPUT_BUTTON_OK)) {
 								soundCode.playSE(5, false);
 								
 								connectionCode.setConnectionMark(true);
 								StartCoroutine(connectionCode.connectSignUp(input_name));
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CANCEL)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CANCEL)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -476,7 +475,7 @@ public partial class MainProcessCode : MonoBehaviour {
 					if(WindowCode.window_state == WindowCode.WINDOW_NULL) {
 						switch(sub_state) {
 							case 0 :
-								if(bool_true == checkInput(InputCode.INPUT_BUTTON_PLAY)) {
+								if(checkInput(InputCode.INPUT_BUTTON_PLAY)) {
 									soundCode.playSE(5, false);
 									
 									// An empty stored id means the player has never signed up, so
@@ -510,13 +509,13 @@ public partial class MainProcessCode : MonoBehaviour {
 					
 					if(!WindowCode.window_close) {
 						if(WindowCode.window_state == WindowCode.WINDOW_SETTING) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_BGM_ON)) {
+							if(checkInput(InputCode.INPUT_BUTTON_BGM_ON)) {
 								soundCode.playSE(5, false);
 								
 								data_setting_bgm = 0;
@@ -525,7 +524,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								windowCode.setBGMInSetting(data_setting_bgm);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_BGM_OFF)) {
+							if(checkInput(InputCode.INPUT_BUTTON_BGM_OFF)) {
 								soundCode.playSE(5, false);
 								
 								data_setting_bgm = 1;
@@ -534,7 +533,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								windowCode.setBGMInSetting(data_setting_bgm);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SE_ON)) {
+							if(checkInput(InputCode.INPUT_BUTTON_SE_ON)) {
 								soundCode.playSE(5, false);
 								
 								data_setting_se = 0;
@@ -543,7 +542,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								windowCode.setSEInSetting(data_setting_se);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SE_OFF)) {
+							if(checkInput(InputCode.INPUT_BUTTON_SE_OFF)) {
 								soundCode.playSE(5, false);
 								
 								data_setting_se = 1;
@@ -552,25 +551,25 @@ public partial class MainProcessCode : MonoBehaviour {
 								windowCode.setSEInSetting(data_setting_se);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_HELP)) {
+							if(checkInput(InputCode.INPUT_BUTTON_HELP)) {
 								Application.OpenURL(SITE_URL_HELP);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_POPULAR)) {
+							if(checkInput(InputCode.INPUT_BUTTON_POPULAR)) {
 								soundCode.playSE(5, false);
 								
 								IMobileSdkAdsUnityPlugin.show(IMOBILE_SPOT_ID_1);
 							}
 							
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_AGREEMENT)) {
+							if(checkInput(InputCode.INPUT_BUTTON_AGREEMENT)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
 								windowCode.setWindow(WindowCode.WINDOW_AGREEMENT2, 0, false);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_LAW)) {
+							if(checkInput(InputCode.INPUT_BUTTON_LAW)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
@@ -579,20 +578,20 @@ public partial class MainProcessCode : MonoBehaviour {
 								transaction_window_law = 0;
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_BUY_HISTORY)) {
+							if(checkInput(InputCode.INPUT_BUTTON_BUY_HISTORY)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
 								windowCode.setWindow(WindowCode.WINDOW_BUY_HISTORY, 0, false);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_DEVELOPER_APP)) {
+							if(checkInput(InputCode.INPUT_BUTTON_DEVELOPER_APP)) {
 								soundCode.playSE(5, false);
 								
 								Application.OpenURL(SITE_URL_STRAWBERRY_ANDROID_APPS);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SHARE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_SHARE)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
@@ -600,28 +599,28 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == WindowCode.WINDOW_AGREEMENT2 && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_AGREEMENT2 && checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
 							windowCode.setWindow(WindowCode.WINDOW_SETTING, 0, false);
 						}
 						
-						if(WindowCode.window_state == WindowCode.WINDOW_LAW && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_LAW && checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
 							useTransactionWindowLaw();
 						}
 						
-						if(WindowCode.window_state == WindowCode.WINDOW_MONEY_LAW && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_MONEY_LAW && checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
 							windowCode.setWindow(WindowCode.WINDOW_SHOP_GOLDS, 0, false);
 						}
 						
-						if(WindowCode.window_state == WindowCode.WINDOW_BUY_HISTORY && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_BUY_HISTORY && checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
@@ -631,7 +630,7 @@ public partial class MainProcessCode : MonoBehaviour {
 						if(WindowCode.window_state == WindowCode.WINDOW_MEMBER_LIST) {
 							// In tutorial stage 4, the dedicated tutorial button closes the team
 							// window.
-							if(data_tuto_state == 4 && bool_true == checkInput(InputCode.INPUT_BUTTON_TUTO)) {
+							if(data_tuto_state == 4 && checkInput(InputCode.INPUT_BUTTON_TUTO)) {
 								soundCode.playSE(6, false);
 								
 								setActiveMain(true);
@@ -647,7 +646,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								windowCode.setWindow(WindowCode.WINDOW_MEMBER, 0, false);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_GACHA)) {
+							if(checkInput(InputCode.INPUT_BUTTON_GACHA)) {
 								soundCode.playSE(5, false);
 								windowCode.closeWindow();
 								
@@ -664,7 +663,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_GACHA2)) {
+							if(checkInput(InputCode.INPUT_BUTTON_GACHA2)) {
 								soundCode.playSE(5, false);
 								windowCode.closeWindow();
 								
@@ -672,7 +671,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								windowCode.setWindow(WindowCode.WINDOW_GACHA, 1, false);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHARA0)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CHARA0)) {
 								soundCode.playSE(5, false);
 								
 								member_slot_selected = 0;
@@ -689,7 +688,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHARA1)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CHARA1)) {
 								soundCode.playSE(5, false);
 								
 								member_slot_selected = 1;
@@ -704,7 +703,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHARA2)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CHARA2)) {
 								soundCode.playSE(5, false);
 								
 								member_slot_selected = 2;
@@ -719,7 +718,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								setActiveMain(true);
@@ -728,14 +727,14 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == WindowCode.WINDOW_MEMBER && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_MEMBER && checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							windowCode.closeWindow();
 							windowCode.setWindow(WindowCode.WINDOW_MEMBER_LIST, 0, false);
 						}
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_MEMBER_SELECT) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_OK)) {
+							if(checkInput(InputCode.INPUT_BUTTON_OK)) {
 								y = 0;
 								
 								// y is set to 1 if the chosen character is already assigned to
@@ -777,7 +776,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -785,7 +784,7 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == WindowCode.WINDOW_MEMBER_SELECT_NG && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_MEMBER_SELECT_NG && checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
@@ -808,7 +807,7 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 							
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_PLUS_LIFE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_PLUS_LIFE)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
@@ -818,28 +817,28 @@ public partial class MainProcessCode : MonoBehaviour {
 								transaction_window_shop_life = 1;
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_MEMBER)) {
+							if(checkInput(InputCode.INPUT_BUTTON_MEMBER)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
 								windowCode.setWindow(WindowCode.WINDOW_MEMBER_LIST, 0, false);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_HELP)) {
+							if(checkInput(InputCode.INPUT_BUTTON_HELP)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
 								windowCode.setWindow(WindowCode.WINDOW_HELP0, 0, false);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_POWER_UP)) {
+							if(checkInput(InputCode.INPUT_BUTTON_POWER_UP)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
 								windowCode.setWindow(WindowCode.WINDOW_WEAPON_LIST, 0, false);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_GAME_PLAY)) {
+							if(checkInput(InputCode.INPUT_BUTTON_GAME_PLAY)) {
 								// Starting a battle needs at least one whole life. Otherwise the
 								// life shop opens.
 								if(!(data_player_life < 1f)) {
@@ -847,7 +846,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									
 									// The all-items choice turns on all four item flags before the
 									// cost is taken.
-									if(item_all == bool_true) {
+									if(item_all) {
 										item_score = true;
 										item_exp = true;
 										item_time = true;
@@ -883,33 +882,33 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SET_SCORE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_SET_SCORE)) {
 								soundCode.playSE(6, false);
 								setItemUse(true, false, false, false, false);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SET_EXP)) {
+							if(checkInput(InputCode.INPUT_BUTTON_SET_EXP)) {
 								soundCode.playSE(6, false);
 								setItemUse(false, true, false, false, false);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SET_TIME)) {
+							if(checkInput(InputCode.INPUT_BUTTON_SET_TIME)) {
 								soundCode.playSE(6, false);
 								setItemUse(false, false, true, false, false);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SET_COLOR)) {
+							if(checkInput(InputCode.INPUT_BUTTON_SET_COLOR)) {
 								soundCode.playSE(6, false);
 								setItemUse(false, false, false, true, false);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SET_ALL)) {
+							if(checkInput(InputCode.INPUT_BUTTON_SET_ALL)) {
 								soundCode.playSE(6, false);
 								setItemUse(false, false, false, false, true);
 							}
 							
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								setActiveMain(true);
@@ -917,7 +916,7 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == WindowCode.WINDOW_QUESTION && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_QUESTION && checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
@@ -927,7 +926,7 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_SHOP_LIFES) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_GACHA2)) {
+							if(checkInput(InputCode.INPUT_BUTTON_GACHA2)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
@@ -960,7 +959,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -971,14 +970,14 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_SHOP_LIFES_BUY_SUCCESS) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
 								useTransactionWindowShopLife();
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -986,7 +985,7 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == WindowCode.WINDOW_SHOP_LIFES_LOT_OF_FULL && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_SHOP_LIFES_LOT_OF_FULL && checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
@@ -994,14 +993,14 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_WEAPON_LIST) {
-							if(bool_true == checkUIWeaponList()) {
+							if(checkUIWeaponList()) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
 								windowCode.setWindow(WindowCode.WINDOW_WEAPON_CHECK, 0, false);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1012,7 +1011,7 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_WEAPON_CHECK) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
@@ -1047,7 +1046,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1056,7 +1055,7 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_WEAPON_SUCCESS) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1070,7 +1069,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1085,7 +1084,7 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == WindowCode.WINDOW_HELP0 && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_HELP0 && checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
@@ -1094,7 +1093,7 @@ public partial class MainProcessCode : MonoBehaviour {
 							windowCode.setWindow(WindowCode.WINDOW_PREPARATION, 0, false);
 						}
 						
-						if(WindowCode.window_state == WindowCode.WINDOW_HELP3 && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_HELP3 && checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
@@ -1118,7 +1117,7 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_WEAPON_NO_COINS) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
@@ -1127,7 +1126,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								transaction_shop = 0;
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1136,7 +1135,7 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_GACHA) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
@@ -1166,21 +1165,21 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SPECIAL_INFO)) {
+							if(checkInput(InputCode.INPUT_BUTTON_SPECIAL_INFO)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
 								windowCode.setWindow(WindowCode.WINDOW_GACHA_SPECIAL_INFO, 0, false);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_MEMBER_IN_SPECIAL)) {
+							if(checkInput(InputCode.INPUT_BUTTON_MEMBER_IN_SPECIAL)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
 								windowCode.setWindow(WindowCode.WINDOW_GACHA_MEMBER_IN_SPECIAL, 0, false);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1188,14 +1187,14 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == WindowCode.WINDOW_GACHA_SPECIAL_INFO && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_GACHA_SPECIAL_INFO && checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
 							windowCode.setWindow(WindowCode.WINDOW_GACHA, 1, false);
 						}
 						
-						if(WindowCode.window_state == WindowCode.WINDOW_GACHA_MEMBER_IN_SPECIAL && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_GACHA_MEMBER_IN_SPECIAL && checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
@@ -1203,7 +1202,7 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_GACHA_NO_COINS) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
@@ -1212,7 +1211,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								transaction_shop = 1;
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1221,7 +1220,7 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_GACHA_NO_GOLDS) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
@@ -1230,7 +1229,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								transaction_shop = 1;
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1239,7 +1238,7 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_RANK_SELF) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_RANK_GLOBAL)) {
+							if(checkInput(InputCode.INPUT_BUTTON_RANK_GLOBAL)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.setType(2);
@@ -1248,7 +1247,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								StartCoroutine(connectionCode.connectRankSelf(1));
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								setActiveMain(true);
@@ -1259,7 +1258,7 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_RANK_GLOBAL) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_RANK_SELF)) {
+							if(checkInput(InputCode.INPUT_BUTTON_RANK_SELF)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.setType(2);
@@ -1267,7 +1266,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								windowCode.setWindow(WindowCode.WINDOW_RANK_SELF, 2, false);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SHARE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_SHARE)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.setType(0);
@@ -1275,7 +1274,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								windowCode.setWindow(WindowCode.WINDOW_SHARE, 0, false);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_PAGE_FORWARD)) {
+							if(checkInput(InputCode.INPUT_BUTTON_PAGE_FORWARD)) {
 								// The ranking moves forward in steps of 10 only when the server
 								// reports another page. The offset is capped at 90.
 								if(ConnectionCode.data_list_next == 1) {
@@ -1298,7 +1297,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_PAGE_BACK)) {
+							if(checkInput(InputCode.INPUT_BUTTON_PAGE_BACK)) {
 								ranking_point -= 10;
 								
 								if(ranking_point < 0) {
@@ -1315,7 +1314,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								setActiveMain(true);
@@ -1330,19 +1329,19 @@ public partial class MainProcessCode : MonoBehaviour {
 							// them never pays the tweet reward.
 							twitter_count = 0;
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_TWITTER)) {
+							if(checkInput(InputCode.INPUT_BUTTON_TWITTER)) {
 								soundCode.playSE(5, false);
 								
 								snsLinkTwitter(0, ConnectionCode.data_rank);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_FACEBOOK)) {
+							if(checkInput(InputCode.INPUT_BUTTON_FACEBOOK)) {
 								soundCode.playSE(5, false);
 								
 								snsLinkFacebook(0, ConnectionCode.data_rank);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1353,19 +1352,19 @@ public partial class MainProcessCode : MonoBehaviour {
 						if(WindowCode.window_state == WindowCode.WINDOW_SHARE2) {
 							twitter_count = 0;
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_TWITTER)) {
+							if(checkInput(InputCode.INPUT_BUTTON_TWITTER)) {
 								soundCode.playSE(5, false);
 								
 								snsLinkTwitter(3, string.Empty);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_FACEBOOK)) {
+							if(checkInput(InputCode.INPUT_BUTTON_FACEBOOK)) {
 								soundCode.playSE(5, false);
 								
 								snsLinkFacebook(3, string.Empty);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1375,7 +1374,7 @@ public partial class MainProcessCode : MonoBehaviour {
 						
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_SLOT_OPEN) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_OK)) {
+							if(checkInput(InputCode.INPUT_BUTTON_OK)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1400,7 +1399,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1408,7 +1407,7 @@ public partial class MainProcessCode : MonoBehaviour {
 							}
 						}
 						
-						if(WindowCode.window_state == WindowCode.WINDOW_SLOT_OPEN_SUCCESS && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_SLOT_OPEN_SUCCESS && checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
@@ -1416,7 +1415,7 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_SLOT_OPEN_NO_GOLDS) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
@@ -1425,7 +1424,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								transaction_shop = 1;
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1438,23 +1437,23 @@ public partial class MainProcessCode : MonoBehaviour {
 							// pack.
 							buy_coin_selected = -1;
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_GACHA2)) {
+							if(checkInput(InputCode.INPUT_BUTTON_GACHA2)) {
 								buy_coin_selected = 0;
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SET_ALL)) {
+							if(checkInput(InputCode.INPUT_BUTTON_SET_ALL)) {
 								buy_coin_selected = 1;
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_BUY2)) {
+							if(checkInput(InputCode.INPUT_BUTTON_BUY2)) {
 								buy_coin_selected = 2;
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_BUY3)) {
+							if(checkInput(InputCode.INPUT_BUTTON_BUY3)) {
 								buy_coin_selected = 3;
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_BUY4)) {
+							if(checkInput(InputCode.INPUT_BUTTON_BUY4)) {
 								buy_coin_selected = 4;
 							}
 							
@@ -1492,7 +1491,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1501,14 +1500,14 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_SHOP_COINS_BUY_SUCCESS) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
 								useTransactionShop();
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1517,14 +1516,14 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_SHOP_NO_GOLDS) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
 								windowCode.setWindow(WindowCode.WINDOW_SHOP_GOLDS, 0, false);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1535,23 +1534,23 @@ public partial class MainProcessCode : MonoBehaviour {
 						if(WindowCode.window_state == WindowCode.WINDOW_SHOP_GOLDS) {
 							buy_gold_selected = -1;
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_GACHA2)) {
+							if(checkInput(InputCode.INPUT_BUTTON_GACHA2)) {
 								buy_gold_selected = 0;
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SET_ALL)) {
+							if(checkInput(InputCode.INPUT_BUTTON_SET_ALL)) {
 								buy_gold_selected = 1;
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_BUY2)) {
+							if(checkInput(InputCode.INPUT_BUTTON_BUY2)) {
 								buy_gold_selected = 2;
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_BUY3)) {
+							if(checkInput(InputCode.INPUT_BUTTON_BUY3)) {
 								buy_gold_selected = 3;
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_BUY4)) {
+							if(checkInput(InputCode.INPUT_BUTTON_BUY4)) {
 								buy_gold_selected = 4;
 							}
 							
@@ -1564,7 +1563,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								StartCoroutine(connectionCode.connectPurchaseStart(buy_gold_selected));
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_LAW)) {
+							if(checkInput(InputCode.INPUT_BUTTON_LAW)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
@@ -1573,14 +1572,14 @@ public partial class MainProcessCode : MonoBehaviour {
 								transaction_window_law = 1;
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_MONEY_LAW)) {
+							if(checkInput(InputCode.INPUT_BUTTON_MONEY_LAW)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
 								windowCode.setWindow(WindowCode.WINDOW_MONEY_LAW, 0, false);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1589,14 +1588,14 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_SHOP_GOLDS_BUY_SUCCESS) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CHECK)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CHECK)) {
 								soundCode.playSE(5, false);
 								
 								windowCode.closeWindow();
 								useTransactionShop();
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								windowCode.closeWindow();
@@ -1605,7 +1604,7 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_BEST_SCORE) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SHARE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_SHARE)) {
 								soundCode.playSE(5, false);
 								
 								snsLinkTwitter(1, string.Empty + data_player_best_score);
@@ -1629,7 +1628,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								twitter_count = 0;
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playSE(6, false);
 								
 								initItemUse();
@@ -1641,7 +1640,7 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						if(WindowCode.window_state == WindowCode.WINDOW_NEW_KILL) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_SHARE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_SHARE)) {
 								soundCode.playSE(5, false);
 								
 								snsLinkTwitter(2, DataCode.TABLE_ENEMY_NAMES[DataCode.TABLE_ENEMY_PARAMS[old_enemy_dead * 8 + 4]]);
@@ -1662,7 +1661,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								twitter_count = 0;
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								// Each newly defeated enemy beyond the last one shown is announced
 								// one at a time. Every announcement grants the kill gold, and the
 								// window loops until old_enemy_dead catches up.
@@ -1728,9 +1727,9 @@ public partial class MainProcessCode : MonoBehaviour {
 								windowCode.updateEnemyListInResult();
 							}
 							
-							if(bool_true == updateResult()) {
+							if(updateResult()) {
 								if(result_popup == 1) {
-									if(bool_true == checkInput(InputCode.INPUT_BUTTON_POPUP_CLOSE)) {
+									if(checkInput(InputCode.INPUT_BUTTON_POPUP_CLOSE)) {
 										y = 0;
 										
 										// The level-up popup closes after one page if no coin was
@@ -1809,20 +1808,20 @@ public partial class MainProcessCode : MonoBehaviour {
 									}
 									
 									if(result_rank_push == 2) {
-										if(bool_true == checkInput(InputCode.INPUT_BUTTON_TUTO)) {
+										if(checkInput(InputCode.INPUT_BUTTON_TUTO)) {
 											soundCode.playSE(6, false);
 											
 											windowCode.closeWindow();
 											setActiveMain(true);
 										}
 										
-										if(bool_true == checkInput(InputCode.INPUT_BUTTON_POPULAR)) {
+										if(checkInput(InputCode.INPUT_BUTTON_POPULAR)) {
 											soundCode.playSE(5, false);
 											
 											Application.OpenURL(SITE_URL_STRAWBERRY_ANDROID_APPS);
 										}
 										
-										if(bool_true == checkInput(InputCode.INPUT_BUTTON_PLUS_LIFE)) {
+										if(checkInput(InputCode.INPUT_BUTTON_PLUS_LIFE)) {
 											soundCode.playSE(5, false);
 											
 											windowCode.closeWindow();
@@ -1832,7 +1831,7 @@ public partial class MainProcessCode : MonoBehaviour {
 											transaction_window_shop_life = 2;
 										}
 										
-										if(bool_true == checkInput(InputCode.INPUT_BUTTON_GAME_PLAY)) {
+										if(checkInput(InputCode.INPUT_BUTTON_GAME_PLAY)) {
 											if(!(data_player_life < 1f)) {
 												data_player_life--;
 												
@@ -1860,7 +1859,7 @@ public partial class MainProcessCode : MonoBehaviour {
 											}
 										}
 										
-										if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+										if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 											soundCode.playSE(6, false);
 											
 											windowCode.closeWindow();
@@ -1890,7 +1889,7 @@ public partial class MainProcessCode : MonoBehaviour {
 					}
 					
 					if(y == 0) {
-						if(bool_true == checkInput(InputCode.INPUT_BUTTON_PLUS_COIN)) {
+						if(checkInput(InputCode.INPUT_BUTTON_PLUS_COIN)) {
 							soundCode.playSE(5, false);
 							
 							if(WindowCode.window_state != WindowCode.WINDOW_NULL) {
@@ -1902,7 +1901,7 @@ public partial class MainProcessCode : MonoBehaviour {
 							transaction_shop = 3;
 						}
 						
-						if(bool_true == checkInput(InputCode.INPUT_BUTTON_PLUS_GOLD)) {
+						if(checkInput(InputCode.INPUT_BUTTON_PLUS_GOLD)) {
 							soundCode.playSE(5, false);
 							
 							if(WindowCode.window_state != WindowCode.WINDOW_NULL) {
@@ -1943,7 +1942,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								}
 								
 								
-								if(data_tuto_state == 5 && bool_true == checkInput(InputCode.INPUT_BUTTON_TUTO)) {
+								if(data_tuto_state == 5 && checkInput(InputCode.INPUT_BUTTON_TUTO)) {
 									soundCode.playSE(6, false);
 									
 									if(tuto_step == 0) {
@@ -1956,14 +1955,14 @@ public partial class MainProcessCode : MonoBehaviour {
 									}
 								}
 								
-								if(bool_true == checkInput(InputCode.INPUT_BUTTON_PLAY)) {
+								if(checkInput(InputCode.INPUT_BUTTON_PLAY)) {
 									soundCode.playSE(5, false);
 									
 									initItemUse();
 									windowCode.setWindow(WindowCode.WINDOW_PREPARATION, 0, false);
 								}
 								
-								if(bool_true == checkInput(InputCode.INPUT_BUTTON_SETTING)) {
+								if(checkInput(InputCode.INPUT_BUTTON_SETTING)) {
 									soundCode.playSE(5, false);
 									
 									windowCode.setWindow(WindowCode.WINDOW_SETTING, 0, false);
@@ -1976,7 +1975,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									}
 								}
 								
-								if(bool_true == checkInput(InputCode.INPUT_BUTTON_RANK)) {
+								if(checkInput(InputCode.INPUT_BUTTON_RANK)) {
 									windowCode.ranksDefault();
 									ranking_point = 0;
 									
@@ -1985,13 +1984,13 @@ public partial class MainProcessCode : MonoBehaviour {
 									windowCode.setWindow(WindowCode.WINDOW_RANK_SELF, 0, false);
 								}
 								
-								if(bool_true == checkInput(InputCode.INPUT_BUTTON_MEMBER)) {
+								if(checkInput(InputCode.INPUT_BUTTON_MEMBER)) {
 									soundCode.playSE(5, false);
 									
 									windowCode.setWindow(WindowCode.WINDOW_MEMBER_LIST, 0, false);
 								}
 								
-								if(bool_true == checkInput(InputCode.INPUT_BUTTON_PLUS_LIFE)) {
+								if(checkInput(InputCode.INPUT_BUTTON_PLUS_LIFE)) {
 									soundCode.playSE(5, false);
 									
 									windowCode.setWindow(WindowCode.WINDOW_SHOP_LIFES, 0, false);
@@ -2000,7 +1999,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									transaction_window_shop_life = 0;
 								}
 								
-								if(bool_true == checkInput(InputCode.INPUT_BUTTON_NAME_ON)) {
+								if(checkInput(InputCode.INPUT_BUTTON_NAME_ON)) {
 									soundCode.playSE(5, false);
 									
 									draw_name = false;
@@ -2008,7 +2007,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									setActiveMain(true);
 								}
 								
-								if(bool_true == checkInput(InputCode.INPUT_BUTTON_NAME_OFF)) {
+								if(checkInput(InputCode.INPUT_BUTTON_NAME_OFF)) {
 									soundCode.playSE(5, false);
 									
 									draw_name = true;
@@ -2030,13 +2029,13 @@ public partial class MainProcessCode : MonoBehaviour {
 					
 					if(!WindowCode.window_close) {
 						if(WindowCode.window_state == WindowCode.WINDOW_PAUSE) {
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_MAIN)) {
+							if(checkInput(InputCode.INPUT_BUTTON_MAIN)) {
 								windowCode.closeWindow();
 								
 								setChangeState(STATE_MAIN);
 							}
 							
-							if(bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+							if(checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 								soundCode.playBGM(2, true);
 								
 								windowCode.closeWindow();
@@ -2044,13 +2043,13 @@ public partial class MainProcessCode : MonoBehaviour {
 						}
 						
 						
-						if(WindowCode.window_state == WindowCode.WINDOW_HELP1 && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_HELP1 && checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							windowCode.closeWindow();
 							
 							soundCode.stopBGM();
 							soundCode.playSE(16, false);
 							
-							((GameObject)objectGameBase.transform.FindChild("anim/anim2").gameObject).SetActive(true);
+							objectGameBase.transform.FindChild("anim/anim2").gameObject.SetActive(true);
 							
 							animation_buffer_0 = (Animation)objectGameBase.transform.FindChild("anim/anim2").GetComponent(typeof(Animation));
 							
@@ -2068,7 +2067,7 @@ public partial class MainProcessCode : MonoBehaviour {
 					if(WindowCode.window_state == WindowCode.WINDOW_NULL) {
 						switch(sub_state) {
 							case 0 :
-								if(bool_true == checkWaitTimer()) {
+								if(checkWaitTimer()) {
 									sub_state = 1;
 									wait_timer = COIN_MOVE_END_X;
 								}
@@ -2108,7 +2107,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								
 								addBall();
 								
-								if(bool_true == checkWaitTimer()) {
+								if(checkWaitTimer()) {
 									setNewEnemy(0);
 									
 									
@@ -2118,7 +2117,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								break;
 							
 							case 2 :
-								if(bool_true == checkWaitTimer()) {
+								if(checkWaitTimer()) {
 									y = 0;
 									
 									// Tutorial stages 0 and 4 show their instructions before the
@@ -2140,7 +2139,7 @@ public partial class MainProcessCode : MonoBehaviour {
 											soundCode.stopBGM();
 											soundCode.playSE(16, false);
 											
-											((GameObject)objectGameBase.transform.FindChild("anim/anim7").gameObject).SetActive(true);
+											objectGameBase.transform.FindChild("anim/anim7").gameObject.SetActive(true);
 											
 											animation_buffer_0 = (Animation)objectGameBase.transform.FindChild("anim/anim7").GetComponent(typeof(Animation));
 											
@@ -2183,7 +2182,7 @@ public partial class MainProcessCode : MonoBehaviour {
 											soundCode.stopBGM();
 											soundCode.playSE(16, false);
 											
-											((GameObject)objectGameBase.transform.FindChild("anim/anim2").gameObject).SetActive(true);
+											objectGameBase.transform.FindChild("anim/anim2").gameObject.SetActive(true);
 											
 											animation_buffer_0 = (Animation)objectGameBase.transform.FindChild("anim/anim2").GetComponent(typeof(Animation));
 											
@@ -2199,7 +2198,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								break;
 							
 							case 256 :
-								if(bool_true == checkWaitTimer()) {
+								if(checkWaitTimer()) {
 									((TextMesh)objectTutoGameBase.transform.FindChild("anim/tuto_window/text").GetComponent(typeof(TextMesh))).text = DataCode.TABLE_DATA_TUTO[0];
 									setTutoWindowCollider(0);
 									
@@ -2224,11 +2223,11 @@ public partial class MainProcessCode : MonoBehaviour {
 								break;
 							
 							case 3 :
-								if(bool_true == checkWaitTimer()) {
+								if(checkWaitTimer()) {
 									soundCode.playBGM(2, true);
 									BallCode.limit = true;
 									
-									((GameObject)objectGameBase.transform.FindChild("anim/anim2").gameObject).SetActive(false);
+									objectGameBase.transform.FindChild("anim/anim2").gameObject.SetActive(false);
 									
 									
 									sub_state = 4;
@@ -2242,7 +2241,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									// steps. The other steps wait for the player to make the chain
 									// being asked for.
 									if(tuto_step == 0 || tuto_step == 1 || tuto_step == 5 || tuto_step == 6 || tuto_step == 7 || tuto_step == 9 || tuto_step == 10) {
-										if(bool_true == checkInput(InputCode.INPUT_BUTTON_TUTO)) {
+										if(checkInput(InputCode.INPUT_BUTTON_TUTO)) {
 											soundCode.playSE(5, false);
 											
 											tuto_step++;
@@ -2372,7 +2371,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								
 								if(data_tuto_state == 4) {
 									if(tuto_step == 0 || tuto_step == 1) {
-										if(bool_true == checkInput(InputCode.INPUT_BUTTON_TUTO)) {
+										if(checkInput(InputCode.INPUT_BUTTON_TUTO)) {
 											soundCode.playSE(5, false);
 											
 											tuto_step++;
@@ -2425,7 +2424,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									else if(tuto_step == 5) {
 										// Step 5 of stage 4 waits until no special ball is active
 										// before closing the tutorial.
-										if(busyo_ball_on == 0 && bool_true == checkInput(InputCode.INPUT_BUTTON_TUTO)) {
+										if(busyo_ball_on == 0 && checkInput(InputCode.INPUT_BUTTON_TUTO)) {
 											soundCode.playSE(5, false);
 											
 											setTutoWindowCollider(1);
@@ -2501,7 +2500,7 @@ public partial class MainProcessCode : MonoBehaviour {
 											((SpriteRenderer)objectGameBase.transform.FindChild("anim/anim1/new_back").GetComponent(typeof(SpriteRenderer))).color = new Color(1f, 1f, 1f, 1f);
 											
 											((Animation)objectGameBase.transform.FindChild("anim/anim6").GetComponent(typeof(Animation))).Stop();
-											((GameObject)objectGameBase.transform.FindChild("anim/anim6/fever_mark").gameObject).SetActive(false);
+											objectGameBase.transform.FindChild("anim/anim6/fever_mark").gameObject.SetActive(false);
 											
 											((ParticleSystem)objectEffectRainBase.transform.FindChild("rain0").GetComponent(typeof(ParticleSystem))).Stop();
 											((ParticleSystem)objectEffectRainBase.transform.FindChild("rain1").GetComponent(typeof(ParticleSystem))).Stop();
@@ -2513,7 +2512,7 @@ public partial class MainProcessCode : MonoBehaviour {
 										removeCoinMark();
 										resetFeverBalls();
 										
-										((GameObject)objectGameBase.transform.FindChild("anim/anim4").gameObject).SetActive(true);
+										objectGameBase.transform.FindChild("anim/anim4").gameObject.SetActive(true);
 										
 										animation_buffer_0 = (Animation)objectGameBase.transform.FindChild("anim/anim4").GetComponent(typeof(Animation));
 										
@@ -2531,7 +2530,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								
 								// After time up, any bomb or special ball on the board starts a
 								// bonus phase. Otherwise the round ends in state 5.
-								if(game_time_up == bool_true && !game_bonus && bool_true == checkWaitTimer()) {
+								if(game_time_up && !game_bonus && checkWaitTimer()) {
 									y = checkIndexBombInBalls();
 									if(y == -1 && busyo_ball_off_on == 0) {
 										sub_state = 5;
@@ -2550,7 +2549,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								
 								// Bombs go off one at a time. Each one is fed in as a touch below,
 								// then the next is looked for after the wait.
-								if(game_bonus == bool_true && !game_bomb && bool_true == checkWaitTimer()) {
+								if(game_bonus && !game_bomb && checkWaitTimer()) {
 									y = checkIndexBombInBalls();
 									if(y == -1 && busyo_ball_off_on == 0) {
 										sub_state = 5;
@@ -2565,7 +2564,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									}
 								}
 								
-								if(game_bomb == bool_true && bool_true == checkWaitTimer()) {
+								if(game_bomb && checkWaitTimer()) {
 									game_bomb = false;
 									
 									wait_timer = 0;
@@ -2637,11 +2636,11 @@ public partial class MainProcessCode : MonoBehaviour {
 								
 								
 								// After time up, only the bonus bomb can act as a touch.
-								if(game_time_up == bool_true) {
+								if(game_time_up) {
 									item = -1;
 								}
 								
-								if(game_bomb == bool_true && game_bomb_index != -1) {
+								if(game_bomb && game_bomb_index != -1) {
 									item = game_bomb_index;
 									game_bomb_index = -1;
 								}
@@ -2727,7 +2726,7 @@ public partial class MainProcessCode : MonoBehaviour {
 														
 														float_buffer_6 = objectBallBase[i].transform.position.y;
 														
-														if(bool_true == hitCheck(float_buffer_3, float_buffer_4, BALL_HIT_DISTANCE, float_buffer_5, float_buffer_6, BALL_HIT_DISTANCE) && 
+														if(hitCheck(float_buffer_3, float_buffer_4, BALL_HIT_DISTANCE, float_buffer_5, float_buffer_6, BALL_HIT_DISTANCE) && 
 															ball_status[i] == BALL_FREE && 
 															ball_type[i] != 5 && 
 															ball_type[i] != 6 && 
@@ -2758,7 +2757,7 @@ public partial class MainProcessCode : MonoBehaviour {
 														
 														// Type 6 also clears a wider ring with radius 1.2,
 														// scoring those balls on their own.
-														if(bool_true == hitCheck(float_buffer_3, float_buffer_4, 1.2f, float_buffer_5, float_buffer_6, BALL_HIT_DISTANCE) && 
+														if(hitCheck(float_buffer_3, float_buffer_4, 1.2f, float_buffer_5, float_buffer_6, BALL_HIT_DISTANCE) && 
 															ball_status[i] == BALL_FREE && 
 															ball_type[i] != 5 && 
 															ball_type[i] != 6 && 
@@ -2809,7 +2808,7 @@ public partial class MainProcessCode : MonoBehaviour {
 												
 												float_buffer_6 = objectBallBase[grab_ball_array[grab_ball_count - 1]].transform.position.y;
 												
-												if(bool_true == hitCheck(float_buffer_3, float_buffer_4, BALL_HIT_DISTANCE, float_buffer_5, float_buffer_6, BALL_HIT_DISTANCE)) {
+												if(hitCheck(float_buffer_3, float_buffer_4, BALL_HIT_DISTANCE, float_buffer_5, float_buffer_6, BALL_HIT_DISTANCE)) {
 													soundCode.playSE(0, false);
 													
 													checkFeverBalls(item, grab_ball_count);
@@ -2836,7 +2835,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								
 								
 								// ======================================================
-								if(bool_true == checkInput(InputCode.INPUT_UP) && !game_time_up) {
+								if(checkInput(InputCode.INPUT_UP) && !game_time_up) {
 									if(data_tuto_state == 0) {
 										if(tuto_step == 2) {
 											// During guided tutorial steps, a release with the
@@ -2902,7 +2901,7 @@ public partial class MainProcessCode : MonoBehaviour {
 												animation_buffer_0.Stop();
 												
 												
-												((Component)objectTutoFingerBase.transform.FindChild("anim")).transform.localPosition = Vector2.zero;
+												objectTutoFingerBase.transform.FindChild("anim").transform.localPosition = Vector2.zero;
 												
 												
 												
@@ -3009,7 +3008,7 @@ public partial class MainProcessCode : MonoBehaviour {
 												animation_buffer_0.Stop();
 												
 												
-												((Component)objectTutoFingerBase.transform.FindChild("anim")).transform.localPosition = Vector2.zero;
+												objectTutoFingerBase.transform.FindChild("anim").transform.localPosition = Vector2.zero;
 												
 												
 												for(i = 0; i < BALL_MAX; i++) {
@@ -3107,7 +3106,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								
 								
 								if(y == 0) {
-									if(bool_true == checkInput(InputCode.INPUT_BUTTON_RESET) && !game_time_up) {
+									if(checkInput(InputCode.INPUT_BUTTON_RESET) && !game_time_up) {
 										busyo_ball_on = 0;
 										busyo_ball_last_index = -1;
 										
@@ -3141,7 +3140,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									}
 									
 									
-									if(bool_true == checkInput(InputCode.INPUT_BUTTON_PAUSE) && !game_time_up) {
+									if(checkInput(InputCode.INPUT_BUTTON_PAUSE) && !game_time_up) {
 										soundCode.pauseSE(true);
 										soundCode.stopBGM();
 										
@@ -3157,7 +3156,7 @@ public partial class MainProcessCode : MonoBehaviour {
 										}
 									}
 									
-									if(force_pause == bool_true && !game_time_up) {
+									if(force_pause && !game_time_up) {
 										force_pause = false;
 										
 										soundCode.pauseSE(true);
@@ -3178,7 +3177,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									return;
 								}
 								
-								if(bool_true == checkWaitTimer()) {
+								if(checkWaitTimer()) {
 									// The score before the level bonus is kept here, so later code
 									// can show the raw and the boosted figures separately.
 									game_score_keep = game_score;
@@ -3194,7 +3193,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									// With the experience item on, experience is a tenth of the
 									// boosted score, then times 1.1, truncated at each step. For
 									// example, 10160 gives 1016, then 1117.6, so 1117.
-									if(item_exp == bool_true) {
+									if(item_exp) {
 										game_exp = (int)(UnityBuiltins.parseFloat(game_score) * 0.1f);
 										
 										float_buffer_0 = game_exp;
@@ -3227,7 +3226,7 @@ public partial class MainProcessCode : MonoBehaviour {
 					
 					
 					if(!WindowCode.window_close) {
-						if(WindowCode.window_state == WindowCode.WINDOW_MEMBER && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_MEMBER && checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							objectGachaBase.SetActive(false);
@@ -3240,7 +3239,7 @@ public partial class MainProcessCode : MonoBehaviour {
                             }
 						}
 						
-						if(WindowCode.window_state == WindowCode.WINDOW_GACHA_GET_GOLDS && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+						if(WindowCode.window_state == WindowCode.WINDOW_GACHA_GET_GOLDS && checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							objectGachaBase.SetActive(false);
@@ -3249,7 +3248,7 @@ public partial class MainProcessCode : MonoBehaviour {
 							setChangeState(STATE_MAIN);
 						}
                         
-                        if(WindowCode.window_state == WindowCode.WINDOW_HELP2 && bool_true == checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
+                        if(WindowCode.window_state == WindowCode.WINDOW_HELP2 && checkInput(InputCode.INPUT_BUTTON_CLOSE)) {
 							soundCode.playSE(6, false);
 							
 							windowCode.closeWindow();
@@ -3477,7 +3476,7 @@ public partial class MainProcessCode : MonoBehaviour {
 							
                             
 							case 10 :
-								if(bool_true == checkWaitTimer()) {
+								if(checkWaitTimer()) {
 									soundCode.playSE(8, false);
 									
 									((Animation)objectGachaBase.transform.FindChild("content/anim0").GetComponent(typeof(Animation)))["sword_in"].speed = 1f;
@@ -3491,7 +3490,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								break;
 							
 							case 11 :
-								if(bool_true == checkWaitTimer()) {
+								if(checkWaitTimer()) {
 									((Animation)objectGachaBase.transform.FindChild("content/button_touch").GetComponent(typeof(Animation))).Play();
 									
 									sub_state = 12;
@@ -3499,7 +3498,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								break;
 							
 							case 12 :
-								if(bool_true == checkInput(InputCode.INPUT_UP)) {
+								if(checkInput(InputCode.INPUT_UP)) {
 									soundCode.playSE(9, false);
 									
 									((Animation)objectGachaBase.transform.FindChild("content/button_touch").GetComponent(typeof(Animation)))["scale_off"].speed = 1f;
@@ -3524,7 +3523,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								break;
 							
 							case 13 :
-								if(bool_true == checkWaitTimer()) {
+								if(checkWaitTimer()) {
 									soundCode.playSE(10, false);
 									
 									sub_state = 14;
@@ -3533,7 +3532,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								break;
 							
 							case 14 :
-								if(bool_true == checkWaitTimer()) {
+								if(checkWaitTimer()) {
 									soundCode.playSE(11, false);
 									
 									((Animation)objectGachaBase.transform.FindChild("content/anim2").GetComponent(typeof(Animation)))["sword_white_ring"].speed = 1f;
@@ -3548,15 +3547,15 @@ public partial class MainProcessCode : MonoBehaviour {
 								break;
 							
 							case 15 :
-								if(bool_true == checkWaitTimer()) {
+								if(checkWaitTimer()) {
 									if(gacha_normal_get_type == 0) {
 										float_buffer_0 = DataCode.TABLE_GACHA_CARD_X_POS[member_list_selected];
 										
-										position_buffer_0 = ((Component)objectGachaBase.transform.FindChild("content/anim3")).gameObject.transform.localPosition;
+										position_buffer_0 = objectGachaBase.transform.FindChild("content/anim3").gameObject.transform.localPosition;
 										
 										position_buffer_0.x = float_buffer_0;
 										
-										((Component)objectGachaBase.transform.FindChild("content/anim3")).gameObject.transform.localPosition = position_buffer_0;
+										objectGachaBase.transform.FindChild("content/anim3").gameObject.transform.localPosition = position_buffer_0;
 										
 										
 										
@@ -3587,7 +3586,7 @@ public partial class MainProcessCode : MonoBehaviour {
 								break;
 							
 							case 16 :
-								if(bool_true == checkWaitTimer()) {
+								if(checkWaitTimer()) {
 									if(gacha_normal_get_type == 0) {
 										windowCode.setWindow(WindowCode.WINDOW_MEMBER, 0, false);
 									}
@@ -3607,7 +3606,7 @@ public partial class MainProcessCode : MonoBehaviour {
 				case STATE_TUTO_START : // ========================================================================
 					switch(sub_state) {
 						case 0 :
-							if(bool_true == checkWaitTimer()) {
+							if(checkWaitTimer()) {
 								// The battle starts as soon as the wait timer runs out.
 								setChangeState(STATE_GAME);
 								transaction_state_main = 0;

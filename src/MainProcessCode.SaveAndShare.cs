@@ -17,7 +17,6 @@ public partial class MainProcessCode : MonoBehaviour
 		int numB_max = (9);
 		GameObject objNumB = null;
 		SpriteRenderer srNumB = null;
-		int len_num = (0);
 		int len_num_type = (0);
 		float adj = (0.0f);
 		
@@ -128,7 +127,6 @@ public partial class MainProcessCode : MonoBehaviour
 		int numC_max = (4);
 		GameObject objNumC = null;
 		SpriteRenderer srNumC = null;
-		int len_num = (0);
 		int len_num_type = (0);
 		float adj = (0.0f);
 		

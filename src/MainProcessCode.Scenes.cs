@@ -161,7 +161,6 @@ public partial class MainProcessCode : MonoBehaviour{
 
 	public virtual void initIntro(){
 		
-		int i = 0;
 		
 		// Every init begins by tearing down all screens, so each destroy method has to allow for
 		// objects that were never created.
@@ -192,9 +191,7 @@ public partial class MainProcessCode : MonoBehaviour{
 	
 	public virtual void initMain(){
 						
-		int i = 0;
 		
-		SpriteRenderer sr = null;
 		
 		destroyAll();
 		
@@ -271,7 +268,6 @@ public partial class MainProcessCode : MonoBehaviour{
 
 		int i = 0;
 
-		int j = 0;
 
 		SpriteRenderer sr = null;
 
@@ -784,9 +780,7 @@ public partial class MainProcessCode : MonoBehaviour{
 	
 	public virtual void initGacha(){
 		
-		int i = 0;
 		
-		SpriteRenderer sr = null;
 		
 		destroyAll();
 		
@@ -805,7 +799,6 @@ public partial class MainProcessCode : MonoBehaviour{
 	
 	public virtual void destroyGacha(){
 		
-		int i = 0;
 		
 		Destroy(objectGachaBase);
 		objectGachaBase = null;
@@ -816,9 +809,7 @@ public partial class MainProcessCode : MonoBehaviour{
 	
 	public virtual void initTutoStart(){
 		
-		int i = 0;
 		
-		SpriteRenderer sr = null;
 		
 		destroyAll();
 		
@@ -838,7 +829,6 @@ public partial class MainProcessCode : MonoBehaviour{
 	
 	public virtual void destroyTutoStart(){
 		
-		int i = 0;
 		
 		Destroy(objectTutoStartBase);
 		objectTutoStartBase = null;
@@ -881,7 +871,6 @@ public partial class MainProcessCode : MonoBehaviour{
 
 	public virtual void setLife(){
 
-		int lx = 0;
 
 		int i = 0;
 

@@ -87,7 +87,6 @@ public class SoundCode : MonoBehaviour
 	//jingleをtrueにすると、サウンドエフェクトがぶつ切れになって、さくっとしなくなるので、やめた。
 	public virtual void  playSE(int num, bool jingle)
 	{
-		bool true3 = true;
 		
 		AudioSource audioSource = null;
 		
@@ -106,7 +105,7 @@ public class SoundCode : MonoBehaviour
 				audioSource = (AudioSource)objectSoundSE2.GetComponent(typeof(AudioSource));
 		}
 		
-		if (jingle == true3)
+		if (jingle)
 			audioSource = (AudioSource)objectSoundSE3.GetComponent(typeof(AudioSource));
 		
 		audioSource.clip = audioClipSe[num];
@@ -134,11 +133,10 @@ public class SoundCode : MonoBehaviour
 	/// </summary>
 	public virtual void  pauseSE(bool flag)
 	{
-		bool true3 = true;
 		
 		AudioSource audioSource = null;
 		
-		if (flag == true3)
+		if (flag)
 		{
 			audioSource = (AudioSource)objectSoundSE0.GetComponent(typeof(AudioSource));
 			audioSource.Pause();

@@ -421,34 +421,34 @@ public partial class WindowCode : MonoBehaviour
             }
             
             if (MainProcessCode.data_member_plus[id] == 2)
-                x = (int)(((int)x) *1.1f);
+                x = (int)(x * 1.1f);
 
             if (MainProcessCode.data_member_plus[id] == 3)
-                x = (int)(((int)x) * 1.2f);
+                x = (int)(x * 1.2f);
                 
             if (MainProcessCode.data_member_plus[id] == 4)
-                x = (int)(((int)x) * 1.3f);
+                x = (int)(x * 1.3f);
 
             if (MainProcessCode.data_member_plus[id] == 5)
-                x = (int)(((int)x) * 1.4f);
+                x = (int)(x * 1.4f);
 
             if (MainProcessCode.data_member_plus[id] == 6)
-                x = (int)(((int)x) * 1.5f);
+                x = (int)(x * 1.5f);
 
             if (MainProcessCode.data_member_plus[id] == 7)
-                x = (int)(((int)x) * 1.6f);
+                x = (int)(x * 1.6f);
 
             if (MainProcessCode.data_member_plus[id] == 8)
-                x = (int)(((int)x) * 1.7f);
+                x = (int)(x * 1.7f);
 
             if (MainProcessCode.data_member_plus[id] == 9)
-                x = (int)(((int)x) * 1.8f);
+                x = (int)(x * 1.8f);
 
             if (MainProcessCode.data_member_plus[id] == 10)
-                x = (int)(((int)x) * 1.9f);
+                x = (int)(x * 1.9f);
 
             if (MainProcessCode.data_member_plus[id] == 11)
-                x = (int)(((int)x) * 2f);
+                x = (int)(x * 2f);
 
             ((TextMesh)WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/charaBase/member_status_frame/skill").GetComponent(typeof(TextMesh))).text = 
                DataCode.TABLE_RICH_FINISHER_NAMES[id] + "\n" + "パワー <color=#ffff00>" + x + "</color>";
@@ -672,21 +672,21 @@ public partial class WindowCode : MonoBehaviour
         var position = Vector2.zero;
 
         if (life >= 0)
-            position = ((Transform)WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/InHeader/flag_base0").transform).position;
+            position = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/InHeader/flag_base0").transform.position;
            
         if (life >= 1)
-            position = ((Transform)WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/InHeader/flag_base1").transform).position;
+            position = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/InHeader/flag_base1").transform.position;
 
         if (life >= 2)
-            position = ((Transform)WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/InHeader/flag_base2").transform).position;
+            position = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/InHeader/flag_base2").transform.position;
 
         if (life >= 3)
-            position = ((Transform)WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/InHeader/flag_base3").transform).position;
+            position = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/InHeader/flag_base3").transform.position;
 
         if (life >= 4)
-            position = ((Transform)WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/InHeader/flag_base4").transform).position;
+            position = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/InHeader/flag_base4").transform.position;
 
-        ((Transform)WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/InHeader/anim_flag").transform).position = (Vector3)position;
+        WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/InHeader/anim_flag").transform.position = (Vector3)position;
 
         var animation = (Animation)WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/InHeader/anim_flag").GetComponent(typeof(Animation));
         animation["flag_to_off"].speed = 1f;
@@ -804,7 +804,7 @@ public partial class WindowCode : MonoBehaviour
         {
             if ((num / (n)) != 0)
             {
-                baseNum = (((int)num) / n) % 10;
+                baseNum = (num / n) % 10;
                 obj = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift/digit" + i).gameObject;
                 spr = (SpriteRenderer)obj.GetComponent(typeof(SpriteRenderer));
                 spr.sprite = mainProcessCode.numBSprite[baseNum];
@@ -941,7 +941,7 @@ public partial class WindowCode : MonoBehaviour
         {
             if ((num / (n)) != 0)
             {
-                baseNum = (((int)num) / n) % 10;
+                baseNum = (num / n) % 10;
                 obj = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift/digit" + i).gameObject;
                 spr = (SpriteRenderer)obj.GetComponent(typeof(SpriteRenderer));
                 spr.sprite = mainProcessCode.numBSprite[baseNum];
