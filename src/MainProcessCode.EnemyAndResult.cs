@@ -243,7 +243,7 @@ public partial class MainProcessCode : MonoBehaviour {
 			busyo_ball_off_timer = busyo_ball_off_timer - Time.deltaTime * 1.0f;
 			if (busyo_ball_off_timer < 0) {
 				busyo_ball_off_on = 3;
-				busyo_ball_off_timer = COIN_MOVE_END_X;
+				busyo_ball_off_timer = 1.5f;
 				soundCode.playSE(17, false);
 				objectGameBase.transform.FindChild("anim/anim5").gameObject.SetActive(true);
 				// busyo_ball_array[busyo_ball_use_index] picks both the cut-in and special sprite
@@ -331,7 +331,7 @@ public partial class MainProcessCode : MonoBehaviour {
 		if (data_member_plus[index] == 3) {data = (int)(UnityBuiltins.parseFloat(@base)* 1.2f);}
 		if (data_member_plus[index] == 4) {data = (int)(UnityBuiltins.parseFloat(@base)* 1.3f);}
 		if (data_member_plus[index] == 5) {data = (int)(UnityBuiltins.parseFloat(@base)* 1.4f);}
-		if (data_member_plus[index] == 6) {data = (int)(UnityBuiltins.parseFloat(@base)* COIN_MOVE_END_X);}
+		if (data_member_plus[index] == 6) {data = (int)(UnityBuiltins.parseFloat(@base)* 1.5f);}
 		if (data_member_plus[index] == 7) {data = (int)(UnityBuiltins.parseFloat(@base)* 1.6f);}
 		if (data_member_plus[index] == 8) {data = (int)(UnityBuiltins.parseFloat(@base)* 1.7f);}
 		if (data_member_plus[index] == 9) {data = (int)(UnityBuiltins.parseFloat(@base)* 1.8f);}

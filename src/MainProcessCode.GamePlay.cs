@@ -643,8 +643,8 @@ public partial class MainProcessCode : UnityEngine.MonoBehaviour
 		{
 			soundCode.playSE(18, false);
 			ball_status[index] = status;
-			// A locked ball stays locked for FLY_MOVE_END_X seconds.
-			ball_timer[index] = FLY_MOVE_END_X;
+			// A locked ball stays locked for 0.75 seconds.
+			ball_timer[index] = 0.75f;
 			srBallSelected[index].enabled = true;
 			anim = (Animation)objectBallBase[index].transform.FindChild("anim0").GetComponent(typeof(Animation));
 			anim["ball_attackd"].speed = 1f;

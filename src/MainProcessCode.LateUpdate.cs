@@ -2058,7 +2058,7 @@ public partial class MainProcessCode : MonoBehaviour {
 							animation_buffer_0.Play("start");
 							
 							sub_state = 3;
-							wait_timer = COIN_MOVE_END_X;
+							wait_timer = 1.5f;
 						}
 					}
 					
@@ -2069,7 +2069,7 @@ public partial class MainProcessCode : MonoBehaviour {
 							case 0 :
 								if(checkWaitTimer()) {
 									sub_state = 1;
-									wait_timer = COIN_MOVE_END_X;
+									wait_timer = 1.5f;
 								}
 								break;
 							
@@ -2148,7 +2148,7 @@ public partial class MainProcessCode : MonoBehaviour {
 											animation_buffer_0.Play("start_tuto");
 											
 											sub_state = 256;
-											wait_timer = COIN_MOVE_END_X;
+											wait_timer = 1.5f;
 										}
 										
 										if(data_tuto_state == 4) {
@@ -2191,7 +2191,7 @@ public partial class MainProcessCode : MonoBehaviour {
 											animation_buffer_0.Play("start");
 											
 											sub_state = 3;
-											wait_timer = COIN_MOVE_END_X;
+											wait_timer = 1.5f;
 										}
 									}
 								}
@@ -2553,14 +2553,14 @@ public partial class MainProcessCode : MonoBehaviour {
 									y = checkIndexBombInBalls();
 									if(y == -1 && busyo_ball_off_on == 0) {
 										sub_state = 5;
-										wait_timer = COIN_MOVE_END_X;
+										wait_timer = 1.5f;
 									}
 									else
 									{
 										game_bomb = true;
 										game_bomb_index = y;
 										
-										wait_timer = COIN_MOVE_END_X;
+										wait_timer = 1.5f;
 									}
 								}
 								
@@ -3389,7 +3389,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									// 30000.
 									float_buffer_0_array[0] = 30f;
 									float_buffer_0_array[1] = 25f;
-									float_buffer_0_array[2] = BALL_DOWN_SPEED;
+									float_buffer_0_array[2] = 10f;
 									float_buffer_0_array[3] = 5f;
 									float_buffer_0_array[4] = 0.5f;
 									
@@ -3527,7 +3527,7 @@ public partial class MainProcessCode : MonoBehaviour {
 									soundCode.playSE(10, false);
 									
 									sub_state = 14;
-									wait_timer = FLY_MOVE_END_X;
+									wait_timer = 0.75f;
 								}
 								break;
 							

@@ -265,7 +265,7 @@ public partial class MainProcessCode : MonoBehaviour
 	public virtual void  setTutoWindowCollider(int type)
 	{
 		if (type == (0))
-			objectTutoGameBase.transform.FindChild("anim/BUTTON_TUTO").gameObject.transform.localScale = new Vector2(WEAPON_MAX, WEAPON_MAX);
+			objectTutoGameBase.transform.FindChild("anim/BUTTON_TUTO").gameObject.transform.localScale = new Vector2(50, 50);
 		if (type == (1))
 			objectTutoGameBase.transform.FindChild("anim/BUTTON_TUTO").gameObject.transform.localScale = new Vector2(11, 5);
 	}

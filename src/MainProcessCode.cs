@@ -166,7 +166,7 @@ public partial class MainProcessCode : MonoBehaviour
 	public const float DEBUG_ATTACK_POWER = 1;
 
 	/// <summary>
-	/// Length of one round in seconds, and also the source of the frame rate set in Start.
+	/// Length of one round in seconds.
 	/// </summary>
 	[NonSerialized]
 	public const float FULL_GAME_TIME = 60;
@@ -823,9 +823,7 @@ public partial class MainProcessCode : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		// The frame rate reuses FULL_GAME_TIME, so 60 seconds of game time gives 60 frames per
-		// second; changing the round length also changes the frame rate.
-		float timeFPS = FULL_GAME_TIME;
+		float timeFPS = 60;
 		// Resets timeScale to 1 in case a pause or slow effect left it lower before this scene
 		// loaded.
 		Time.timeScale = 1;
