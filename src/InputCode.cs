@@ -11,7 +11,7 @@ using System;
 public class InputCode : MonoBehaviour
 {
 	private Vector2 tapPoint2D;
-	private Collider2D collition2D;
+	private Collider2D collision2D;
 	private RaycastHit2D hit2D;
 	private GameObject hitObject2D;
 	private int first;
@@ -151,7 +151,7 @@ public class InputCode : MonoBehaviour
 	[System.NonSerialized]
 	public static int[] input_status = new int[2];
 	[System.NonSerialized]
-	public static int[] input_dowing_status = new int[2];
+	public static int[] input_downing_status = new int[2];
 	[System.NonSerialized]
 	public static int[] input_down_x = new int[2];
 	[System.NonSerialized]
@@ -219,7 +219,7 @@ public class InputCode : MonoBehaviour
 					tapPoint2D = Camera.ScreenToWorldPoint(Input.GetTouch(i).position);
 					// OverlapPoint only gates the raycast. The object actually used is the one the
 					// raycast hits.
-					collition2D = Physics2D.OverlapPoint(tapPoint2D);
+					collision2D = Physics2D.OverlapPoint(tapPoint2D);
 					// Screen positions are truncated to whole pixels, while world positions stay
 					// as floats.
 					input_down_x[i] = (int)(Input.GetTouch(i).position.x);
@@ -230,7 +230,7 @@ public class InputCode : MonoBehaviour
 					input_world_down_y[i] = tapPoint2D.y;
 					input_world_now_x[i] = tapPoint2D.x;
 					input_world_now_y[i] = tapPoint2D.y;
-					if (collition2D)
+					if (collision2D)
 					{
 						// The ray starts at the tap point, which OverlapPoint has just found
 						// inside a collider, so the first hit is normally the collider under the
@@ -268,12 +268,12 @@ public class InputCode : MonoBehaviour
 					{
 						input_status[i] = INPUT_DOWNING;
 						tapPoint2D = Camera.ScreenToWorldPoint(Input.GetTouch(i).position);
-						collition2D = Physics2D.OverlapPoint(tapPoint2D);
+						collision2D = Physics2D.OverlapPoint(tapPoint2D);
 						input_now_x[i] = (int)(Input.GetTouch(i).position.x);
 						input_now_y[i] = (int)(Input.GetTouch(i).position.y);
 						input_world_now_x[i] = tapPoint2D.x;
 						input_world_now_y[i] = tapPoint2D.y;
-						if (collition2D)
+						if (collision2D)
 						{
 							hit2D = Physics2D.Raycast(tapPoint2D, -Vector2.up);
 							if (hit2D)
@@ -309,12 +309,12 @@ public class InputCode : MonoBehaviour
 						{
 							input_status[i] = INPUT_UP;
 							tapPoint2D = Camera.ScreenToWorldPoint(Input.GetTouch(i).position);
-							collition2D = Physics2D.OverlapPoint(tapPoint2D);
+							collision2D = Physics2D.OverlapPoint(tapPoint2D);
 							input_up_x[i] = (int)(Input.GetTouch(i).position.x);
 							input_up_y[i] = (int)(Input.GetTouch(i).position.y);
 							input_world_up_x[i] = tapPoint2D.x;
 							input_world_up_y[i] = tapPoint2D.y;
-							if (collition2D)
+							if (collision2D)
 							{
 								hit2D = Physics2D.Raycast(tapPoint2D, -Vector2.up);
 								// A release reports a button only if a sprite was tinted on press.
@@ -365,7 +365,7 @@ public class InputCode : MonoBehaviour
 				{
 					input_status[i] = INPUT_DOWN;
 					tapPoint2D = Camera.ScreenToWorldPoint(Input.mousePosition);
-					collition2D = Physics2D.OverlapPoint(tapPoint2D);
+					collision2D = Physics2D.OverlapPoint(tapPoint2D);
 					input_down_x[i] = (int)(Input.mousePosition.x);
 					input_down_y[i] = (int)(Input.mousePosition.y);
 					input_now_x[i] = (int)(Input.mousePosition.x);
@@ -374,7 +374,7 @@ public class InputCode : MonoBehaviour
 					input_world_down_y[i] = tapPoint2D.y;
 					input_world_now_x[i] = tapPoint2D.x;
 					input_world_now_y[i] = tapPoint2D.y;
-					if (collition2D)
+					if (collision2D)
 					{
 						hit2D = Physics2D.Raycast(tapPoint2D, -Vector2.up);
 						if (hit2D)
@@ -399,12 +399,12 @@ public class InputCode : MonoBehaviour
 					{
 						input_status[i] = INPUT_DOWNING;
 						tapPoint2D = Camera.ScreenToWorldPoint(Input.mousePosition);
-						collition2D = Physics2D.OverlapPoint(tapPoint2D);
+						collision2D = Physics2D.OverlapPoint(tapPoint2D);
 						input_now_x[i] = (int)(Input.mousePosition.x);
 						input_now_y[i] = (int)(Input.mousePosition.y);
 						input_world_now_x[i] = tapPoint2D.x;
 						input_world_now_y[i] = tapPoint2D.y;
-						if (collition2D)
+						if (collision2D)
 						{
 							hit2D = Physics2D.Raycast(tapPoint2D, -Vector2.up);
 							// This does the same as the touch move branch, with the hit test and
@@ -431,12 +431,12 @@ public class InputCode : MonoBehaviour
 						{
 							input_status[i] = INPUT_UP;
 							tapPoint2D = Camera.ScreenToWorldPoint(Input.mousePosition);
-							collition2D = Physics2D.OverlapPoint(tapPoint2D);
+							collision2D = Physics2D.OverlapPoint(tapPoint2D);
 							input_up_x[i] = (int)(Input.mousePosition.x);
 							input_up_y[i] = (int)(Input.mousePosition.y);
 							input_world_up_x[i] = tapPoint2D.x;
 							input_world_up_y[i] = tapPoint2D.y;
-							if (collition2D)
+							if (collision2D)
 							{
 								hit2D = Physics2D.Raycast(tapPoint2D, -Vector2.up);
 								if ((hit2D && (hitObject2D != null)))

@@ -468,7 +468,7 @@ public partial class MainProcessCode : MonoBehaviour {
 	// 画面遷移ステータスをアップデートする：メイン
 	public virtual void useTransactionStateMain() {
 		int i = 0;
-		int cheak = 0;
+		int old_exp = 0;
 		int level = 0;
 		if (transaction_state_main == 0) {
 			// メイン
@@ -492,8 +492,8 @@ public partial class MainProcessCode : MonoBehaviour {
 				data_player_coin = PLAYER_COIN_MAX;
 			}
 			data_sync = 1;
-			cheak = data_player_exp;
-			result_draw_header_old_exp = cheak;
+			old_exp = data_player_exp;
+			result_draw_header_old_exp = old_exp;
 			// Exp is capped one below TABLE_LEVEL_BASE[198], the threshold of pair 99, so the
 			// level lookup still finds a matching index. game_exp is cut to what was actually
 			// gained, so the tally matches.
@@ -506,7 +506,7 @@ public partial class MainProcessCode : MonoBehaviour {
 				data_player_exp = data_player_exp + game_exp;
 				if (data_player_exp >= DataCode.TABLE_LEVEL_BASE[198]) {
 					//最大経験値超え
-					game_exp = DataCode.TABLE_LEVEL_BASE[198] - 1 - cheak;
+					game_exp = DataCode.TABLE_LEVEL_BASE[198] - 1 - old_exp;
 					data_player_exp = DataCode.TABLE_LEVEL_BASE[198] - 1;	
 				}	
 			}
