@@ -97,7 +97,7 @@ public abstract class GameTest : IDisposable
 		PlayerPrefs.SetInt("data_player_timestamp", (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() - away);
 		StartMain();
 		Run("tap BUTTON_PLAY", "wait 2");
-		Assert.Equal(2000, MainProcessCode.main_state);
+		Assert.Equal(MainProcessCode.STATE_MAIN, MainProcessCode.main_state);
 		return player;
 	}
 

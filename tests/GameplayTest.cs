@@ -48,7 +48,7 @@ public class GameplayTest : GameTest
 		{
 			StartMain();
 			Run("tap BUTTON_PLAY", "wait 1", "tap BUTTON_OK", "wait 1", "type Taro", "tap BUTTON_OK", "wait 1", "tap BUTTON_OK");
-			WaitFor(() => M.main_state == 3000 && M.sub_state == 4, 30);
+			WaitFor(() => M.main_state == M.STATE_GAME && M.sub_state == 4, 30);
 			int coin = M.data_player_coin, gold = M.data_player_gold;
 			Assert.Equal(DataCode.TABLE_ENEMY_PARAMS[2], M.enemy_hp);
 			// The tutorial's chains and bomb beat the first enemy; then the round plays out.
@@ -59,16 +59,16 @@ public class GameplayTest : GameTest
 			Assert.Equal(DataCode.TABLE_ENEMY_PARAMS[8 + 2], M.enemy_max_hp);
 			Run("tap BUTTON_TUTO", "wait 1", "tap BUTTON_TUTO", "wait 1", "tap BUTTON_TUTO", "wait 1", "tap BUTTON_RESET", "wait 2",
 				"tap BUTTON_TUTO", "wait 1", "tap BUTTON_TUTO");
-			WaitFor(() => Window == 38000, M.FULL_GAME_TIME + 10);
+			WaitFor(() => Window == WindowCode.WINDOW_NEW_KILL, M.FULL_GAME_TIME + 10);
 			Assert.Equal(0, PlayerPrefs.GetInt("data_player_enemy_dead"));
 			Assert.Equal(gold + DataCode.TABLE_KILL_GOLD, M.data_player_gold);
 			Run("tap BUTTON_SHARE");
 			Assert.Contains("『" + DataCode.TABLE_ENEMY_NAMES[7] + "』", SocialConnector.lastMessage);
 			Run("tap BUTTON_CLOSE", "wait 1");
-			Assert.Equal(33000, Window);
+			Assert.Equal(WindowCode.WINDOW_BEST_SCORE, Window);
 			Assert.Equal(M.game_score, M.data_player_best_score);
 			Run("tap BUTTON_CLOSE", "wait 3");
-			Assert.Equal(34000, Window);
+			Assert.Equal(WindowCode.WINDOW_RESULT, Window);
 			// A later run's tally below 1,000 shows no comma.
 			M.windowCode.setScoreInResult(1000);
 			M.windowCode.setScoreInResult(999);
@@ -92,11 +92,11 @@ public class GameplayTest : GameTest
 		ReturningPlayer(level: 99, exp: cap - 1);
 		StartGame();
 		Run("drag " + string.Join(" ", Chain(3)), $"wait {M.FULL_GAME_TIME - 5}");
-		Assert.Equal(3000, M.main_state);
-		WaitFor(() => Window == 33000, 10);
+		Assert.Equal(M.STATE_GAME, M.main_state);
+		WaitFor(() => Window == WindowCode.WINDOW_BEST_SCORE, 10);
 		Assert.Equal(1, M.game_score / 10); // exp gained 1: lands exactly on the cap
 		Run("tap BUTTON_CLOSE", "wait 3");
-		Assert.Equal(34000, Window);
+		Assert.Equal(WindowCode.WINDOW_RESULT, Window);
 		Assert.Equal(cap - 1, M.data_player_exp);
 		Assert.Equal(99, M.data_player_level);
 		Assert.Equal(0, M.game_exp);
@@ -107,7 +107,7 @@ public class GameplayTest : GameTest
 	static void StartGame()
 	{
 		Run("tap BUTTON_PLAY", "wait 1", "tap BUTTON_GAME_PLAY");
-		WaitFor(() => M.main_state == 3000 && M.sub_state == 4, 10);
+		WaitFor(() => M.main_state == M.STATE_GAME && M.sub_state == 4, 10);
 	}
 
 	static void WaitFor(Func<bool> done, float seconds)
@@ -160,7 +160,7 @@ public class GameplayTest : GameTest
 			}
 	}
 
-	static bool Linkable(int i) => M.ball_status[i] == 2000 && M.ball_type[i] < 5;
+	static bool Linkable(int i) => M.ball_status[i] == M.BALL_FREE && M.ball_type[i] < 5;
 	static Vector3 Pos(int i) => M.objectBallBase[i].transform.position;
 	/// <summary>Each ball of the chain lies above every other ball of its column.</summary>
 	static bool AboveTheRest(List<int> chain) => chain.All(i => Enumerable.Range(0, M.BALL_MAX)

@@ -13,7 +13,7 @@ public class ShopTest : GameTest
 	{
 		ReturningPlayer(gold: 3);
 		Run("tap BUTTON_PLUS_GOLD", "wait 1");
-		Assert.Equal(26000, Window);
+		Assert.Equal(WindowCode.WINDOW_SHOP_GOLDS, Window);
 		Run("tap BUTTON_BUY2", "wait 2");
 		Assert.Equal(3, M.data_player_gold);
 		Assert.Equal(GameServer.TransactionState.Cancelled, Server.Transactions.Single().State);
@@ -23,7 +23,7 @@ public class ShopTest : GameTest
 		int gold = 3 + D.TABLE_SHOP_GOLDS[2 * 4];
 		Assert.Equal(gold, M.data_player_gold);
 		Assert.Equal(gold, PlayerPrefs.GetInt("data_player_gold"));
-		Assert.Equal(31000, Window);
+		Assert.Equal(WindowCode.WINDOW_SHOP_GOLDS_BUY_SUCCESS, Window);
 		Assert.Equal(GameServer.TransactionState.Committed, Server.Transactions[1].State);
 		NoErrors();
 	}
@@ -34,11 +34,11 @@ public class ShopTest : GameTest
 		int price = D.TABLE_SHOP_COINS[1 * 4 + 2];
 		ReturningPlayer(coin: 7, gold: price);
 		Run("tap BUTTON_PLUS_COIN", "wait 1", "tap BUTTON_BUY1", "wait 1");
-		Assert.Equal((28000, 0, 7 + D.TABLE_SHOP_COINS[1 * 4]), (Window, M.data_player_gold, M.data_player_coin));
+		Assert.Equal((WindowCode.WINDOW_SHOP_COINS_BUY_SUCCESS, 0, 7 + D.TABLE_SHOP_COINS[1 * 4]), (Window, M.data_player_gold, M.data_player_coin));
 		Run("tap BUTTON_CLOSE", "wait 1", "tap BUTTON_PLUS_COIN", "wait 1", "tap BUTTON_BUY0", "wait 1");
-		Assert.Equal((29000, 0, 7 + D.TABLE_SHOP_COINS[1 * 4]), (Window, M.data_player_gold, M.data_player_coin));
+		Assert.Equal((WindowCode.WINDOW_SHOP_NO_GOLDS, 0, 7 + D.TABLE_SHOP_COINS[1 * 4]), (Window, M.data_player_gold, M.data_player_coin));
 		Run("tap BUTTON_CHECK", "wait 1");
-		Assert.Equal(26000, Window);
+		Assert.Equal(WindowCode.WINDOW_SHOP_GOLDS, Window);
 		NoErrors();
 	}
 
@@ -49,11 +49,11 @@ public class ShopTest : GameTest
 		ReturningPlayer(coin: price + 1);
 		string[] upgrade = { "tap BUTTON_PLAY", "wait 1", "tap BUTTON_POWER_UP", "wait 1", "click windowWeaponList 0", "wait 1", "tap BUTTON_CHECK", "wait 1" };
 		Run(upgrade);
-		Assert.Equal((16000, 1, 1), (Window, M.data_player_weapon, M.data_player_coin));
+		Assert.Equal((WindowCode.WINDOW_WEAPON_SUCCESS, 1, 1), (Window, M.data_player_weapon, M.data_player_coin));
 		Assert.Equal(1, PlayerPrefs.GetInt("data_player_weapon"));
 		Run("tap BUTTON_CLOSE", "wait 1", "tap BUTTON_CLOSE", "wait 1");
 		Run(upgrade);
-		Assert.Equal((17000, 1, 1), (Window, M.data_player_weapon, M.data_player_coin));
+		Assert.Equal((WindowCode.WINDOW_WEAPON_NO_COINS, 1, 1), (Window, M.data_player_weapon, M.data_player_coin));
 		NoErrors();
 	}
 
@@ -64,8 +64,8 @@ public class ShopTest : GameTest
 
 	// Seeded draws: seed 1 pays coins, seed 2 gives a member (either way the price is paid, one outcome).
 	[Theory]
-	[InlineData(1, 44000)]
-	[InlineData(2, 8000)]
+	[InlineData(1, WindowCode.WINDOW_GACHA_GET_GOLDS)]
+	[InlineData(2, WindowCode.WINDOW_MEMBER)]
 	public void CoinDrawPaysCoinsOrAMember(int seed, int window)
 	{
 		ReturningPlayer(coin: D.TABLE_TRY_GACHA_COIN);
@@ -73,10 +73,10 @@ public class ShopTest : GameTest
 		Draw("BUTTON_GACHA");
 		int members = M.data_member_unlock.Sum();
 		Assert.Equal(window, Window);
-		Assert.Equal(window == 8000 ? (0, 1) : (M.gacha_normal_get_coin, 0), (M.data_player_coin, members));
+		Assert.Equal(window == WindowCode.WINDOW_MEMBER ? (0, 1) : (M.gacha_normal_get_coin, 0), (M.data_player_coin, members));
 		Assert.Equal(M.data_player_coin, PlayerPrefs.GetInt("data_player_coin"));
 		Run("tap BUTTON_CLOSE", "wait 1");
-		Assert.Equal((2000, 7000), (M.main_state, Window));
+		Assert.Equal((M.STATE_MAIN, WindowCode.WINDOW_MEMBER_LIST), (M.main_state, Window));
 		NoErrors();
 	}
 
@@ -85,12 +85,12 @@ public class ShopTest : GameTest
 	{
 		ReturningPlayer(gold: D.TABLE_TRY_GACHA_GOLD);
 		Draw("BUTTON_GACHA2");
-		Assert.Equal((8000, 0, 1), (Window, M.data_player_gold, M.data_member_unlock.Sum()));
+		Assert.Equal((WindowCode.WINDOW_MEMBER, 0, 1), (Window, M.data_player_gold, M.data_member_unlock.Sum()));
 		Run("tap BUTTON_CLOSE", "wait 1");
 		Draw("BUTTON_GACHA");
-		Assert.Equal((24000, 2000, 1), (Window, M.main_state, M.data_member_unlock.Sum()));
+		Assert.Equal((WindowCode.WINDOW_GACHA_NO_COINS, M.STATE_MAIN, 1), (Window, M.main_state, M.data_member_unlock.Sum()));
 		Run("tap BUTTON_CHECK", "wait 1");
-		Assert.Equal(25000, Window);
+		Assert.Equal(WindowCode.WINDOW_SHOP_COINS, Window);
 		NoErrors();
 	}
 
@@ -137,7 +137,7 @@ public class ShopTest : GameTest
 		var all = Enumerable.Range(0, M.BALL_MAX);
 		Run((from a in all from b in all where Linked(a, b) from c in all where c != a && Linked(b, c) select $"drag {a} {b} {c}").First());
 		Run($"wait {M.FULL_GAME_TIME + 2}", "tap BUTTON_CLOSE", "wait 4");
-		Assert.Equal((34000, 1, 2), (Window, M.result_popup, M.data_player_level));
+		Assert.Equal((WindowCode.WINDOW_RESULT, 1, 2), (Window, M.result_popup, M.data_player_level));
 		int coin = M.data_player_coin, gold = M.data_player_gold;
 		Run("tap BUTTON_POPUP_CLOSE", "wait 1", "tap BUTTON_POPUP_CLOSE", "wait 1");
 		Assert.Equal((coin + D.TABLE_LEVEL_BASE[1 * 2 + 1], gold + D.TABLE_LEVELUP_GOLD, 5f), (M.data_player_coin, M.data_player_gold, M.data_player_life));

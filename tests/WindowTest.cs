@@ -19,14 +19,14 @@ public class WindowTest : GameTest
 	{
 		ReturningPlayer();
 		Run("tap BUTTON_SETTING", "wait 1");
-		Assert.Equal(4000, Window);
+		Assert.Equal(W.WINDOW_SETTING, Window);
 		Assert.True(W.objectWindow[3].activeSelf);
 		Assert.Equal((true, false, true, false), (Shown(3, "anim/content/BUTTON_BGM_ON"), Shown(3, "anim/content/BUTTON_BGM_OFF"),
 			Shown(3, "anim/content/BUTTON_SE_ON"), Shown(3, "anim/content/BUTTON_SE_OFF")));
 		Run("tap BUTTON_BUY_HISTORY");
-		Assert.Equal((4000, 11000, false), (Window, W.window_late_state, Banner));
+		Assert.Equal((W.WINDOW_SETTING, W.WINDOW_BUY_HISTORY, false), (Window, W.window_late_state, Banner));
 		Run("wait 1");
-		Assert.Equal((11000, true, false, true), (Window, W.objectWindow[10].activeSelf, W.objectWindow[3].activeSelf, Banner));
+		Assert.Equal((W.WINDOW_BUY_HISTORY, true, false, true), (Window, W.objectWindow[10].activeSelf, W.objectWindow[3].activeSelf, Banner));
 		NoErrors();
 	}
 
@@ -52,13 +52,13 @@ public class WindowTest : GameTest
 		PlayerPrefs.SetInt("data_member_unlock[7]", 1);
 		ReturningPlayer();
 		Run("tap BUTTON_MEMBER", "wait 1", "tap BUTTON_CHARA0", "wait 1");
-		Assert.Equal((9000, 0), (Window, M.ui_member_select_input));
+		Assert.Equal((W.WINDOW_MEMBER_SELECT, 0), (Window, M.ui_member_select_input));
 		Assert.Equal(new[] { -1, 3, 7, -1 }, W.member_select_array.Take(4));
 		Run("click windowMemberSelect 2", "tap BUTTON_OK", "wait 1");
-		Assert.Equal((7000, 7, 7), (Window, M.data_leader_chara[0], PlayerPrefs.GetInt("data_leader_chara[0]")));
+		Assert.Equal((W.WINDOW_MEMBER_LIST, 7, 7), (Window, M.data_leader_chara[0], PlayerPrefs.GetInt("data_leader_chara[0]")));
 		Assert.Equal("tumbernailSprite[7]", FindPath("MainBase(Clone)/anim/leader0").GetComponent<SpriteRenderer>().sprite.name);
 		Run("tap BUTTON_CHARA0", "wait 1");
-		Assert.Equal((9000, 2), (Window, M.ui_member_select_input));
+		Assert.Equal((W.WINDOW_MEMBER_SELECT, 2), (Window, M.ui_member_select_input));
 		NoErrors();
 	}
 
@@ -70,7 +70,7 @@ public class WindowTest : GameTest
 			PlayerPrefs.SetInt("data_player_local_score[" + i + "]", rows[i]);
 		ReturningPlayer();
 		Run("tap BUTTON_RANK", "wait 1");
-		Assert.Equal(18000, Window);
+		Assert.Equal(W.WINDOW_RANK_SELF, Window);
 		Assert.Equal(("Taro", "900", "500", "2023-12-31"), (WindowText(17, "anim/content/rank0/name"), WindowText(17, "anim/content/rank0/score"),
 			WindowText(17, "anim/content/rank1/score"), WindowText(17, "anim/content/rank1/date")));
 		Assert.False(Shown(17, "anim/content/rank2"));
@@ -86,7 +86,7 @@ public class WindowTest : GameTest
 		for (int i = 0; i < 20 && M.sub_state != 4; i++)
 			Run("wait 1");
 		Run("drag " + string.Join(" ", Chain()), "wait 70");
-		Assert.Equal(33000, Window);
+		Assert.Equal(W.WINDOW_BEST_SCORE, Window);
 		Assert.True(M.data_player_best_score > 0);
 		var numbers = GameObject.Find("System/MainProcessCode").GetComponent<MainProcessCode>().numBSprite;
 		string shown = "";
@@ -118,11 +118,11 @@ public class WindowTest : GameTest
 	{
 		ReturningPlayer(gold: D.TABLE_SLOT_OPEN_GOLD - 1);
 		Run("tap BUTTON_MEMBER", "wait 1", "tap BUTTON_CHARA1", "wait 1", "tap BUTTON_OK", "wait 1");
-		Assert.Equal((23000, 0), (Window, M.data_leader_unlock[1]));
+		Assert.Equal((W.WINDOW_SLOT_OPEN_NO_GOLDS, 0), (Window, M.data_leader_unlock[1]));
 		Run("tap BUTTON_CHECK", "wait 1");
-		Assert.Equal(26000, Window);
+		Assert.Equal(W.WINDOW_SHOP_GOLDS, Window);
 		Run("tap BUTTON_CLOSE", "wait 1");
-		Assert.Equal((7000, true), (Window, W.objectWindow[6].activeSelf));
+		Assert.Equal((W.WINDOW_MEMBER_LIST, true), (Window, W.objectWindow[6].activeSelf));
 		NoErrors();
 	}
 }
