@@ -47,9 +47,8 @@ public partial class MainProcessCode : MonoBehaviour {
             else {
                 // An x of 1000 is the shared "parked" position used for unused lines, joints,
                 // coins, fly effects and clear effects.
-                var hiddenX = (1000);
                 var hiddenPos = objectLineBase[lineIndex].transform.position;
-                hiddenPos.x = hiddenX;
+                hiddenPos.x = 1000;
                 objectLineBase[lineIndex].transform.position = hiddenPos;
             }
             lineIndex++;
@@ -74,9 +73,8 @@ public partial class MainProcessCode : MonoBehaviour {
                 objectJointBase[jointIndex].transform.position = jointPos;
             }
             else {
-                var hiddenX = (1000);
                 var hiddenPos = objectJointBase[jointIndex].transform.position;
-                hiddenPos.x = hiddenX;
+                hiddenPos.x = 1000;
                 objectJointBase[jointIndex].transform.position = hiddenPos;
             }
             jointIndex++;
@@ -95,9 +93,8 @@ public partial class MainProcessCode : MonoBehaviour {
             coin_index[i] = 0;
             coin_velocity_x[i] = 0;
             coin_velocity_y[i] = 0;
-            var hiddenX = (1000);
             var coinPos = objectCoinBase[i].transform.position;
-            coinPos.x = hiddenX;
+            coinPos.x = 1000;
             objectCoinBase[i].transform.position = coinPos;
         }
     }
@@ -141,9 +138,8 @@ public partial class MainProcessCode : MonoBehaviour {
                 coin_index[i] = 0;
                 coin_velocity_x[i] = 0;
                 coin_velocity_y[i] = 0;
-                var hiddenX = (1000);
                 var coinPos = objectCoinBase[i].transform.position;
-                coinPos.x = hiddenX;
+                coinPos.x = 1000;
                 objectCoinBase[i].transform.position = coinPos;
                 break;
             }
@@ -182,9 +178,8 @@ public partial class MainProcessCode : MonoBehaviour {
                 coin_index[i] = 0;
                 coin_velocity_x[i] = 0;
                 coin_velocity_y[i] = 0;
-                var hiddenX = (1000);
                 var coinPos = objectCoinBase[i].transform.position;
-                coinPos.x = hiddenX;
+                coinPos.x = 1000;
                 objectCoinBase[i].transform.position = coinPos;
             }
         }
@@ -232,9 +227,8 @@ public partial class MainProcessCode : MonoBehaviour {
                     coin_index[i] = 0;
                     coin_velocity_x[i] = 0;
                     coin_velocity_y[i] = 0;
-                    var hiddenX = (1000);
                     var hiddenPos = objectCoinBase[i].transform.position;
-                    hiddenPos.x = hiddenX;
+                    hiddenPos.x = 1000;
                     objectCoinBase[i].transform.position = hiddenPos;
                     coinAnim = ((Animation)objectCoinBase[i].transform.FindChild("anim").GetComponent(typeof(Animation)));
                     coinAnim["coin_off"].speed = 1f;
@@ -264,9 +258,8 @@ public partial class MainProcessCode : MonoBehaviour {
             objectEffectFly[i].transform.FindChild("fly2").gameObject.SetActive(false);
             objectEffectFly[i].transform.FindChild("fly3").gameObject.SetActive(false);
             objectEffectFly[i].transform.FindChild("fly4").gameObject.SetActive(false);
-            var hiddenX = (1000);
             var flyPos = objectEffectFly[i].transform.position;
-            flyPos.x = hiddenX;
+            flyPos.x = 1000;
             objectEffectFly[i].transform.position = flyPos;
         }
     }
@@ -376,9 +369,8 @@ public partial class MainProcessCode : MonoBehaviour {
                     fly_velocity_y[i] = 0;
                     fly_power[i] = 0;
                     fly_count[i] = 0;
-                    var hiddenX = (1000);
                     var hiddenPos = objectEffectFly[i].transform.position;
-                    hiddenPos.x = hiddenX;
+                    hiddenPos.x = 1000;
                     objectEffectFly[i].transform.position = hiddenPos;
                 }
             }
@@ -395,9 +387,8 @@ public partial class MainProcessCode : MonoBehaviour {
             delete_status[i] = DELETE_OFF;
             delete_timer[i] = 0;
             ((ParticleSystem)objectEffectDelete[i].GetComponent(typeof(ParticleSystem))).Stop();
-            var hiddenX = (1000);
             var deletePos = objectEffectDelete[i].transform.position;
-            deletePos.x = hiddenX;
+            deletePos.x = 1000;
             objectEffectDelete[i].transform.position = deletePos;
         }
     }
@@ -435,9 +426,8 @@ public partial class MainProcessCode : MonoBehaviour {
                     delete_status[i] = DELETE_OFF;
                     delete_timer[i] = 0;
                     ((ParticleSystem)objectEffectDelete[i].GetComponent(typeof(ParticleSystem))).Stop();
-                    var hiddenX = (1000);
                     var deletePos = objectEffectDelete[i].transform.position;
-                    deletePos.x = hiddenX;
+                    deletePos.x = 1000;
                     objectEffectDelete[i].transform.position = deletePos;
                 }
             }

@@ -312,11 +312,10 @@ public partial class MainProcessCode : MonoBehaviour{
 
 			// Pooled objects are parked off screen at x = -1000 or x = 1000 until needed, rather
 			// than being deactivated.
-			int tx = -1000;
 
 			Vector3 tv = objectTutoFingerBase.transform.position;
 
-			tv.x = tx;
+			tv.x = -1000;
 		
 			objectTutoFingerBase.transform.position = tv;
 		}
@@ -327,10 +326,9 @@ public partial class MainProcessCode : MonoBehaviour{
 
 			objectDamageNumBase[i] = Instantiate(prefabDamageNumBase) as GameObject;
 
-			int zx = 1000;
 						
 			Vector3 zv = objectDamageNumBase[i].transform.position;
-			zv.x = zx;
+			zv.x = 1000;
 			objectDamageNumBase[i].transform.position = zv;
 			
 			// A value of -1 marks a damage-number slot as free.
@@ -601,10 +599,9 @@ public partial class MainProcessCode : MonoBehaviour{
 					FindChild("anim0/selected").
 				GetComponent(typeof(SpriteRenderer));
 				
-			int zx = 1000;
 				
 			Vector3 zv = objectBallBase[i].transform.position;
-			zv.x = zx;
+			zv.x = 1000;
 			objectBallBase[i].transform.position = zv;
 				
 			((BallCode)objectBallBase[i].GetComponent(typeof(BallCode))).index = i;
@@ -620,10 +617,9 @@ public partial class MainProcessCode : MonoBehaviour{
 			
 			objectLineBase[i] = Instantiate(prefabLineBase) as GameObject;
 				
-			int zx = 1000;
 				
 			Vector3 zv = objectLineBase[i].transform.position;
-			zv.x = zx;
+			zv.x = 1000;
 			objectLineBase[i].transform.position = zv;
 			
 		}
@@ -632,10 +628,9 @@ public partial class MainProcessCode : MonoBehaviour{
 			
 			objectJointBase[i] = Instantiate(prefabJointBase) as GameObject;
 			
-			int zx = 1000;
 				
 			Vector3 zv = objectJointBase[i].transform.position;
-			zv.x = zx;
+			zv.x = 1000;
 			objectJointBase[i].transform.position = zv;
 			
 		}
@@ -656,10 +651,9 @@ public partial class MainProcessCode : MonoBehaviour{
 
 			objectEffectDelete[i] = Instantiate(prefabEffectDeleteBase) as GameObject;
 				
-			int zx = 1000;
 				
 			Vector3 zv = objectEffectDelete[i].transform.position;
-			zv.x = zx;
+			zv.x = 1000;
 			objectEffectDelete[i].transform.position = zv;
 			
 		}

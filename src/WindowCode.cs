@@ -859,65 +859,56 @@ public partial class WindowCode : MonoBehaviour
         var digit = num.ToString().Length;
         if (digit == 1)
         {
-            var x = -1.282f;
             var pos = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition;
-            pos.x = x;
+            pos.x = -1.282f;
             WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition = pos;
         }
         if (digit == 2)
         {
-            var x = -1.141f;
             var pos = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition;
-            pos.x = x;
+            pos.x = -1.141f;
             WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition = pos;
         }
         if (digit == 3)
         {
-            var x = -0.991f;
             var pos = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition;
-            pos.x = x;
+            pos.x = -0.991f;
             WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition = pos;
         }
         if (digit == 4)
         {
-            var x = -785 / 1000.0f;
             var pos = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition;
-            pos.x = x;
+            pos.x = -785 / 1000.0f;
             WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition = pos;
         }
         if (digit == 5)
         {
-            var x = -0.643f;
             var pos = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition;
-            pos.x = x;
+            pos.x = -0.643f;
             WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition = pos;
         }
         if (digit == 6)
         {
-            var x = -0.494f;
             var pos = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition;
-            pos.x = x;
+            pos.x = -0.494f;
             WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition = pos;
         }
         if (digit == 7)
         {
-            var x = -301 / 1000.0f;
             var pos = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition;
-            pos.x = x;
+            pos.x = -301 / 1000.0f;
             WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition = pos;
         }
         if (digit == 8)
         {
-            var x = -140 / 1000.0f;
             var pos = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition;
-            pos.x = x;
+            pos.x = -140 / 1000.0f;
             WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition = pos;
         }
         if (digit == 9)
         {
-            var x = 0;
             var pos = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition;
-            pos.x = x;
+            pos.x = 0;
             WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition = pos;
         }
     }
@@ -993,65 +984,56 @@ public partial class WindowCode : MonoBehaviour
         var digit = num.ToString().Length;
         if (digit == 1)
         {
-            var x = 0;
             var pos = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition;
-            pos.x = x;
+            pos.x = 0;
             WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition = pos;
         }
         if (digit == 2)
         {
-            var x = 0.2991f;
             var pos = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition;
-            pos.x = x;
+            pos.x = 0.2991f;
             WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition = pos;
         }
         if (digit == 3)
         {
-            var x = 0.598f;
             var pos = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition;
-            pos.x = x;
+            pos.x = 0.598f;
             WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition = pos;
         }
         if (digit == 4)
         {
-            var x = 1;
             var pos = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition;
-            pos.x = x;
+            pos.x = 1;
             WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition = pos;
         }
         if (digit == 5)
         {
-            var x = 1.302f;
             var pos = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition;
-            pos.x = x;
+            pos.x = 1.302f;
             WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition = pos;
         }
         if (digit == 6)
         {
-            var x = 1.601f;
             var pos = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition;
-            pos.x = x;
+            pos.x = 1.601f;
             WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition = pos;
         }
         if (digit == 7)
         {
-            var x = 2;
             var pos = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition;
-            pos.x = x;
+            pos.x = 2;
             WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition = pos;
         }
         if (digit == 8)
         {
-            var x = 2.299f;
             var pos = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition;
-            pos.x = x;
+            pos.x = 2.299f;
             WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition = pos;
         }
         if (digit == 9)
         {
-            var x = 2.6f;
             var pos = WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition;
-            pos.x = x;
+            pos.x = 2.6f;
             WindowCode.objectWindow[WindowCode.window_index].transform.FindChild("anim/content/numBset/sift").gameObject.transform.localPosition = pos;
         }
     }
@@ -1145,9 +1127,8 @@ public partial class WindowCode : MonoBehaviour
 
         if (WindowCode.objectWindow[18] != null)
         {
-            var y = 0.0f;
             var pos = WindowCode.objectWindow[18].transform.FindChild("anim/content").gameObject.transform.position;
-            pos.y = y;
+            pos.y = 0.0f;
             WindowCode.objectWindow[18].transform.FindChild("anim/content").gameObject.transform.position = pos;
             ((SpriteRenderer)WindowCode.objectWindow[18].transform.FindChild("anim/black_rect").GetComponent(typeof(SpriteRenderer))).color = new Color(1, 1, 1, 1);
         }
